@@ -1,0 +1,12 @@
+using Shared.ViewModels;
+
+namespace Shared
+{
+    public class AdminOrderDetailsViewModel : AdminMenuViewModel
+    {
+        public override void SubscribeMessenger()
+        {
+            
+        }
+    }
+}

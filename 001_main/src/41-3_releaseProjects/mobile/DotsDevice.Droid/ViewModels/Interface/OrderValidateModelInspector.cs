@@ -1,0 +1,21 @@
+using Cirrious.MvvmCross.ViewModels;
+using Shared.ViewModels.Interface;
+
+namespace Shared
+{
+    public class OrderValidateModelInspector : MvxNotifyPropertyChanged, IOrderValidateModelInspector
+    {
+        public SmartOrder Order
+        {
+            get
+            {
+                return AppManager.instance.activeOrder;
+            }
+            set
+            {
+                AppManager.instance.activeOrder = value;
+                RaisePropertyChanged(() => Order);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.mivalin.android.core
+{
+    public abstract class AdminOrderBaseModel
+    {
+        protected AdminOrderBaseModel() {}
+    }
+}

@@ -1,0 +1,8 @@
+namespace com.mivalin.android.core
+{
+    public enum AdminCellTypes
+    {
+        Title,
+        Status
+    }
+}

@@ -1,0 +1,11 @@
+using Shared.ViewModels;
+
+namespace Shared
+{
+    public class AdminOrderStatusViewModel : AdminMenuViewModel
+    {
+        public override void SubscribeMessenger()
+        {
+        }
+    }
+}

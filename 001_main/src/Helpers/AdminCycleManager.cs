@@ -1,0 +1,28 @@
+using Cirrious.CrossCore;
+using Cirrious.MvvmCross.ViewModels;
+using Cirrious.MvvmCross.Views;
+using Shared.ViewModels;
+
+namespace Shared
+{
+    public class AdminCycleManager
+    {
+        public static bool HasMultipleStores()
+        {
+            IStoreActivityModelInspector storeActivityModelInspector = Mvx.Resolve<IStoreActivityModelInspector>();
+            if (storeActivityModelInspector == null || storeActivityModelInspector.StoreActivities == null) return false;
+            return storeActivityModelInspector.StoreActivities.Count > 1;
+        }
+
+        public static void SignIn()
+        {
+            IMvxViewDispatcher dispatcher = Mvx.Resolve<IMvxViewDispatcher>();
+            dispatcher.ShowViewModel(MvxViewModelRequest<AdminStoreSelectionViewModel>.GetDefaultRequest());
+        }
+        
+        public static void SignOut()
+        {
+            Mvx.Resolve<ILocalizationUtil>().SignInCompleted();
+        }
+    }
+}

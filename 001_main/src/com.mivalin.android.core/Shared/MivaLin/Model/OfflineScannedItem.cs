@@ -1,0 +1,9 @@
+namespace Shared.MivaLin.Model
+{
+    public class OfflineScannedItem: ScannedItem
+    {
+        public OfflineScannedItem()
+        {
+        }
+    }
+}

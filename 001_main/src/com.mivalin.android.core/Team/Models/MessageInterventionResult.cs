@@ -1,0 +1,8 @@
+using Newtonsoft.Json;
+
+namespace Shared
+{
+    public class MessageInterventionResult : AbstractInterventionResult
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace com.mivalin.android.core.tools
+{
+	public class JavaObjectWrapper<T>:Java.Lang.Object
+	{
+		public T Obj { get; set;}
+	}
+}

@@ -1,0 +1,5 @@
+namespace Shared{
+	public class ValidationData{
+		public double weight { get; set; }
+	}
+}

@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public class DemoOfflineItemNotFoundSmartException : DemoSmartException
+    {
+        public DemoOfflineItemNotFoundSmartException()
+        {
+            level = ExceptionLevel.Error;
+            code = ItemNotFoundExceptionCode;
+        }
+    }
+}

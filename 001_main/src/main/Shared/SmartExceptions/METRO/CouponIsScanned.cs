@@ -1,0 +1,9 @@
+namespace Shared
+{
+	public class CouponIsScannedSmartException : MetroSmartException{
+		public CouponIsScannedSmartException(){
+			level = ExceptionLevel.Error;
+			code = CouponIsScannedExceptionCode;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public class MetroInvoiceNotFoundSmartException : MetroSmartException
+    {
+        public MetroInvoiceNotFoundSmartException()
+        {
+            level = ExceptionLevel.Warning;
+            code = MetroInvoiceNotFoundExceptionCode;
+        }
+    }
+}

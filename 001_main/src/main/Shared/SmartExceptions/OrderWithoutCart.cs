@@ -1,0 +1,10 @@
+namespace Shared{
+	public class OrderWithoutCartSmartException : OrderSmartException
+	{
+		public OrderWithoutCartSmartException()
+		{
+			level = ExceptionLevel.Error;
+			code = OrderWithoutCartExceptionCode;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace Shared
+{
+    public class NoItemScannedSmartException : SamplingSmartException
+    {
+
+        public NoItemScannedSmartException()
+        {
+            level = ExceptionLevel.Error;
+            code = SamplingNoItemScannedExceptionCode;
+        }
+
+    }
+}

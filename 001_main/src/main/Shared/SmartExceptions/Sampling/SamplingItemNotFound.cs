@@ -1,0 +1,13 @@
+namespace Shared
+{
+    public class SamplingItemNotFoundSmartException : SamplingSmartException
+    {
+
+        public SamplingItemNotFoundSmartException()
+        {
+            level = ExceptionLevel.Approve;
+            code = SamplingItemNotFoundExceptionCode;
+        }
+
+    }
+}

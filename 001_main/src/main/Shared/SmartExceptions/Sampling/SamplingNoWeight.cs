@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public class SamplingNoWeightSmartException : SamplingSmartException
+    {
+        public SamplingNoWeightSmartException()
+        {
+            level = ExceptionLevel.Error;
+            code = SamplingNoWeightExceptionCode;
+        }
+    }
+}

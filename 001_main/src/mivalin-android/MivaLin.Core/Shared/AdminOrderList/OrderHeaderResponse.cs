@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Shared
+{
+    public class OrderHeaderResponse : BaseResponse
+    {
+        public List<OrderHeaderType> orders { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Shared{
+	public class OrderCounter{
+		public int inProcess { get; set; } 
+	}
+}

@@ -1,0 +1,6 @@
+namespace Shared{
+	public class StoreActivity{
+		public Store store { get; set; }
+		public OrderCounter orderCounter { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+namespace Shared{
+	public class StoreActivityResponse : BaseResponse{
+		
+		public List<StoreActivity> storeActivities { get; set; }
+        
+	}
+}
