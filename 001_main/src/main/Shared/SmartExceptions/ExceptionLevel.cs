@@ -1,0 +1,13 @@
+namespace Shared
+{
+	public enum ExceptionLevel
+	{
+		Error,
+		Warning,
+		Info,
+		Approve,
+		Trap,
+		Block,
+		Log
+	}
+}
