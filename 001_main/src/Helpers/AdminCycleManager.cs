@@ -1,7 +1,6 @@
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.MvvmCross.Views;
-using Shared.ViewModels;
 
 namespace Shared
 {

@@ -2,7 +2,6 @@ using System;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 
-using Shared.Languages;
 
 namespace Shared
 {

@@ -3,7 +3,6 @@ using Android.Support.Constraints;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using MoneyTextView;
 
 namespace com.mivalin.android.core
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Runtime.Remoting.Contexts;
+using Android.Content;
 using Shared.MivaLin.Model;
 
 namespace Shared{

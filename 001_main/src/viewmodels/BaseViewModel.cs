@@ -125,7 +125,7 @@ namespace Shared
             return await GeneralAsyncLoad(url, null, responseStreamHandler, silent, errorStreamHandler);
         }
 
-        public async Task<bool> GeneralAsyncLoad(string url, object obj, Action<byte[], bool> responseStreamHandler,
+        public async Task<bool> GeneralAsyncLoad(string url, object obj, Action<byte[], bool> responseStreamHandler = null,
             bool silent = false, Action<byte[], bool> errorStreamHandler = null) {
             var asyncLoader = Mvx.Resolve<IAsyncLoader>();            
             return await asyncLoader.GeneralAsyncLoad(this, url, obj, responseStreamHandler, silent, errorStreamHandler);

@@ -34,6 +34,7 @@ namespace Android.App
 	public class Activity : ContextThemeWrapper
 	{
 		Window window;
+		FragmentManager fragments;
 
 		public Activity()
 		{
@@ -50,6 +51,10 @@ namespace Android.App
 		public string State { get; private set; } = "New";
 
 		public Window Window => window ?? (window = new Window(this));
+
+		public IWindowManager WindowManager => Android.Views.WindowManager.Instance;
+
+		public FragmentManager FragmentManager => fragments ?? (fragments = new FragmentManager(this));
 
 		public LayoutInflater LayoutInflater => LayoutInflater.From(this);
 

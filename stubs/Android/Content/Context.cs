@@ -1,4 +1,5 @@
-// A stand-in for the Android host: contexts, intents, bundles and in-memory shared preferences.
+// A stand-in for the Android host: contexts (assets, cache folders, system services), intents and in-memory
+// shared preferences.
 using System;
 using System.Collections.Generic;
 using Android.Content.Res;
@@ -29,9 +30,11 @@ namespace Android.Content
 			Host.StartActivity(intent);
 		}
 
+		/// <summary>Delivers the intent to the receivers registered for its action (on the main thread) and records it.</summary>
 		public virtual void SendBroadcast(Intent intent)
 		{
-			Host.SentIntents.Add(intent);
+			lock (Host.SentIntents) Host.SentIntents.Add(intent);
+			BroadcastReceiver.Deliver(this, intent);
 		}
 
 		public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
@@ -52,10 +55,34 @@ namespace Android.Content
 					return Android.Views.LayoutInflater.From(this);
 				case InputMethodService:
 					return new Android.Views.InputMethods.InputMethodManager();
+				case ActivityService:
+					return new Android.App.ActivityManager();
+				case WindowService:
+					return Android.Views.WindowManager.Instance;
 				default:
 					return null;
 			}
 		}
+
+		public AssetManager Assets => AssetManager.Instance;
+
+		public Resources.Theme Theme => Resources.Theme.Instance;
+
+		public ContentResolver ContentResolver => ContentResolver.Instance;
+
+		public Android.Graphics.Color GetColor(int id) => Resources.GetColor(id);
+
+		public TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs) => new TypedArray(set, attrs);
+
+		/// <summary>The app's cache folder: a real folder under the machine's temporary folder.</summary>
+		public Java.IO.File CacheDir => Java.IO.File.Folder("cache");
+
+		public Java.IO.File ExternalCacheDir => Java.IO.File.Folder("external-cache");
+
+		public Context CreateConfigurationContext(Configuration overrideConfiguration) => this;
+
+		/// <summary>Registers the receiver for the filter's actions; returns the sticky intent of such an action, if any.</summary>
+		public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) => BroadcastReceiver.Register(this, receiver, filter);
 
 		public string GetString(int resId) => Resources.GetString(resId);
 	}
@@ -73,6 +100,15 @@ namespace Android.Content
 	{
 		readonly Dictionary<string, object> extras = new Dictionary<string, object>();
 
+		public const string ActionSend = "android.intent.action.SEND";
+		public const string ActionChooser = "android.intent.action.CHOOSER";
+		public const string ActionBatteryChanged = "android.intent.action.BATTERY_CHANGED";
+		public const string ExtraStream = "android.intent.extra.STREAM";
+		public const string ExtraSubject = "android.intent.extra.SUBJECT";
+		public const string ExtraText = "android.intent.extra.TEXT";
+		public const string ExtraIntent = "android.intent.extra.INTENT";
+		public const string ExtraTitle = "android.intent.extra.TITLE";
+
 		public Intent() { }
 
 		public Intent(string action) { Action = action; }
@@ -85,6 +121,18 @@ namespace Android.Content
 		public string Action { get; set; }
 
 		public IDictionary<string, object> Extras => extras;
+
+		public ActivityFlags Flags { get; set; }
+
+		public string Type { get; private set; }
+
+		public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
+
+		public Intent SetType(string type) { Type = type; return this; }
+
+		/// <summary>The system's "share with" picker for the target intent.</summary>
+		public static Intent CreateChooser(Intent target, string title) =>
+			new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
 
 		public Intent PutExtra(string name, string value) { extras[name] = value; return this; }
 		public Intent PutExtra(string name, bool value) { extras[name] = value; return this; }
@@ -100,8 +148,10 @@ namespace Android.Content
 		public override string ToString() => "Intent(" + (Action ?? ComponentType?.Name) + ")";
 	}
 
-	public class Bundle : Java.Lang.Object
+	[Flags]
+	public enum ActivityFlags
 	{
+		GrantReadUriPermission = 1
 	}
 
 	public interface ISharedPreferences : Java.Lang.IJavaObject

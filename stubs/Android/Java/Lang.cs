@@ -72,4 +72,48 @@ namespace Java.Lang
 		public Exception() { }
 		public Exception(string message) : base(message) { }
 	}
+
+	public class Error : Throwable
+	{
+		public Error() { }
+		public Error(string message) : base(message) { }
+	}
+
+	public class OutOfMemoryError : Error
+	{
+	}
+
+	public sealed class Boolean : Object
+	{
+		readonly bool value;
+		public Boolean(bool value) { this.value = value; }
+		public override object Value => value;
+		public override string ToString() => value ? "true" : "false";
+	}
+
+	public sealed class Integer : Object
+	{
+		readonly int value;
+		public Integer(int value) { this.value = value; }
+		public override object Value => value;
+		public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	public sealed class Long : Object
+	{
+		readonly long value;
+		public Long(string s) { value = long.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
+		public override object Value => value;
+		public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	public static class Character
+	{
+		public static bool IsDigit(char c) => char.IsDigit(c);
+	}
+
+	public static class Thread
+	{
+		public static void Sleep(long millis) { System.Threading.Thread.Sleep((int)millis); }
+	}
 }

@@ -340,7 +340,7 @@ namespace Android.StandIn
 			{
 				if (dialog != null)
 					dialog.Cancel();
-				else
+				else if (!(ContentOf(TopActivity)?.Descendants().Any(v => v.HandleBack()) ?? false))
 					TopActivity?.OnBackPressed();
 			});
 			Pump();

@@ -1,4 +1,5 @@
-// A stand-in for the Android host: `Android.Util` (attribute sets of inflated views, display metrics, log).
+// A stand-in for the Android host: `Android.Util` (attribute sets of inflated views, display metrics, units,
+// patterns, log).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -43,6 +44,19 @@ namespace Android.Util
 		public int DensityDpi { get; set; } = 160;
 		public int WidthPixels { get; set; } = 1080;
 		public int HeightPixels { get; set; } = 1920;
+	}
+
+	public enum ComplexUnitType
+	{
+		Px = 0,
+		Dip = 1,
+		Sp = 2
+	}
+
+	public static class Patterns
+	{
+		public static readonly Java.Util.Regex.Pattern EmailAddress = Java.Util.Regex.Pattern.Compile(
+			"[a-zA-Z0-9\\+\\._\\%\\-\\+]{1,256}\\@[a-zA-Z0-9][a-zA-Z0-9\\-]{0,64}(\\.[a-zA-Z0-9][a-zA-Z0-9\\-]{0,25})+");
 	}
 
 	public static class Log

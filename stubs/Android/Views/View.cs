@@ -209,6 +209,9 @@ namespace Android.Views
 
 		internal virtual IEnumerable<View> DescribedChildren() => Enumerable.Empty<View>();
 
+		/// <summary>Handles the back key before the activity does (an open drawer closes); false when it does not.</summary>
+		internal virtual bool HandleBack() => false;
+
 		/// <summary>Taps row n of a list view; plain views have no rows.</summary>
 		internal virtual void PerformRowClick(int n)
 		{

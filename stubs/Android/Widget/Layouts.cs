@@ -19,6 +19,8 @@ namespace Android.Widget
 		public LinearLayout(Context context) : base(context) { }
 		public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 		public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+		public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr) { }
+		protected LinearLayout(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
 		public Orientation Orientation { get; set; }
 
@@ -74,6 +76,8 @@ namespace Android.Widget
 		public void SetImageBitmap(Android.Graphics.Bitmap bitmap) { ImageBitmap = bitmap; ImageResource = 0; Drawable = null; }
 
 		public virtual void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) { Drawable = drawable; ImageResource = 0; ImageBitmap = null; }
+
+		public void SetColorFilter(Android.Graphics.Color color, Android.Graphics.PorterDuff.Mode mode) { }
 
 		internal override string DescribedText()
 		{

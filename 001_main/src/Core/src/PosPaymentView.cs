@@ -27,7 +27,6 @@ using ZXing.Mobile;
 using Android.Animation;
 using System.Threading;
 using Android.Support.V4.Content;
-using Com.MivaLin.Devices.Android;
 using Android.Webkit;
 
 namespace com.mivalin.android.core

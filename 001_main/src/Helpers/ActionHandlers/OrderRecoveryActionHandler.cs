@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 using Cirrious.CrossCore;
 using Newtonsoft.Json;
-using Shared.ViewModels;
-using Shared.ViewModels.Interface;
 
 namespace Shared
 {

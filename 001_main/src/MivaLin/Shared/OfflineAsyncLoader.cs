@@ -1,6 +1,5 @@
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
-using Core;
 using Newtonsoft.Json;
 using Shared.MivaLin.Model;
 using System;

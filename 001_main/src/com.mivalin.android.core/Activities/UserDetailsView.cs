@@ -14,6 +14,7 @@ using Cirrious.MvvmCross.ViewModels;
 using Com.Paymeservice.Android;
 using Com.Paymeservice.Android.Error;
 using Com.Paymeservice.Android.Model;
+using com.mivalin.android.core.Views;
 using Java.Lang;
 using Shared;
 using Exception = System.Exception;

@@ -14,7 +14,6 @@ using System.Threading;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Android.Graphics.Drawables;
-using Project_All_Binding;
 using Cirrious.CrossCore.Exceptions;
 using Android.Text;
 namespace com.mivalin.android.core

@@ -11,7 +11,6 @@ using Acr.UserDialogs;
 using System.Threading.Tasks;
 using System.Linq;
 using System.Text;
-using Shared.MivaLin.Transport;
 using Shared.MivaLin.Model;
 
 namespace Shared

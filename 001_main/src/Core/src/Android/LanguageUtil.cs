@@ -7,7 +7,6 @@ using Android.Widget;
 using Cirrious.MvvmCross.Droid.Platform;
 using Cirrious.MvvmCross.Views;
 using Shared;
-using MoneyTextView;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.CrossCore;
 using Cirrious.CrossCore.Droid.Platform;

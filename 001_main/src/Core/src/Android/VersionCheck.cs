@@ -2,6 +2,7 @@ using Android.App;
 using Android.App.Usage;
 using Android.Content;
 using Android.Support.V4.App;
+using Android.OS;
 using static Android.OS.Build;
 using static Android.OS.Build.VERSION;
 

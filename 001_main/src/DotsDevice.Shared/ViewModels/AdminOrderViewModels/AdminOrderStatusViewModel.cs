@@ -1,4 +1,3 @@
-using Shared.ViewModels;
 
 namespace Shared
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
-using Shared.ViewModels;
 
 namespace Shared
 {

@@ -4,7 +4,7 @@ namespace com.mivalin.android.garvevik
 {
 	public partial class Resource
 	{
-		public class Layout
+		public partial class Layout
 		{
 			
 			public const int abc_action_bar_title_item = 2130968576;

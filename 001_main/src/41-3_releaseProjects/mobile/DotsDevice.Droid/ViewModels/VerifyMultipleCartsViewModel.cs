@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using Cirrious.MvvmCross.ViewModels;
 using System;
-using Shared.ViewModels;
 
 namespace Shared
 {

@@ -14,7 +14,7 @@ using Shared;
 
 namespace com.mivalin.android.core
 {
-    public abstract class BaseView<TViewModel> : MvxActivity,IBaseView<TViewModel> where TViewModel : BaseViewModel
+    public abstract partial class BaseView<TViewModel> : MvxActivity,IBaseView<TViewModel> where TViewModel : BaseViewModel
     {
         public new TViewModel ViewModel
         {

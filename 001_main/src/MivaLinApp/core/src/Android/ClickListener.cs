@@ -10,7 +10,7 @@ namespace com.mivalin.android.core
         Action onLongClick;
         Action<View, int, bool> onCheckedChange;
 
-        public ClickListener(Action<View, int> onClick, Action onLongClick)
+        public ClickListener(Action<View, int> onClick, Action onLongClick = null)
         {
             this.onClick = onClick;
             this.onLongClick = onLongClick;

@@ -5,7 +5,6 @@ using Android.Support.V7.Widget;
 using Android.Util;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using Cirrious.MvvmCross.Droid.Views;
-using MoneyTextView;
 using Shared;
 
 namespace com.mivalin.android.core

@@ -31,7 +31,7 @@ namespace com.mivalin.android.core
         private void setSaveButton()
         {
             var button = FindViewById<Button>(Resource.Id.saveButton);
-            button.SetOnClickListener(new ButtonOnClickListener(onClick: () =>
+            button.SetOnClickListener(new ButtonOnClickListener(() =>
             {
                 ViewModel.GoSave.Execute();
                 var proxyEditText = FindViewById<EditText>(Resource.Id.proxyEditText);

@@ -7,8 +7,6 @@ using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Shared.MivaLin.Model;
-using MivaLin;
-using MivaLinApplication.Services;
 
 namespace Shared
 {

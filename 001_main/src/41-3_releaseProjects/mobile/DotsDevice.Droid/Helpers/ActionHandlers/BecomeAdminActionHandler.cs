@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Cirrious.CrossCore;
 using Newtonsoft.Json;
-using Shared.ViewModels;
 
 namespace Shared
 {

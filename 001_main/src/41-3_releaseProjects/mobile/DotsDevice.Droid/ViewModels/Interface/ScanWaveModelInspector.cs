@@ -1,5 +1,4 @@
 using Cirrious.MvvmCross.ViewModels;
-using Shared.ViewModels.Interface;
 
 namespace Shared
 {

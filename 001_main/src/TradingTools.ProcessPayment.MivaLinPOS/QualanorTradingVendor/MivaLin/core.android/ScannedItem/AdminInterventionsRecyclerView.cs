@@ -6,7 +6,6 @@ using Shared;
 using Splat;
 using Android.Support.V4.Widget;
 using Newtonsoft.Json;
-using Shared.Extensions;
 
 namespace com.mivalin.android.core
 {

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IOrderValidateModelInspector
+    {
+        SmartOrder Order { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shared
+{
+    public interface IScanWaveModelInspector
+    {
+        SmartOrder Order { get; set; }
+        int CartsValidated { get; set; }
+    }
+}

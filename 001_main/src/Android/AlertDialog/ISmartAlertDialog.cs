@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface ISmartAlertDialog
+    {
+        void ShowBarcodeForOrderRecovery(long orderId, SmartException e);
+    }
+}

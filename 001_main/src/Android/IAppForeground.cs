@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IAppForeground
+    {
+        bool IsAppForeground(string package = "mivalin");
+    }
+}

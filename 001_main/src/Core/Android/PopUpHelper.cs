@@ -1,0 +1,7 @@
+namespace com.mivalin.android.core
+{
+    // Imported with `using static` by ScanCartActivity (NavBarAndChildViews.cs), which calls none of its members.
+    public static class PopUpHelper
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Android.Views;
+
+namespace com.mivalin.android.core
+{
+    public interface ITopNavBarView
+    {
+        ViewStates GetBackSeparatorViewStates();
+        ViewStates GetMenuSeparatorViewStates();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Shared
+{
+    public interface IChargerListener
+    {
+        EventHandler OnEntered { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public enum DotsMenuComponnent
+    {
+        Rescan,
+        Push,
+        SwapDevice
+    }
+}

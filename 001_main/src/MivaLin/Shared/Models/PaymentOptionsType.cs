@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public enum PaymentOptionsType
+    {
+        CreditCard,
+        Cashier,
+        AliPay,
+        WeChat,
+        ICBC
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shared
+{
+    public interface IReleaseOrder
+    {
+        void ShowSplashScreen();
+        void SamplingIpChanged();
+    }
+}

@@ -1,0 +1,40 @@
+using Android.Content;
+using Cirrious.CrossCore;
+using Cirrious.MvvmCross.Droid.Platform;
+using Cirrious.MvvmCross.ViewModels;
+using com.mivalin.devices.android;
+using com.mivalin.devices.api;
+using Shared;
+
+namespace com.mivalin.android.core
+{
+	public class Setup : MvxAndroidSetup
+	{
+		public Setup(Context applicationContext) : base(applicationContext)
+		{
+		}
+
+		protected override IMvxApplication CreateApp()
+		{
+			return new App();
+		}
+
+		protected override void InitializeLastChance()
+		{
+			new BaseSetup();
+
+			var scanner = new ZebraScanner();
+			scanner.Init(null);
+			Mvx.RegisterSingleton<IScanner>(scanner);
+
+			Mvx.RegisterSingleton<IAsyncLoader>(new DemoServerAsyncLoader());
+			Mvx.RegisterSingleton<ILanguageUtil>(new LanguageUtil(ApplicationContext));
+			Mvx.RegisterSingleton<ILocalizationUtil>(new LocalizationUtil(ApplicationContext));
+			Mvx.RegisterSingleton<IItemBarcoderUtil>(new DefaultItemBarcoderUtil());
+			Mvx.RegisterSingleton<IEulaLocalization>(new EulaLocalization());
+			Mvx.RegisterSingleton<IPaymentBarcodeGenerator>(new OrderIdPaymentBarcodeGenerator());
+			Mvx.RegisterSingleton<IImageURLResolver>(new ImageURLResolver());
+			Mvx.RegisterSingleton<IAppUpdater>(new ZebraAppUpdater());
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Shared
+{
+    public interface IPopupSource
+    {
+        event EventHandler<PopupEventArgs> PopupReported;
+        event EventHandler<PopupEventArgs> PromptReported;
+        event EventHandler<PopupEventArgs> ConfirmReported;
+    }
+}

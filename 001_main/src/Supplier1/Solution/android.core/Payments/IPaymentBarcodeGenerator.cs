@@ -1,0 +1,9 @@
+using Android.Graphics;
+
+namespace Shared
+{
+    public interface IPaymentBarcodeGenerator
+    {
+        Bitmap GenerateBarcode();
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Shared
+{
+    public interface IItemBarcoderUtil
+    {
+        bool isWeightedItem(string barcode);
+        string ManageManualBarcode(string barcode);
+        Dictionary<string, string> parseBarcode(string barcode);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared
+{
+    public static class Enums
+    {
+    }
+}

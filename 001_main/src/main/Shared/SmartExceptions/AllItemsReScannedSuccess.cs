@@ -1,0 +1,10 @@
+namespace Shared{
+	public class AllItemsReScannedSuccessSmartException : SmartException
+	{
+		public AllItemsReScannedSuccessSmartException()
+		{
+			level = ExceptionLevel.Info;
+			code = AllItemsReScannedSuccessExceptionCode;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Shared{
+	public class NetworkSmartException : SmartException
+	{
+		public NetworkSmartException()
+		{
+			level = ExceptionLevel.Error;
+			code = NetworkExceptionCode;
+		}
+	}
+}

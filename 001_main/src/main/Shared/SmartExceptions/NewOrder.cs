@@ -1,0 +1,10 @@
+namespace Shared{
+	public class NewOrderSmartException : SmartException
+	{
+		public NewOrderSmartException()
+		{
+			level = ExceptionLevel.Warning;
+			code = NewOrderExceptionCode;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Shared{
+	public class QuantityLimitSmartException : SmartException
+	{
+		public QuantityLimitSmartException()
+		{
+			level = ExceptionLevel.Warning;
+			code = QuantityLimitExceptionCode;
+		}
+	}
+}

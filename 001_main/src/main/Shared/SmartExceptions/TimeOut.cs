@@ -1,0 +1,10 @@
+namespace Shared{
+	public class TimeOutSmartException : NetworkSmartException
+	{
+		public TimeOutSmartException()
+		{
+			level = ExceptionLevel.Error;
+			code = TimeOutExceptionCode;
+		}
+	}
+}

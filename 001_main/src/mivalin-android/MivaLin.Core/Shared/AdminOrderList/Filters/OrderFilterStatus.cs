@@ -1,0 +1,15 @@
+namespace Shared
+{
+    public enum OrderFilterStatus
+    {
+        All,
+        Total,
+        PendingApproval,
+        FailedValidation,
+        InProgress,
+        Validated,
+        PendingPayment,
+        Paid,
+        Cancelled
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.mivalin.android.core
+{
+    public interface IUnderlayButtonClickListener
+    {
+        void onClick(int pos);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Shared
+{
+    public interface IActionHandlerBase
+    {
+        Task<string> ExecuteAsync();
+    }
+}

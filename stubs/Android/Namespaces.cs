@@ -1,0 +1,21 @@
+// A stand-in for the Android host: namespaces the app imports but uses nothing from.
+namespace Android.Animation { internal static class Namespace { } }
+namespace Android.App.Admin { internal static class Namespace { } }
+namespace Android.App.Usage { internal static class Namespace { } }
+namespace Android.Hardware { internal static class Namespace { } }
+namespace Android.Icu.Text { internal static class Namespace { } }
+namespace Android.Icu.Util { internal static class Namespace { } }
+namespace Android.InputMethodServices { internal static class Namespace { } }
+namespace Android.Media { internal static class Namespace { } }
+namespace Android.Net.Wifi { internal static class Namespace { } }
+namespace Android.Renderscripts { internal static class Namespace { } }
+namespace Android.Speech { internal static class Namespace { } }
+namespace Android.Support.V4.Content.Res { internal static class Namespace { } }
+namespace Android.Support.V4.Graphics.Drawable { internal static class Namespace { } }
+namespace Android.Support.V4.Text { internal static class Namespace { } }
+namespace Android.Support.V4.View { internal static class Namespace { } }
+namespace Android.Support.V7.App { internal static class Namespace { } }
+namespace Android.Telecom { internal static class Namespace { } }
+namespace Android.Text.Method { internal static class Namespace { } }
+namespace Android.Widget.Inputmethods { internal static class Namespace { } }
+namespace Java.Lang.Reflect { internal static class Namespace { } }

@@ -1,0 +1,14 @@
+// A stand-in for the Android host: `Android.Net` URIs (kept as text).
+namespace Android.Net
+{
+	public class Uri : Java.Lang.Object
+	{
+		readonly string text;
+
+		Uri(string text) { this.text = text; }
+
+		public static Uri Parse(string uriString) => new Uri(uriString);
+
+		public override string ToString() => text;
+	}
+}
