@@ -83,6 +83,9 @@ namespace Android.App
 				Dismiss();
 		}
 
+		/// <summary>Whether the dialog keeps taps from the activity below it.</summary>
+		internal virtual bool Modal => true;
+
 		/// <summary>Writes what the dialog shows: its title and message, its view, its buttons.</summary>
 		internal virtual void Describe(StringBuilder sb)
 		{

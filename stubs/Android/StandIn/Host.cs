@@ -248,10 +248,17 @@ namespace Android.StandIn
 
 		public static View ContentOf(Activity activity) => activity?.Window?.DecorView;
 
-		public static Dialog TopDialog
+		/// <summary>The dialogs on the screen: those of the top activity (a dialog shows over its own activity only).</summary>
+		public static List<Dialog> VisibleDialogs
 		{
-			get { lock (gate) return Dialogs.LastOrDefault(); }
+			get
+			{
+				var top = TopActivity;
+				lock (gate) return Dialogs.Where(d => d.OwnerActivity == null || d.OwnerActivity == top).ToList();
+			}
 		}
+
+		public static Dialog TopDialog => VisibleDialogs.LastOrDefault();
 
 		/// <summary>The top screen as text: the activity's view tree, an open dialog, toasts and the loading line.</summary>
 		public static string Describe(bool clearToasts = true)
@@ -265,7 +272,7 @@ namespace Android.StandIn
 				sb.AppendLine("== " + top.GetType().Name + " ==");
 				DescribeView(sb, ContentOf(top), 0);
 			}
-			foreach (var dialog in Dialogs.ToList())
+			foreach (var dialog in VisibleDialogs)
 			{
 				sb.AppendLine("-- dialog --");
 				dialog.Describe(sb);
@@ -302,7 +309,7 @@ namespace Android.StandIn
 		public static View Find(string idName)
 		{
 			int id = ResourceTable.IdOf(idName);
-			foreach (var dialog in Dialogs.AsEnumerable().Reverse())
+			foreach (var dialog in VisibleDialogs.AsEnumerable().Reverse())
 			{
 				var found = dialog.FindViewById(id);
 				if (found != null)
@@ -316,6 +323,9 @@ namespace Android.StandIn
 			var view = Find(idName);
 			if (view == null)
 				throw new ArgumentException("no view '" + idName + "' on the screen");
+			var dialogs = VisibleDialogs;
+			if (dialogs.Any(d => d.Modal) && !dialogs.Any(d => d.Window.DecorView.Descendants().Contains(view)))
+				throw new InvalidOperationException("a dialog covers '" + idName + "': answer it or go back");
 			return view;
 		}
 

@@ -137,6 +137,8 @@ namespace Android.Widget
 
 			public PopupDialog(PopupWindow popup, Context context) : base(context) { this.popup = popup; }
 
+			internal override bool Modal => false;
+
 			public override void Dismiss()
 			{
 				if (!IsShowing)

@@ -105,18 +105,18 @@ namespace com.mivalin.android.core
             LinearLayout barcodeLayout = FindViewById<LinearLayout>(Resource.Id.scanAreaLinearLayout);
 
             //must remove parent first!
-            if (scannerView.Parent != null)
+            if (scannerView?.Parent != null)
             {
                 (scannerView.Parent as LinearLayout).RemoveView(scannerView);
             }
 
             //add the scanner to our view.
-            barcodeLayout.AddView(scannerView);
+            if (scannerView != null) barcodeLayout.AddView(scannerView);
 
             //add "scanning" animation
             //layout aready taken by the scanner view - adding our animation will cause weird lack of animation.
             scanAnimationView = new ScanAnimation(this);
-            scannerView.AddView(scanAnimationView);
+            scannerView?.AddView(scanAnimationView);
 
             scanner.SetTypes(new List<BarcodeType> { BarcodeType.QR, BarcodeType.UPC_A });
             scanner.OnScanned += DidScanBarcode;
@@ -127,7 +127,7 @@ namespace com.mivalin.android.core
         void DeInitializeScanner()
         {
             // removes only inflated views (we don't want to remove the layout from ondraw()...)
-            scannerView.RemoveViews(2, scannerView.ChildCount - 2);
+            scannerView?.RemoveViews(2, scannerView.ChildCount - 2);
             if (scanAnimationView.Parent != null)
             {
                 scannerView.RemoveView(scanAnimationView);

@@ -36,7 +36,7 @@ namespace Shared
             {
                 ServicePointManager.ServerCertificateValidationCallback = (message, cert, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; };
 
-                BaseViewModel.client.Timeout = TimeSpan.FromSeconds(viewModel.SecondsForTimeoutException);
+                cancelSrc.CancelAfter(TimeSpan.FromSeconds(viewModel.SecondsForTimeoutException));
                 BaseViewModel.client.DefaultRequestHeaders.TryAddWithoutValidation("Accept-Encoding", "gzip, deflate, sdch");
 
                 if (obj != null)

@@ -152,15 +152,15 @@ namespace com.mivalin.android.core
 		{
 			LinearLayout linearLayout = FindViewById<LinearLayout>(Resource.Id.scanAreaLinearLayout);
 
-            if (scannerView.Parent != null)
+            if (scannerView?.Parent != null)
 			{
 				var parent = scannerView.Parent as LinearLayout;
                 parent.RemoveView(scannerView);
 			}
-			linearLayout.AddView(scannerView);
+			if (scannerView != null) linearLayout.AddView(scannerView);
 
             scanAnimationView = new ScanAnimation(this);
-			scannerView.AddView(scanAnimationView);
+			scannerView?.AddView(scanAnimationView);
 			scanner.SetTypes (new List<BarcodeType> {
 				BarcodeType.Code128,
                 BarcodeType.Ean13,
@@ -184,7 +184,7 @@ namespace com.mivalin.android.core
 
         private void DeInitializeScanner()
         {
-            scannerView.RemoveViews(2, scannerView.ChildCount-2);
+            scannerView?.RemoveViews(2, scannerView.ChildCount-2);
             if (scanAnimationView.Parent != null)
             {
                 scannerView.RemoveView(scanAnimationView);
@@ -207,7 +207,7 @@ namespace com.mivalin.android.core
             layoutParams.LeftMargin = 25;
             button.SetOnClickListener(new ButtonOnClickListener(addManualBarcode));
             button.LayoutParameters = layoutParams;
-            scannerView.AddView(button);
+            scannerView?.AddView(button);
             button.TranslationY = -25;
           
         }
@@ -330,7 +330,7 @@ namespace com.mivalin.android.core
             offlineTextView.SetPadding(0, 30, 0, 0);
             offlineTextView.LayoutParameters = layoutParams;
 
-            scannerView.AddView(offlineTextView);
+            scannerView?.AddView(offlineTextView);
             offlineTextView.Alpha = 0;
             offlineTextView.Visibility = ViewStates.Gone;
   

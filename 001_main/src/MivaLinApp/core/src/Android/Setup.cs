@@ -21,12 +21,6 @@ namespace com.mivalin.android.core
 
 		protected override void InitializeLastChance()
 		{
-			new BaseSetup();
-
-			var scanner = new ZebraScanner();
-			scanner.Init(null);
-			Mvx.RegisterSingleton<IScanner>(scanner);
-
 			Mvx.RegisterSingleton<IAsyncLoader>(new DemoServerAsyncLoader());
 			Mvx.RegisterSingleton<ILanguageUtil>(new LanguageUtil(ApplicationContext));
 			Mvx.RegisterSingleton<ILocalizationUtil>(new LocalizationUtil(ApplicationContext));
@@ -35,6 +29,12 @@ namespace com.mivalin.android.core
 			Mvx.RegisterSingleton<IPaymentBarcodeGenerator>(new OrderIdPaymentBarcodeGenerator());
 			Mvx.RegisterSingleton<IImageURLResolver>(new ImageURLResolver());
 			Mvx.RegisterSingleton<IAppUpdater>(new ZebraAppUpdater());
+
+			new BaseSetup();
+
+			var scanner = new ZebraScanner();
+			scanner.Init(null);
+			Mvx.RegisterSingleton<IScanner>(scanner);
 		}
 	}
 }

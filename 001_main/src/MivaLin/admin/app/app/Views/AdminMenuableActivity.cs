@@ -99,17 +99,17 @@ namespace com.mivalin.android.core
             LinearLayout scannerWrapLayout = (LinearLayout)FindViewById(Resource.Id.scanAreaLinearLayout);
 
             // remove scannerView from it's potential previous parent
-            if (scannerView.Parent != null)
+            if (scannerView?.Parent != null)
             {
                 (scannerView.Parent as LinearLayout)
                     .RemoveView(scannerView);
             }
 
             // move the scannerview to the wrapping layout
-            scannerWrapLayout.AddView(scannerView);
+            if (scannerView != null) scannerWrapLayout.AddView(scannerView);
 
             scanAnimationView = new ScanAnimation(this);
-            scannerView.AddView(scanAnimationView);
+            scannerView?.AddView(scanAnimationView);
 
             scanner.SetTypes(new List<BarcodeType>() { BarcodeType.SuperMarketCart });
             scanner.OnScanned += DidScanBarcode;
@@ -120,7 +120,7 @@ namespace com.mivalin.android.core
 
         void DeInitializeScanner()
         {
-            scannerView.RemoveViews(2, scannerView.ChildCount - 2);
+            scannerView?.RemoveViews(2, scannerView.ChildCount - 2);
 
             if (scanAnimationView.Parent != null)
             {

@@ -1,0 +1,56 @@
+// Does the Android host's part for MivaLin: starts the app's launcher Activity, pumps its main thread,
+// prints the top screen after each command, and reads commands from stdin:
+//   tap <id> | type <id> <text> | scan <barcode> [labelType] | back | answer <button text> | row <list id> <n> | quit
+using System;
+using Android.StandIn;
+using Symbol.XamarinEMDK.Barcode;
+
+namespace MivaLin.AndroidHost
+{
+	static class Program
+	{
+		static void Main()
+		{
+			Host.Launch(typeof(com.mivalin.android.core.Setup).Assembly);
+			Console.Write(Host.Describe());
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+				if (parts.Length == 0)
+					continue;
+				Console.WriteLine("> " + line.Trim());
+				try
+				{
+					switch (parts[0])
+					{
+						case "tap": Host.Tap(parts[1]); break;
+						case "type": Host.Type(parts[1], parts.Length > 2 ? parts[2] : ""); break;
+						case "scan": Scan(parts); break;
+						case "back": Host.Back(); break;
+						case "answer": Host.Answer(line.Trim().Substring(7)); break;
+						case "row": Host.Row(parts[1], int.Parse(parts[2])); break;
+						case "quit": return;
+						default: Console.WriteLine("! unknown command"); continue;
+					}
+				}
+				catch (Exception e) when (e is ArgumentException || e is InvalidOperationException || e is IndexOutOfRangeException || e is FormatException)
+				{
+					Console.WriteLine("! " + e.Message);
+				}
+				Console.Write(Host.Describe());
+			}
+		}
+
+		static void Scan(string[] parts)
+		{
+			var labelType = parts.Length > 2 ? Enum.Parse<ScanDataCollection.LabelType>(parts[2], true) : ScanDataCollection.LabelType.Code128;
+			Host.Post(() =>
+			{
+				if (!ScanTrigger.Scan(parts[1], labelType))
+					Console.WriteLine("! the scanner is not reading");
+			});
+			Host.Pump();
+		}
+	}
+}
