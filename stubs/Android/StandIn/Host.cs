@@ -4,6 +4,7 @@
 // tests drive the app through it.
 using System;
 using System.Collections.Generic;
+using DiagnosticListener = System.Diagnostics.DiagnosticListener;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -69,6 +70,33 @@ namespace Android.StandIn
 		internal static void OperationStarted() { Interlocked.Increment(ref operations); }
 		internal static void OperationCompleted() { Interlocked.Decrement(ref operations); }
 
+		// HTTP requests in flight (from HttpClient's diagnostic events): the app is busy until their answers are in.
+		static int requests;
+
+		static Host()
+		{
+			DiagnosticListener.AllListeners.Subscribe(new Observer<DiagnosticListener>(listener =>
+			{
+				if (listener.Name == "HttpHandlerDiagnosticListener")
+					listener.Subscribe(new Observer<KeyValuePair<string, object>>(e =>
+					{
+						if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+							Interlocked.Increment(ref requests);
+						else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+							Interlocked.Decrement(ref requests);
+					}), name => true);
+			}));
+		}
+
+		class Observer<T> : IObserver<T>
+		{
+			readonly Action<T> next;
+			public Observer(Action<T> next) { this.next = next; }
+			public void OnNext(T value) { next(value); }
+			public void OnError(Exception error) { }
+			public void OnCompleted() { }
+		}
+
 		/// <summary>
 		/// Runs the main-thread queue on the calling thread until the app is idle: nothing due, nothing posted for
 		/// <paramref name="quietMillis"/>, and no async handler still running (unless a dialog waits for the user).
@@ -105,7 +133,7 @@ namespace Android.StandIn
 					long? nextDue;
 					lock (gate) nextDue = queue.Count == 0 ? (long?)null : queue.Min(w => w.Due);
 					bool waitsForDelayed = nextDue.HasValue && nextDue.Value - now <= maxDelayMillis;
-					bool busy = Volatile.Read(ref operations) > 0 && Dialogs.Count == 0 && quiet < 3000;
+					bool busy = Volatile.Read(ref requests) > 0 || Volatile.Read(ref operations) > 0 && Dialogs.Count == 0 && quiet < 3000;
 					if (!waitsForDelayed && !busy && quiet >= quietMillis)
 						break;
 					if (now - start > timeoutMillis)

@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using Android.StandIn;
+using MivaLin.Server;
+using Shared;
+using Symbol.XamarinEMDK.Barcode;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MivaLin.Tests
+{
+	/// <summary>
+	/// The app as a user meets it: a fresh process (host, IoC, AppManager) against a fresh backend stand-in on a free
+	/// loopback port, whose address is set the way the Settings screen sets it; then started from its launcher.
+	/// </summary>
+	public sealed class App : IDisposable
+	{
+		public readonly ServerHandle Server;
+
+		public App(Action<ServerState> arrange = null)
+		{
+			Server = ServerHost.StartAsync().GetAwaiter().GetResult();
+			arrange?.Invoke(Server.State);
+			Host.Reset();
+			AppManager.instance = (AppManager)Activator.CreateInstance(typeof(AppManager), true);
+			AppManager.instance.settings.serverIP = Server.BaseUrl;
+			BaseViewModel.isOffline = false;
+			Host.Launch(typeof(com.mivalin.android.core.Setup).Assembly);
+		}
+
+		public string Screen => Host.TopActivity?.GetType().Name;
+
+		public string Dump => Host.Describe(false);
+
+		public string Text(string id) => (Host.Find(id) as Android.Widget.TextView)?.Text;
+
+		public void Tap(string id) => Host.Tap(id);
+
+		public void Type(string id, string text) => Host.Type(id, text);
+
+		public void Answer(string button) => Host.Answer(button);
+
+		public void Back() => Host.Back();
+
+		public void Row(string list, int n) => Host.Row(list, n);
+
+		public void Scan(string barcode, ScanDataCollection.LabelType type = ScanDataCollection.LabelType.Code128)
+		{
+			bool read = false;
+			Host.Post(() => read = ScanTrigger.Scan(barcode, type));
+			Host.Pump();
+			Assert.True(read, "the scanner was not reading on " + Screen);
+		}
+
+		/// <summary>The text of the open popup (its title and description).</summary>
+		public string Popup => string.Join(" ", new[] { "titleTextView", "descriptionTextView" }
+			.Select(id => Host.TopDialog?.FindViewById(ResourceTable.IdOf(id)) as Android.Widget.TextView)
+			.Where(t => t != null && t.Visibility == Android.Views.ViewStates.Visible).Select(t => t.Text));
+
+		public void Dispose()
+		{
+			Assert.Empty(Host.Errors);
+			Host.Reset();
+			Server.Dispose();
+		}
+	}
+}
