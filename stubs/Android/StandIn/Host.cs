@@ -72,6 +72,7 @@ namespace Android.StandIn
 
 		// HTTP requests in flight (from HttpClient's diagnostic events): the app is busy until their answers are in.
 		static int requests;
+		static long lastResponse;
 
 		static Host()
 		{
@@ -83,7 +84,10 @@ namespace Android.StandIn
 						if (e.Key == "System.Net.Http.HttpRequestOut.Start")
 							Interlocked.Increment(ref requests);
 						else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+						{
+							Volatile.Write(ref lastResponse, Environment.TickCount64);
 							Interlocked.Decrement(ref requests);
+						}
 					}), name => true);
 			}));
 		}
@@ -133,7 +137,9 @@ namespace Android.StandIn
 					long? nextDue;
 					lock (gate) nextDue = queue.Count == 0 ? (long?)null : queue.Min(w => w.Due);
 					bool waitsForDelayed = nextDue.HasValue && nextDue.Value - now <= maxDelayMillis;
-					bool busy = Volatile.Read(ref requests) > 0 || Volatile.Read(ref operations) > 0 && Dialogs.Count == 0 && quiet < 3000;
+					// an answer's body is still read after its headers are in: allow it half a second
+					bool busy = Volatile.Read(ref requests) > 0 || now - Volatile.Read(ref lastResponse) < 500
+						|| Volatile.Read(ref operations) > 0 && Dialogs.Count == 0 && quiet < 3000;
 					if (!waitsForDelayed && !busy && quiet >= quietMillis)
 						break;
 					if (now - start > timeoutMillis)
