@@ -1,6 +1,6 @@
 // Does the Android host's part for MivaLin: starts the app's launcher Activity, pumps its main thread,
 // prints the top screen after each command, and reads commands from stdin:
-//   tap <id> | type <id> <text> | scan <barcode> [labelType] | back | answer <button text> | row <list id> <n> | quit
+//   tap <id> | type <id> <text> | scan <barcode> [labelType] | back | answer <button text> | row <list id> <n> | wait <seconds> | job <id> | quit
 using System;
 using Android.StandIn;
 using Symbol.XamarinEMDK.Barcode;
@@ -9,9 +9,22 @@ namespace MivaLin.AndroidHost
 {
 	static class Program
 	{
-		static void Main()
+		static void Main(string[] args)
 		{
-			Host.Launch(typeof(com.mivalin.android.core.Setup).Assembly);
+			Type launcher = null;
+			if (args.Length > 0 && args[0] == "sampling")	// the sampling kiosk; a server URL after it is the kiosk's setting
+			{
+				launcher = typeof(com.mivalin.android.core.GarnonoSplashScreenView);
+				if (args.Length > 1)
+					Shared.AppManager.instance.settings.serverIP = args[1];
+			}
+			else if (args.Length > 0 && args[0] == "admin-console")	// the admin console (PIN sign-in); a server URL after it is its setting
+			{
+				launcher = typeof(com.mivalin.android.core.admin.AdminConsoleSplashScreenView);
+				if (args.Length > 1)
+					Shared.AppManager.instance.settings.serverIP = args[1];
+			}
+			Host.Launch(typeof(com.mivalin.android.core.Setup).Assembly, launcher);
 			Console.Write(Host.Describe());
 			string line;
 			while ((line = Console.ReadLine()) != null)
@@ -30,6 +43,8 @@ namespace MivaLin.AndroidHost
 						case "back": Host.Back(); break;
 						case "answer": Host.Answer(line.Trim().Substring(7)); break;
 						case "row": Host.Row(parts[1], int.Parse(parts[2])); break;
+						case "wait": System.Threading.Thread.Sleep(int.Parse(parts[1]) * 1000); Host.Pump(); break;
+						case "job": Host.RunJob(int.Parse(parts[1])); break;
 						case "quit": return;
 						default: Console.WriteLine("! unknown command"); continue;
 					}

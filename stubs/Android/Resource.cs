@@ -11,6 +11,7 @@ namespace Android
 		public partial class Id
 		{
 			public const int Content = 0x01020002;
+			public const int Edit = 0x01020003;
 			public const int Text1 = 0x01020014;
 		}
 

@@ -136,6 +136,8 @@ namespace Cirrious.MvvmCross.Binding.Binders
 			object v = context.DataContext;
 			if (path.StartsWith("'"))
 				v = path.Trim('\'');
+			else if (double.TryParse(path, NumberStyles.Float, CultureInfo.InvariantCulture, out var number))
+				v = long.TryParse(path, NumberStyles.Integer, CultureInfo.InvariantCulture, out var whole) ? whole : (object)number;
 			else
 				foreach (var name in Names)
 				{
@@ -213,7 +215,7 @@ namespace Cirrious.MvvmCross.Binding.Binders
 		}
 	}
 
-	/// <summary>Reads `local:MvxBind` text: "Target Path[, Converter=Name][, ConverterParameter=Value][, Mode=TwoWay]; ...".</summary>
+	/// <summary>Reads `local:MvxBind` text: "Target Path[, Converter=Name][, ConverterParameter=Value][, CommandParameter=Value][, Mode=TwoWay]; ...".</summary>
 	public static class MvxBindingDescriptionParser
 	{
 		public static IEnumerable<MvxBinding> Parse(string text, MvxBindingContext context, object target)
@@ -226,6 +228,8 @@ namespace Cirrious.MvvmCross.Binding.Binders
 					.ToDictionary(p => p[0], p => p.Length > 1 ? p[1].Trim('\'') : null);
 				options.TryGetValue("Converter", out var converter);
 				options.TryGetValue("ConverterParameter", out var parameter);
+				if (options.TryGetValue("CommandParameter", out var commandParameter))
+					(converter, parameter) = ("CommandParameter", commandParameter);
 				options.TryGetValue("Mode", out var mode);
 				yield return new MvxBinding(context, target, binding[0], binding.Length > 1 ? binding[1] : "",
 					converter == null ? null : MvxValueConverterRegistry.Find(converter), parameter, mode == null ? (bool?)null : mode == "TwoWay");
@@ -236,6 +240,23 @@ namespace Cirrious.MvvmCross.Binding.Binders
 
 namespace Cirrious.MvvmCross.Localization
 {
+	/// <summary>`CommandParameter=X` (as `Converter=CommandParameter, ConverterParameter=X`): the bound command, run with X.</summary>
+	public class CommandParameterValueConverter : IMvxValueConverter
+	{
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
+			value is ICommand command ? new WithParameter(command, parameter) : value;
+
+		class WithParameter : ICommand
+		{
+			readonly ICommand command;
+			readonly object parameter;
+			public WithParameter(ICommand command, object parameter) { this.command = command; this.parameter = parameter; }
+			public event EventHandler CanExecuteChanged { add { command.CanExecuteChanged += value; } remove { command.CanExecuteChanged -= value; } }
+			public bool CanExecute(object ignored) => command.CanExecute(parameter);
+			public void Execute(object ignored) => command.Execute(parameter);
+		}
+	}
+
 	/// <summary>The value converters bindings name: IMvxValueConverter classes by class name less "ValueConverter" (or "Converter").</summary>
 	public static class MvxValueConverterRegistry
 	{
@@ -432,16 +453,53 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 {
 	public static class MvxViewBinder
 	{
-		/// <summary>Binds each view under <paramref name="root"/> that has a `local:MvxBind` attribute.</summary>
+		/// <summary>Binds each view under <paramref name="root"/> (a closed drawer's too) that has a `local:MvxBind` attribute.</summary>
 		public static void Bind(View root, MvxBindingContext context)
 		{
-			foreach (var view in root.Descendants().ToList())
+			foreach (var view in All(root).ToList())
 			{
 				var text = view.Attributes?.GetAttributeValue(null, "MvxBind");
 				if (text != null)
 					foreach (var binding in MvxBindingDescriptionParser.Parse(text, context, view))
 						context.Add(binding);
 			}
+		}
+
+		static IEnumerable<View> All(View view) => new[] { view }.Concat(view is ViewGroup g
+			? Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i))) : Enumerable.Empty<View>());
+	}
+
+	/// <summary>A list whose rows are its `local:MvxItemTemplate` layout bound to each item of ItemsSource; a tap on a row is a tap on it.</summary>
+	public class MvxListView : ListView
+	{
+		readonly int template;
+
+		public MvxListView(Context context, Android.Util.IAttributeSet attrs) : base(context, attrs)
+		{
+			var name = attrs?.GetAttributeValue(null, "MvxItemTemplate");
+			template = name == null ? 0 : Android.StandIn.ResourceTable.Value("Layout", name.Substring(name.IndexOf('/') + 1));
+			ItemClick += (s, e) => e.View.PerformClick();
+		}
+
+		public System.Collections.IEnumerable ItemsSource
+		{
+			get { return (Adapter as Rows)?.Items; }
+			set { Adapter = new Rows(Context, template, value?.Cast<object>().ToList() ?? new List<object>()); }
+		}
+
+		class Rows : BaseAdapter
+		{
+			readonly Context context;
+			readonly int template;
+			public readonly List<object> Items;
+
+			public Rows(Context context, int template, List<object> items) { this.context = context; this.template = template; Items = items; }
+
+			public override int Count => Items.Count;
+			public override Java.Lang.Object GetItem(int position) => null;
+			public override long GetItemId(int position) => position;
+			public override View GetView(int position, View convertView, ViewGroup parent) =>
+				new Droid.BindingContext.MvxAndroidBindingContext(context) { DataContext = Items[position] }.BindingInflate(template, parent);
 		}
 	}
 }

@@ -1,6 +1,8 @@
 // Stands in for the MivaLin backend: the endpoints the app calls (shared/reference/server.md §3), plus the card-payment
-// provider the stores' mpConnectivityDetails name and one stand-in call to put a weight on a wave.
+// provider the stores' mpConnectivityDetails name, the app's update package, and stand-in calls to put a weight on a wave
+// and to have the store's POS take an order's payment.
 using System.Globalization;
+using System.IO.Compression;
 using System.Net;
 using System.Text;
 using System.Text.Json;
@@ -130,6 +132,12 @@ namespace MivaLin.Server
 			Post("/services/box/reset", (b, c) => { var w = s.Wave(Str(b)); w.put = null; w.scale.lastWeight = 0; return Wrap(null, null); });
 			Post("/services/box/reboot", (b, c) => { var w = s.Wave(Str(b)); w.put = null; w.scale.lastWeight = 0; w.online = true; return Wrap(null, null); });
 
+			// The app's update package (its apkLink resource), which the nightly update job downloads
+			app.MapGet("/mivalin.apk", () => Results.Bytes(Apk, "application/vnd.android.package-archive"));
+
+			// Not the app's: the store's POS takes the payment of an order sent (or pushed) to it
+			Post("/standin/pos/{orderId}/pay", (b, c) => { s.PayAtPos(Long(c, "orderId")); return Wrap(null, null); });
+
 			// Not the app's: a run or test puts a weight (grams, or null to take it off) on a wave
 			Post("/standin/waves/{barcode}/weight", (b, c) =>
 			{
@@ -164,13 +172,27 @@ namespace MivaLin.Server
 			await r.ExecuteAsync(c);
 		}
 
+		// An APK is a zip archive: this one holds only its manifest.
+		static readonly byte[] Apk = MakeApk();
+
+		static byte[] MakeApk()
+		{
+			var apk = new MemoryStream();
+			using (var zip = new ZipArchive(apk, ZipArchiveMode.Create))
+			using (var manifest = new StreamWriter(zip.CreateEntry("AndroidManifest.xml").Open()))
+				manifest.Write("<manifest package=\"com.mivalin.android\" />");
+			return apk.ToArray();
+		}
+
 		static JsonNode Parse(string text) => text.Trim().Length == 0 ? null : JsonNode.Parse(text);
 
 		static IResult Json(object o) => Results.Text(JsonSerializer.Serialize(o, ServerState.Json), "application/json; charset=utf-8");
 
 		static IResult Header(string status, int? code, string message, string field = null, object value = null)
 		{
-			var answer = new Dictionary<string, object> { ["header"] = new { status, code, level = code == null ? null : status, message, description = message } };
+			// an unapproved intervention is an Approve-level error: the app's menus answer that level with "go to interventions"
+			var level = code == null ? null : code == Codes.UnapprovedIntervention ? "Approve" : status;
+			var answer = new Dictionary<string, object> { ["header"] = new { status, code, level, message, description = message } };
 			if (field != null)
 				answer[field] = value;
 			return Json(answer);

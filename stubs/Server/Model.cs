@@ -73,6 +73,7 @@ namespace MivaLin.Server.Model
 		public bool clicked, hasDeposit, tagged, ageRestriction, isWeightedItem;
 		public int quantity, adminVerificationQuantity, pos;
 		public double price, unitPrice, weight;
+		public List<object> promotions = new(), rewards = new(), depositItems = new();
 	}
 
 	public class PaymentData { public long id, appUserId; public string token, tokenExpiry, card4Digits, subscriberId; }

@@ -5,13 +5,14 @@ namespace MivaLin.Server
 	public static class ServerHost
 	{
 		// Port 0 picks a free loopback port; the data file defaults to data.json beside the server.
-		public static async Task<ServerHandle> StartAsync(int port = 0, string dataFile = null)
+		// A state given (one a stopped server had) is served again: the backend restarts with its data, as on its database.
+		public static async Task<ServerHandle> StartAsync(int port = 0, string dataFile = null, ServerState kept = null)
 		{
 			var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
 			builder.Logging.ClearProviders();
 			builder.WebHost.UseUrls("http://127.0.0.1:" + port);
 			var app = builder.Build();
-			var state = ServerState.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "data.json"));
+			var state = kept ?? ServerState.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "data.json"));
 			Endpoints.Map(app, state);
 			await app.StartAsync();
 			return new ServerHandle(app, state);

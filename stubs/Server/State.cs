@@ -267,6 +267,8 @@ namespace MivaLin.Server
 			var o = OrderById(id);
 			if (!o.Open || o.pushed)
 				throw new Fail(o.pushed ? Codes.OrderPushed : Codes.OrderResponseError, "Order " + id + " can't be pushed");
+			if (o.interventionResults.Any(i => i.approvalRequired && !i.approved))
+				throw new Fail(Codes.UnapprovedIntervention, "Order " + id + " has an unapproved intervention");
 			o.pushed = true;
 			return o;
 		}

@@ -18,7 +18,8 @@ namespace MivaLin.Tests
 	{
 		public readonly ServerHandle Server;
 
-		public App(Action<ServerState> arrange = null)
+		/// <param name="launcher">another of the app's programs to start (its launcher Activity), e.g. the sampling kiosk</param>
+		public App(Action<ServerState> arrange = null, Type launcher = null)
 		{
 			Server = ServerHost.StartAsync().GetAwaiter().GetResult();
 			arrange?.Invoke(Server.State);
@@ -26,7 +27,7 @@ namespace MivaLin.Tests
 			AppManager.instance = (AppManager)Activator.CreateInstance(typeof(AppManager), true);
 			AppManager.instance.settings.serverIP = Server.BaseUrl;
 			BaseViewModel.isOffline = false;
-			Host.Launch(typeof(com.mivalin.android.core.Setup).Assembly);
+			Host.Launch(typeof(com.mivalin.android.core.Setup).Assembly, launcher);
 		}
 
 		public string Screen => Host.TopActivity?.GetType().Name;
@@ -34,6 +35,10 @@ namespace MivaLin.Tests
 		public string Dump => Host.Describe(false);
 
 		public string Text(string id) => (Host.Find(id) as Android.Widget.TextView)?.Text;
+
+		/// <summary>The texts of every view with this id on the top screen (e.g. one per list row).</summary>
+		public string[] Texts(string id) => Host.ContentOf(Host.TopActivity).Descendants()
+			.Where(v => v.Id == ResourceTable.IdOf(id)).OfType<Android.Widget.TextView>().Select(t => t.Text).ToArray();
 
 		public void Tap(string id) => Host.Tap(id);
 
@@ -44,6 +49,13 @@ namespace MivaLin.Tests
 		public void Back() => Host.Back();
 
 		public void Row(string list, int n) => Host.Row(list, n);
+
+		/// <summary>Lets real time pass (for work the app delays on its own threads), then runs what it posted.</summary>
+		public void Wait(int millis)
+		{
+			System.Threading.Thread.Sleep(millis);
+			Host.Pump();
+		}
 
 		public void Scan(string barcode, ScanDataCollection.LabelType type = ScanDataCollection.LabelType.Code128)
 		{

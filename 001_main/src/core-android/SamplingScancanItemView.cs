@@ -22,6 +22,8 @@ namespace com.mivalin.android.core
         protected override void OnViewModelSet()
         {
             base.OnViewModelSet();
+            SetContentView(Resource.Layout.samplingScanItem);
+            scanner = Cirrious.CrossCore.Mvx.Resolve<IScanner>();
         }
         void InitializeScanner()
         {
@@ -70,6 +72,8 @@ namespace com.mivalin.android.core
         public async void DidScanBarcode(object sender, SmartBarcode barcode)
         {
             ScannerSleep();
+            AppManager.instance.LastScanned = barcode.Data;
+            await (barcode.BarcodeType == BarcodeType.MIVALIN_CART ? ViewModel.GetCart(barcode.Data) : ViewModel.GetItem(barcode.Data));
 
             await Task.Run(() =>
             {

@@ -18,6 +18,7 @@ namespace Android.Content
 		public const string LayoutInflaterService = "layout_inflater";
 		public const string ActivityService = "activity";
 		public const string WindowService = "window";
+		public const string JobSchedulerService = "jobscheduler";
 
 		public virtual Resources Resources => Resources.Instance;
 
@@ -59,6 +60,8 @@ namespace Android.Content
 					return new Android.App.ActivityManager();
 				case WindowService:
 					return Android.Views.WindowManager.Instance;
+				case JobSchedulerService:
+					return Android.App.Job.JobScheduler.Instance;
 				default:
 					return null;
 			}

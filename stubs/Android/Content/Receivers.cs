@@ -55,7 +55,11 @@ namespace Android.Content
 	{
 		public ComponentName(string packageName, string className) { PackageName = packageName; }
 
+		public ComponentName(Context context, Java.Lang.Class cls) { PackageName = context.PackageName; Class = cls; }
+
 		public string PackageName { get; }
+
+		internal Java.Lang.Class Class { get; }
 	}
 
 	public class ContentResolver : Java.Lang.Object

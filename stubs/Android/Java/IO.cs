@@ -1,5 +1,5 @@
-// A stand-in for the Android host: `Java.IO` files and streams over .NET's (the app's folders are real
-// folders under the machine's temporary folder).
+// A stand-in for the Android host: `Java.IO` files and streams over .NET's (the app's folders and the
+// device's shared storage are real folders under the machine's temporary folder).
 using System.IO;
 using System.Linq;
 
@@ -17,7 +17,17 @@ namespace Java.IO
 
 	public class File : Java.Lang.Object
 	{
-		public File(string path) { AbsolutePath = Path.GetFullPath(path); }
+		public File(string path) { AbsolutePath = Path.GetFullPath(OnDevice(path)); }
+
+		/// <summary>A path on the device's shared storage (/storage/..., /internal/...) as a real one under the app's folders.</summary>
+		static string OnDevice(string path)
+		{
+			if (!path.StartsWith("/storage/") && !path.StartsWith("/internal/"))
+				return path;
+			var real = Path.Combine(Path.GetTempPath(), "mivalin-standin", "device", path.TrimStart('/'));
+			Directory.CreateDirectory(Path.GetDirectoryName(real));
+			return real;
+		}
 
 		/// <summary>The app's folder of this name (created when first asked for).</summary>
 		internal static File Folder(string name) =>
@@ -77,7 +87,7 @@ namespace Java.IO
 		{
 			try
 			{
-				stream = new FileStream(name, FileMode.Create, FileAccess.Write);
+				stream = new FileStream(new File(name).AbsolutePath, FileMode.Create, FileAccess.Write);
 			}
 			catch (System.Exception e) when (e is System.IO.IOException || e is System.UnauthorizedAccessException)
 			{

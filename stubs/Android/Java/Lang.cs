@@ -107,6 +107,14 @@ namespace Java.Lang
 		public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 
+	/// <summary>A class as Java names it; here the .NET type of an app's component (a service).</summary>
+	public sealed class Class : Object
+	{
+		Class(Type type) { Type = type; }
+		public static Class FromType(Type type) => new Class(type);
+		internal Type Type { get; }
+	}
+
 	public static class Character
 	{
 		public static bool IsDigit(char c) => char.IsDigit(c);

@@ -4,7 +4,6 @@
 // tests drive the app through it.
 using System;
 using System.Collections.Generic;
-using DiagnosticListener = System.Diagnostics.DiagnosticListener;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -69,36 +68,27 @@ namespace Android.StandIn
 
 		internal static void OperationStarted() { Interlocked.Increment(ref operations); }
 		internal static void OperationCompleted() { Interlocked.Decrement(ref operations); }
+		static int settled;
 
-		// HTTP requests in flight (from HttpClient's diagnostic events): the app is busy until their answers are in.
+		// HTTP requests in flight, answers read in full (from HttpClient's own events): the app is busy until they are in.
 		static int requests;
-		static long lastResponse;
+		static readonly HttpEvents httpEvents = new HttpEvents();
 
-		static Host()
+		class HttpEvents : System.Diagnostics.Tracing.EventListener
 		{
-			DiagnosticListener.AllListeners.Subscribe(new Observer<DiagnosticListener>(listener =>
+			protected override void OnEventSourceCreated(System.Diagnostics.Tracing.EventSource source)
 			{
-				if (listener.Name == "HttpHandlerDiagnosticListener")
-					listener.Subscribe(new Observer<KeyValuePair<string, object>>(e =>
-					{
-						if (e.Key == "System.Net.Http.HttpRequestOut.Start")
-							Interlocked.Increment(ref requests);
-						else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
-						{
-							Volatile.Write(ref lastResponse, Environment.TickCount64);
-							Interlocked.Decrement(ref requests);
-						}
-					}), name => true);
-			}));
-		}
+				if (source.Name == "System.Net.Http")
+					EnableEvents(source, System.Diagnostics.Tracing.EventLevel.Informational);
+			}
 
-		class Observer<T> : IObserver<T>
-		{
-			readonly Action<T> next;
-			public Observer(Action<T> next) { this.next = next; }
-			public void OnNext(T value) { next(value); }
-			public void OnError(Exception error) { }
-			public void OnCompleted() { }
+			protected override void OnEventWritten(System.Diagnostics.Tracing.EventWrittenEventArgs e)
+			{
+				if (e.EventName == "RequestStart")
+					Interlocked.Increment(ref requests);
+				else if (e.EventName == "RequestStop")
+					Interlocked.Decrement(ref requests);
+			}
 		}
 
 		/// <summary>
@@ -137,11 +127,15 @@ namespace Android.StandIn
 					long? nextDue;
 					lock (gate) nextDue = queue.Count == 0 ? (long?)null : queue.Min(w => w.Due);
 					bool waitsForDelayed = nextDue.HasValue && nextDue.Value - now <= maxDelayMillis;
-					// an answer's body is still read after its headers are in: allow it half a second
-					bool busy = Volatile.Read(ref requests) > 0 || now - Volatile.Read(ref lastResponse) < 500
-						|| Volatile.Read(ref operations) > 0 && Dialogs.Count == 0 && quiet < 3000;
+					bool busy = Volatile.Read(ref requests) > 0
+						|| Volatile.Read(ref operations) > settled && Dialogs.Count == 0 && quiet < 3000;
 					if (!waitsForDelayed && !busy && quiet >= quietMillis)
+					{
+						// handlers still running 3 s after the last work, no dialog open, wait on tasks that never end (the app's
+						// custom dialogs never complete Acr's AlertAsync/ConfirmAsync): later pumps don't wait for them again
+						settled = Dialogs.Count == 0 ? Volatile.Read(ref operations) : Math.Min(settled, Volatile.Read(ref operations));
 						break;
+					}
 					if (now - start > timeoutMillis)
 						break;
 					lock (gate)
@@ -217,8 +211,9 @@ namespace Android.StandIn
 			{
 				var activity = (Activity)Activator.CreateInstance(intent.ComponentType);
 				activity.Intent = intent;
-				var previous = TopActivity;
-				if (previous != null && !previous.IsFinishing)
+				Activity previous;
+				lock (gate) previous = Activities.LastOrDefault();	// the one on the screen, also when it is finishing (start, then finish)
+				if (previous?.State == "Resumed")
 					previous.PerformPause();
 				lock (gate) Activities.Add(activity);
 				activity.PerformCreate();
@@ -270,7 +265,7 @@ namespace Android.StandIn
 				SentIntents.Clear();
 				Errors.Clear();
 				Loading = null;
-				operations = 0;
+				operations = settled = 0;
 			}
 			ResetRequested?.Invoke();
 		}
@@ -407,6 +402,13 @@ namespace Android.StandIn
 		{
 			var list = Require(listIdName);
 			Post(() => list.PerformRowClick(n));
+			Pump();
+		}
+
+		/// <summary>Runs the app's scheduled job now, as the system does when its time comes (adb shell cmd jobscheduler run).</summary>
+		public static void RunJob(int jobId)
+		{
+			Post(() => Android.App.Job.JobScheduler.Instance.Run(jobId));
 			Pump();
 		}
 	}

@@ -127,7 +127,8 @@ namespace Android.Support.V7.Widget
 			EnsureRows();
 			if (n < 0 || n >= holders.Count)
 				throw new ArgumentOutOfRangeException(nameof(n), "the list has " + holders.Count + " rows");
-			holders[n].ItemView.PerformClick();
+			var row = holders[n].ItemView;	// a row that takes no tap itself passes it to what it holds (e.g. its checkbox)
+			(row.IsClickTarget ? row : row.Descendants().FirstOrDefault(v => v.IsClickTarget && v.Visibility == ViewStates.Visible) ?? row).PerformClick();
 		}
 
 		public abstract class Adapter : Java.Lang.Object

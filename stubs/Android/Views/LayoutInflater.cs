@@ -42,6 +42,8 @@ namespace Android.Views
 				return root;
 			}
 			var view = Create(element);
+			if (root != null)
+				view.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
 			if (root != null && attachToRoot)
 			{
 				root.AddView(view);
@@ -82,7 +84,7 @@ namespace Android.Views
 			{
 				if (child.Name.LocalName == "requestFocus")
 					continue;
-				parent.AddView(Create(child));
+				parent.AddView(Create(child), new ViewGroup.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent));
 			}
 		}
 

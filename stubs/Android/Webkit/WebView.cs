@@ -34,6 +34,12 @@ namespace Android.Webkit
 			Host.Post(() => c?.OnPageFinished(this, url));
 		}
 
+		/// <summary>Shows the page given as text: its base URL (or about:blank) is the URL the client is told.</summary>
+		public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+		{
+			LoadUrl(baseUrl ?? "about:blank");
+		}
+
 		internal override string DescribedText() => Url;
 	}
 

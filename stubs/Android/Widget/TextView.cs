@@ -31,6 +31,7 @@ namespace Android.Widget
 				var after = value ?? "";
 				if (before == after)
 					return;
+				Error = null;	// typing takes the field's error away
 				foreach (var w in watchers.ToArray())
 					w.BeforeTextChanged(new Java.Lang.String(before), 0, before.Length, after.Length);
 				text = after;
@@ -85,7 +86,8 @@ namespace Android.Widget
 			EditorAction?.Invoke(this, new EditorActionEventArgs(false, action, null));
 		}
 
-		internal override string DescribedText() => string.IsNullOrEmpty(Text) && Hint != null ? "(hint) " + Hint : Text;
+		internal override string DescribedText() => (string.IsNullOrEmpty(Text) && Hint != null ? "(hint) " + Hint : Text)
+			+ (string.IsNullOrEmpty(Error) ? "" : " (error) " + Error);
 
 		public enum BufferType
 		{

@@ -27,7 +27,7 @@ namespace Acr.UserDialogs.Builders
 	{
 		public static AlertDialog Build(Activity activity, PromptConfig config)
 		{
-			var input = new EditText(activity);
+			var input = new EditText(activity) { Id = Android.Resource.Id.Edit };
 			return new AlertDialog.Builder(activity).SetTitle(config.Title).SetMessage(config.Message).SetView(input).SetCancelable(false)
 				.SetPositiveButton(config.OkText, (s, e) => config.OnAction?.Invoke(new PromptResult(true, input.Text)))
 				.SetNegativeButton(config.CancelText, (s, e) => config.OnAction?.Invoke(new PromptResult(false, input.Text))).Create();

@@ -204,6 +204,7 @@ namespace com.mivalin.android.core
 
 			view.LayoutDirection = Android.Views.LayoutDirection.Rtl;
 			dialog.Window.SetBackgroundDrawable(new ColorDrawable(Android.Graphics.Color.Transparent));
+			dialog.SetView (view);
 			dialog.Show ();
 
 			//may crash sometime due to the request focus - needs to be run on UI THREAD

@@ -30,6 +30,7 @@ namespace com.mivalin.android.core {
             SetContentView(Resource.Layout.gotocheckout_root_view);
 
             setNavBar();
+            bindTotals();
 
             //to make sure new buttons also take our fonts
             overrideFonts(true, FindViewById(Resource.Id.contentLayout) as ViewGroup);

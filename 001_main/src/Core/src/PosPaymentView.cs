@@ -32,7 +32,7 @@ using Android.Webkit;
 namespace com.mivalin.android.core
 {
     [Activity(Label = "PosPaymentView", ScreenOrientation = ScreenOrientation.Portrait)]
-    public partial class PosPaymentView : MenuableActivity<DummyPosPaymentViewModel>
+    public partial class PosPaymentView : MenuableActivity<PosPaymentViewModel>
     {
         private WebView loadingQrIv;
         private PopupWindow popUp;
@@ -208,7 +208,7 @@ namespace com.mivalin.android.core
             {
                 ratingThread = new Thread(() =>
                 {
-                    Thread.Sleep(12000);
+                    try { Thread.Sleep(12000); } catch (ThreadInterruptedException) { return; }
 
                     RunOnUiThread(ShowRatingPopUp);
                 });
@@ -247,7 +247,7 @@ namespace com.mivalin.android.core
             var settings = AppManager.instance.settings;
 
             IMvxViewDispatcher viewDispatcher = Mvx.Resolve<IMvxViewDispatcher>();
-            if (goBackView.Visibility != ViewStates.Visible)
+            if (goBackView?.Visibility != ViewStates.Visible)
             {
                 if(settings.IsAdmin || settings.IsOperator) {
                     if (AppManager.instance.activeOrder.status != OrderStatus.Paid && AppManager.instance.activeOrder.status != OrderStatus.Expired) {
@@ -439,7 +439,7 @@ namespace com.mivalin.android.core
             base.OnPause();
             ViewModel.UnsubsribeMessenger();
             if (ratingThread != null) {
-                ratingThread.Abort();
+                ratingThread.Interrupt();
             }
         }
 
@@ -448,14 +448,14 @@ namespace com.mivalin.android.core
             base.OnDestroy();
             System.GC.Collect();
             if (ratingThread != null) {
-                ratingThread.Abort();
+                ratingThread.Interrupt();
             }
         }
 
         protected override void OnStop()
         {
             if (ratingThread != null) {
-                ratingThread.Abort();
+                ratingThread.Interrupt();
             }
             base.OnStop();
         }

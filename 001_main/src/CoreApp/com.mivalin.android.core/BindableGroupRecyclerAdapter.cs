@@ -398,7 +398,6 @@ namespace com.mivalin.android.core
                 string itemId = si.item.id;
                 if (lastId.Equals(itemId))
                 {
-                    AppManager.instance.LastScanned = "";
                     AppManager.instance.LastScannedId = "";
                     si.clicked = true;
                     if (si.isWeightedItem)

@@ -43,7 +43,7 @@ namespace Shared
                 Mvx.Resolve<ISmartPopup>().PopupDisplayer(new DemoOfflineOperationIsNotAllowedSmartException(), viewModel);
             }
 
-            return new Task<bool>(() => { return true; });
+            return Task.FromResult(true);
         }
 
         private void goToCartViewModel()
@@ -74,7 +74,7 @@ namespace Shared
                 && req.cartBarcode.EndsWith("743"))
             {
                 addItems();
-                var orderJson = "{\"id\":2276,\"orderId\":2276,\"items\":[],\"cart\":{\"id\":8,\"barcode\":\"10007\",\"weight\":838.0,\"calibrationDate\":1513080720000},\"totalPrice\":0.0,\"totalGrossPrice\":0.0,\"totalItems\":0,\"memberId\":null,\"store\":{\"id\":2,\"mpConnectivityDetails\":null},\"lastValidation\":{\"probability\":0.0,\"startTime\":1543757987866,\"endTime\":null,\"isSuccessfull\":false,\"validationReason\":\"Unknown\",\"possibleMissingItems\":[],\"gaussianValidatorResult\":{\"probability\":0.0,\"time\":1543757987866,\"isSuccessfull\":false,\"validationReason\":\"Unknown\",\"stdDev\":0.0,\"grossWeight\":0.0,\"realWeight\":0.0,\"weightGap\":0.0}},\"calculatedProbability\":0.0,\"promotions\":null,\"rewards\":[],\"status\":\"Active\",\"pushed\":false,\"interventionResults\":[],\"weightGap\":0.0}";
+                var orderJson = "{\"id\":2276,\"orderId\":2276,\"items\":[],\"carts\":[{\"id\":8,\"barcode\":\"10007\",\"weight\":838.0,\"calibrationDate\":1513080720000}],\"totalPrice\":0.0,\"totalGrossPrice\":0.0,\"totalItems\":0,\"memberId\":null,\"store\":{\"id\":2,\"mpConnectivityDetails\":null},\"lastValidation\":{\"probability\":0.0,\"startTime\":1543757987866,\"endTime\":null,\"isSuccessfull\":false,\"validationReason\":\"Unknown\",\"possibleMissingItems\":[],\"gaussianValidatorResult\":{\"probability\":0.0,\"time\":1543757987866,\"isSuccessfull\":false,\"validationReason\":\"Unknown\",\"stdDev\":0.0,\"grossWeight\":0.0,\"realWeight\":0.0,\"weightGap\":0.0}},\"calculatedProbability\":0.0,\"promotions\":null,\"rewards\":[],\"status\":\"Active\",\"pushed\":false,\"interventionResults\":[],\"weightGap\":0.0}";
                 var order = JsonConvert.DeserializeObject<SmartOrder>(orderJson);
                 AppManager.instance.activeOrder = order;
                 this.ShowViewModel<MainViewModel>();

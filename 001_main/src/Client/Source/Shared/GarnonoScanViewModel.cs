@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using Shared.MivaLin.Model;
 using Acr.UserDialogs;
 using System.Text;
+using System.Linq;
 
 namespace Shared
 {
@@ -162,6 +163,9 @@ namespace Shared
 
 			AppManager.instance.itemSampleResponse = ItemSampleResponse.toObj (content);
 			AppManager.instance.Cart = null;
+			var sampled = AppManager.instance.itemSampleResponse;
+			AppManager.instance.LastScannedItem = new Item { id = sampled.itemId, barcode = sampled.barcode, description = sampled.description,
+				weightSignature = new WeightSignatureDataExtender { avgWeight = sampled.samples.Count == 0 ? 0 : sampled.samples.Average (s => s.weight) } };
 			updateView ();
 		}
 
@@ -171,6 +175,8 @@ namespace Shared
 				ISmartPopup popup = Mvx.Resolve<ISmartPopup> ();
 				popup.ConfirmDisplayer (result => {
 					if (result) {
+						AppManager.instance.LastScannedItem = null;
+						AppManager.instance.itemSampleResponse = null;
 						ShowViewModel<GarnonoWeightViewModel> ();
 						return;
 					} 

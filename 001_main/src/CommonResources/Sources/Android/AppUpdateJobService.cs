@@ -6,6 +6,7 @@ using Shared;
 
 namespace com.mivalin.android.core
 {
+    [Android.App.Service(Permission = "android.permission.BIND_JOB_SERVICE")]
     public class AppUpdateJobService : JobService
     {
         JobParameters _params;

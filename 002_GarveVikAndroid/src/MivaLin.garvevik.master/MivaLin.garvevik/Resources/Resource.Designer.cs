@@ -465,7 +465,7 @@ namespace com.mivalin.android.garvevik
 			}
 		}
 		
-		public class String
+		public partial class String
 		{
 			
 			public const int ApplicationName = 2131296316;

@@ -81,7 +81,7 @@ namespace Shared
         {
             var str = Encoding.UTF8.GetString(byteContent);
             CultureInfo ci = new CultureInfo("en");
-            AppManager.instance.itemSampleResponse = ItemSampleResponse.toObj(str);
+            AppManager.instance.LastScannedItem.lastWeight = Double.Parse(str, ci);
 
 
             updateView();

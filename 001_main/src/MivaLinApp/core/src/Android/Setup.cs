@@ -1,3 +1,4 @@
+using Android.App.Job;
 using Android.Content;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Droid.Platform;
@@ -35,6 +36,12 @@ namespace com.mivalin.android.core
 			var scanner = new ZebraScanner();
 			scanner.Init(null);
 			Mvx.RegisterSingleton<IScanner>(scanner);
+
+			// hourly, so that one run falls in AppUpdateJobService's nightly window (02:30-03:31)
+			var updateJob = new JobInfo.Builder(1, new ComponentName(ApplicationContext, Java.Lang.Class.FromType(typeof(AppUpdateJobService))))
+				.SetPeriodic(60 * 60 * 1000)
+				.Build();
+			((JobScheduler)ApplicationContext.GetSystemService(Context.JobSchedulerService)).Schedule(updateJob);
 		}
 	}
 }

@@ -176,7 +176,7 @@ namespace Shared
 
 		private string sendRequest(List<KeyValuePair<string, string>> parameters, string url)
 		{
-            client.Timeout = TimeSpan.FromSeconds(50);
+            var cancelSrc = new System.Threading.CancellationTokenSource(TimeSpan.FromSeconds(50));
 
             string res = null;
 			using (FormUrlEncodedContent content = new FormUrlEncodedContent(parameters))
@@ -185,7 +185,7 @@ namespace Shared
 				content.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
 				try
 				{
-					HttpResponseMessage response = client.PostAsync(url, content).Result;
+					HttpResponseMessage response = client.PostAsync(url, content, cancelSrc.Token).Result;
 
 					if (response.IsSuccessStatusCode)
 					{

@@ -481,6 +481,7 @@ namespace com.mivalin.android.core
             base.OnViewModelSet();
             SetContentView(Resource.Layout.adminOrderPageView);
             setNavBar();
+            setMenu();
 
             LoadFragment(new AdminOrderStatusView());
 

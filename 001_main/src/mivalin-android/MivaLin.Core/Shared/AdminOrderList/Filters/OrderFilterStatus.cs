@@ -3,7 +3,7 @@ namespace Shared
     public enum OrderFilterStatus
     {
         All,
-        Total,
+        Total = All, // the filter adapter's name for the view model's "All" row
         PendingApproval,
         FailedValidation,
         InProgress,

@@ -1,0 +1,17 @@
+using Android.App;
+using Android.Content.PM;
+using Shared;
+
+namespace com.mivalin.android.core
+{
+	// S-6: the sampling kiosk's server address.
+	[Activity(Label = "GarnonoSettingsView", ScreenOrientation = ScreenOrientation.Portrait)]
+	public class GarnonoSettingsView : BaseView<GarnonoSettingsViewModel>
+	{
+		protected override void OnViewModelSet()
+		{
+			base.OnViewModelSet();
+			SetContentView(Resource.Layout.samplingSettings);
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using Android.App;
+using Android.Content.PM;
+using Shared;
+
+namespace com.mivalin.android.core
+{
+	// S-3: the weight samples of the scanned item (keypad, typed weight, delete the last one, weigh on the box).
+	[Activity(Label = "GarnonoWeightView", ScreenOrientation = ScreenOrientation.Portrait)]
+	public class GarnonoWeightView : BaseView<GarnonoWeightViewModel>
+	{
+		protected override void OnViewModelSet()
+		{
+			base.OnViewModelSet();
+			SetContentView(Resource.Layout.samplingWeight);
+		}
+
+		public override void OnBackPressed()
+		{
+			ViewModel.GoScan();
+			Finish();
+		}
+	}
+}
