@@ -1,4 +1,4 @@
-// Replaces MvvmCross v3 data binding (Cirrious.MvvmCross.Binding.*): fluent bindings and `local:MvxBind` layout attributes.
+// Replaces MvvmCross v3 data binding (Cirrious.MvvmCross.Binding.*): fluent bindings, `local:MvxBind` layout attributes, MvxListView.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -179,7 +179,8 @@ namespace MivaLin.Tests
 		{
 			using var app = Dashboard(s => { Order(s, "d1", "7430000000002743", Milk); s.Release(s.Users[0].id); });
 			OpenMenu(app, 0);
-			Assert.Equal("AdminOrderPageView", app.Screen);
+			Assert.Equal("Cancelled", app.Text("adminOrderTV"));
+			Assert.Equal("1 items", app.Text("adminTitleItemCountTV"));
 			app.Row("dotsMenuListView", 0);	// Rescan is not for a cancelled order
 			Assert.Equal("AdminOrderPageView", app.Screen);
 		}
@@ -215,7 +216,7 @@ namespace MivaLin.Tests
 			app.Scan(Milk);
 			app.Back();
 			Assert.Equal("AdminOrderView", app.Screen);
-			Assert.NotEmpty(app.Popup);
+			Assert.Equal("Stop the rescan? The items rescanned so far will be lost.", app.Popup);
 			app.Tap("dialogOkButton");
 			Assert.Equal("AdminOrderListView", app.Screen);
 		}
@@ -306,7 +307,7 @@ namespace MivaLin.Tests
 			app.Tap("navBtnLayout");
 			app.Row("menuListView", 3);
 			Assert.Equal("OperatorBoxesListView", app.Screen);
-			Assert.Contains("MvxListView #listView1\n        TextView \"Wave 1\"\n        TextView \"Wave 2\"\n", app.Dump.Replace("\r", ""));
+			Assert.Equal(new[] { "Wave 1", "Wave 2" }, Host.Find("listView1").Descendants().OfType<Android.Widget.TextView>().Select(t => t.Text));
 		}
 
 		[Fact]
@@ -356,7 +357,7 @@ namespace MivaLin.Tests
 			Assert.Equal("AdminConsoleSignInView", app.Screen);
 			foreach (var key in new[] { "key1", "key2", "keyC", "key9", "key9", "key9" })
 				app.Tap(key);
-			Assert.Contains("TextView \"-\"", app.Dump);	// a wrong PIN is cleared
+			Assert.Equal(4, app.Dump.Split("TextView \"-\"").Length - 1);	// a wrong PIN is cleared
 			Assert.Equal("AdminConsoleSignInView", app.Screen);
 			foreach (var key in new[] { "key5", "key6", "key7", "key8" })
 				app.Tap(key);

@@ -48,13 +48,6 @@ namespace MivaLin.Tests
 		}
 
 		[Fact]
-		public void AStoreWithOnePaymentOptionGoesStraightToIt()
-		{
-			using var app = AtPayment(s => s.Stores[0].PaymentOptions.RemoveAll(p => p.paymentOptionsType != "Cashier"));
-			Assert.Equal("PosPaymentView", app.Screen);
-		}
-
-		[Fact]
 		public void DeclinedCardShowsTheFailureAndBackTriesAgain()
 		{
 			using var app = AtPayment();

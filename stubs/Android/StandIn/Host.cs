@@ -57,7 +57,19 @@ namespace Android.StandIn
 
 		// ---- the main thread -------------------------------------------------------------------------
 
+		// Each Reset starts a new run of the app; work posted, handlers and requests begun by an earlier run (its threads
+		// and timers carry its number in their execution context) are dropped, as when that process was killed.
+		static int run;
+		static readonly AsyncLocal<int> flow = new AsyncLocal<int>();
+		static bool Stale => flow.Value != Volatile.Read(ref run);
+
 		public static void Post(Action action, long delayMillis = 0)
+		{
+			if (!Stale)
+				Enqueue(action, delayMillis);
+		}
+
+		static void Enqueue(Action action, long delayMillis)
 		{
 			lock (gate)
 			{
@@ -84,6 +96,8 @@ namespace Android.StandIn
 
 			protected override void OnEventWritten(System.Diagnostics.Tracing.EventWrittenEventArgs e)
 			{
+				if (Stale)
+					return;
 				if (e.EventName == "RequestStart")
 					Interlocked.Increment(ref requests);
 				else if (e.EventName == "RequestStop")
@@ -128,11 +142,12 @@ namespace Android.StandIn
 					lock (gate) nextDue = queue.Count == 0 ? (long?)null : queue.Min(w => w.Due);
 					bool waitsForDelayed = nextDue.HasValue && nextDue.Value - now <= maxDelayMillis;
 					bool busy = Volatile.Read(ref requests) > 0
-						|| Volatile.Read(ref operations) > settled && Dialogs.Count == 0 && quiet < 3000;
+						|| Volatile.Read(ref operations) > settled && Dialogs.Count == 0 && quiet < 3000 && now - start < 6000;
 					if (!waitsForDelayed && !busy && quiet >= quietMillis)
 					{
-						// handlers still running 3 s after the last work, no dialog open, wait on tasks that never end (the app's
-						// custom dialogs never complete Acr's AlertAsync/ConfirmAsync): later pumps don't wait for them again
+						// handlers still running 3 s after the last work (or 6 s into the pump: a screen's endless animation loop),
+						// no dialog open, wait on tasks that never end (the app's custom dialogs never complete Acr's
+						// AlertAsync/ConfirmAsync): later pumps don't wait for them again
 						settled = Dialogs.Count == 0 ? Volatile.Read(ref operations) : Math.Min(settled, Volatile.Read(ref operations));
 						break;
 					}
@@ -166,23 +181,27 @@ namespace Android.StandIn
 
 		class MainThreadSynchronizationContext : SynchronizationContext
 		{
-			public override void Post(SendOrPostCallback d, object state) { Host.Post(() => d(state)); }
+			// a continuation is posted from whichever thread completed its task: the context, not that thread, tells its run
+			readonly int of = Volatile.Read(ref run);
+			bool Stale => of != Volatile.Read(ref run);
+
+			public override void Post(SendOrPostCallback d, object state) { if (!Stale) Enqueue(() => d(state), 0); }
 
 			public override void Send(SendOrPostCallback d, object state)
 			{
 				if (IsMainThread) d(state);
-				else
+				else if (!Stale)
 				{
 					using (var done = new ManualResetEventSlim())
 					{
-						Host.Post(() => { try { d(state); } finally { done.Set(); } });
+						Enqueue(() => { try { d(state); } finally { done.Set(); } }, 0);
 						done.Wait();
 					}
 				}
 			}
 
-			public override void OperationStarted() { Host.OperationStarted(); }
-			public override void OperationCompleted() { Host.OperationCompleted(); }
+			public override void OperationStarted() { if (!Stale) Host.OperationStarted(); }
+			public override void OperationCompleted() { if (!Stale) Host.OperationCompleted(); }
 			public override SynchronizationContext CreateCopy() { return this; }
 		}
 
@@ -265,7 +284,8 @@ namespace Android.StandIn
 				SentIntents.Clear();
 				Errors.Clear();
 				Loading = null;
-				operations = settled = 0;
+				operations = settled = requests = 0;
+				flow.Value = ++run;
 			}
 			ResetRequested?.Invoke();
 		}

@@ -2,8 +2,8 @@
 // main thread when the adapter is set or notifies a change — it asks the adapter for the view type of every
 // row, creates a holder (OnCreateViewHolder) where it has none of that type for the row, binds it
 // (OnBindViewHolder) and keeps the rows' item views as its children, so the screen shows them. A tap on
-// row n is a click on that row's item view. Layout managers, decorations and the touch helper lay out,
-// draw and swipe nothing.
+// row n is a click on that row's item view (or on the first view in it that takes taps). Layout managers,
+// decorations and the touch helper lay out, draw and swipe nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
