@@ -245,6 +245,17 @@ namespace MivaLin.Tests
 		}
 
 		[Fact]
+		public void TheCartScreenClosesOnADoubleBack()
+		{
+			using var app = new App();
+			app.Back();
+			Assert.Equal("ScanCartActivity", app.Screen);
+			Assert.Contains("Press back again to exit", Host.Toasts);
+			app.Back();
+			Assert.Null(app.Screen);
+		}
+
+		[Fact]
 		public void ExitClosesTheAppOnADoubleBack()
 		{
 			using var app = new App(s => s.MinClientVersion = "2.0");

@@ -46,6 +46,7 @@ namespace com.mivalin.android.core
             SetContentView(Resource.Layout.scan_cart_root_view);
 
             setNavBar();
+            backBtnLayout = FindViewById<RelativeLayout>(Resource.Id.backLayout);
 
             //to make sure new buttons also take our fonts
             overrideFonts(false, FindViewById(Resource.Id.contentLayout) as ViewGroup);
