@@ -191,7 +191,7 @@ namespace MivaLin.Server
 			}
 			o.totalItems = o.items.Sum(l => l.quantity);
 			o.totalPrice = o.totalGrossPrice = Math.Round(o.items.Sum(l => l.price), 2);
-			o.itemErrors = o.items.Where(l => l.item.id == null).Select(l => new ItemError { barcode = l.scannedBarcode, error = "Item not found",
+			o.itemErrors = o.items.Where(l => l.item.id == null).Select(l => new ItemError { barcode = l.scannedBarcode, imageName = l.scannedBarcode, error = "Item not found",
 				description = "The store has no item " + l.scannedBarcode, errorCode = Codes.ItemNotFound }).ToList();
 		}
 
@@ -336,6 +336,7 @@ namespace MivaLin.Server
 		{
 			var i = Orders.SelectMany(o => o.interventionResults).FirstOrDefault(x => x.id == id) ?? throw new Fail(Codes.General, "No intervention " + id);
 			i.approved = true;
+			i.approvalRequired = false;	// the app reads approvalRequired as "still awaiting a staff member"
 			i.approverId = approverId ?? i.approverId;
 			return i;
 		}
