@@ -409,12 +409,11 @@ namespace Android.StandIn
 		public static void Answer(string buttonText)
 		{
 			var dialog = TopDialog ?? throw new InvalidOperationException("no dialog on the screen");
-			Post(() =>
-			{
-				if (!dialog.Press(buttonText))
-					throw new ArgumentException("the dialog has no button '" + buttonText + "'");
-			});
+			bool pressed = true;
+			Post(() => pressed = dialog.Press(buttonText));
 			Pump();
+			if (!pressed)
+				throw new ArgumentException("the dialog has no button '" + buttonText + "'");
 		}
 
 		/// <summary>Taps row <paramref name="n"/> (from 0) of the list with this id name.</summary>
