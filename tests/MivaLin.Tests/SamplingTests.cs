@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.StandIn;
 using com.mivalin.android.core;
 using MivaLin.Server;
@@ -115,10 +116,10 @@ namespace MivaLin.Tests
 		}
 
 		[Fact]
-		public void S6_SettingsChangeTheServer()
+		public async Task S6_SettingsChangeTheServer()
 		{
 			using var app = SignedIn();
-			using var other = ServerHost.StartAsync().GetAwaiter().GetResult();
+			await using var other = await ServerHost.StartAsync();
 			app.Back();
 			app.Tap("settingsButton");
 			app.Type("hiddenDialogET", "1234");
