@@ -26,22 +26,11 @@ namespace MivaLin.Tests
 			return o.id;
 		}
 
-		// the device's admin mode (quick taps on the drawer's version line) shows the staff button; then the password.
-		static void StaffSignIn(App app, string password)
-		{
-			for (int i = 0; i < 10; i++)
-				app.Tap("versionTextView");
-			app.Tap("navBtnLayout");
-			app.Tap("adminLoginButton");
-			app.Type("hiddenDialogET", password);
-			app.Tap("dialogOkButton");
-		}
-
 		// The admin (stores Haifa and Tel Aviv) on the Tel Aviv dashboard.
 		static App Dashboard(Action<ServerState> arrange)
 		{
 			var app = new App(arrange);
-			StaffSignIn(app, "1234");
+			app.StaffSignIn("1234");
 			app.Row("storeSelectionRecyclerView", 1);
 			return app;
 		}
@@ -64,7 +53,7 @@ namespace MivaLin.Tests
 		{
 			using var app = new App();
 			Assert.Equal(ViewStates.Gone, Host.Find("adminLoginButton").Visibility);
-			StaffSignIn(app, "9999");
+			app.StaffSignIn("9999");
 			Assert.Equal(ViewStates.Visible, Host.Find("adminLoginButton").Visibility);
 			Assert.Equal("Wrong password Please try again.", app.Popup);
 			app.Type("hiddenDialogET", "1234");
@@ -78,7 +67,7 @@ namespace MivaLin.Tests
 		public void TheAdminFindsAStoreByNameAndOpensItsOrders()
 		{
 			using var app = new App(s => Order(s, "d1", "7430000000002743", Milk));
-			StaffSignIn(app, "1234");
+			app.StaffSignIn("1234");
 			app.Type("searchView", "tel");
 			Assert.Equal(new[] { "MivaLin Tel Aviv" }, app.Texts("storeNameTextView"));
 			Assert.Equal("1 active orders", app.Text("activeOrdersTextView"));
@@ -91,7 +80,7 @@ namespace MivaLin.Tests
 		public void AnOperatorOfOneStoreGoesStraightToItsOrders()	// A-2, single store
 		{
 			using var app = new App(s => Order(s, "d1", "7430000000002743", Milk));
-			StaffSignIn(app, "5678");
+			app.StaffSignIn("5678");
 			Assert.Equal("AdminOrderListView", app.Screen);
 			Assert.Single(app.Texts("orderIdTextView"));
 			Assert.True(AppManager.instance.settings.IsOperator);
@@ -280,15 +269,12 @@ namespace MivaLin.Tests
 		}
 
 		[Fact]
-		public void StaffOnTheCustomersDeviceApproveOnlyThatOrderAndReturn()	// A-11 with onlyOrder, A-16
+		public void StaffOnTheCustomersDeviceApproveOnlyThatOrderAndReturn()	// A-11 with onlyOrder
 		{
 			using var app = new App(s => Order(s, "d1", "7430000000002743", Wine));
 			app.Scan("7430000000001743");
 			app.Scan(Wine);
-			StaffSignIn(app, "1234");
-			app.Tap("navBtnLayout");
-			app.Tap("adminLogOutButton");
-			Assert.Equal("MainActivity", app.Screen);
+			app.StaffOnThisOrder();
 			app.Tap("navBtnLayout");
 			app.Row("menuListView", Array.IndexOf(app.Texts("titleTextView"), "Send order to cashier") - 1);
 			Assert.StartsWith("Staff approval needed", app.Popup);
@@ -390,6 +376,11 @@ namespace MivaLin.Tests
 			Assert.Equal("Hello Dana Cohen", app.Texts("titleTextView").First(t => t.StartsWith("Hello")));
 			app.Tap("adminLogOutButton");
 			Assert.Equal("ScanCartActivity", app.Screen);
+			app.Scan("7430000000003743");
+			app.Scan("7290000000305");	// beer: age restricted, for a staff member to approve
+			Assert.False(app.Server.State.Orders.Single().interventionResults.Single().approved);
+			app.Tap("navBtnLayout");
+			Assert.DoesNotContain("Send order to cashier", app.Dump);
 		}
 	}
 }

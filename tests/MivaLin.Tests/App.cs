@@ -50,6 +50,29 @@ namespace MivaLin.Tests
 
 		public void Row(string list, int n) => Host.Row(list, n);
 
+		/// <summary>Staff sign in on this device: ten quick taps on the drawer's version line (its admin mode), then the password.</summary>
+		public void StaffSignIn(string password)
+		{
+			for (int i = 0; i < 10; i++)
+				Tap("versionTextView");
+			Tap("navBtnLayout");
+			Tap("adminLoginButton");
+			Type("hiddenDialogET", password);
+			Tap("dialogOkButton");
+		}
+
+		/// <summary>The admin on this device's order: opened from the Tel Aviv dashboard and left for its shopping list.</summary>
+		public void StaffOnThisOrder()
+		{
+			StaffSignIn("1234");
+			Row("storeSelectionRecyclerView", 1);
+			Row("orderListRecyclerView", Array.IndexOf(Texts("orderIdTextView"), AppManager.instance.activeOrder.id.ToString()));
+			Tap("menuLayout");
+			Row("dotsMenuListView", 0);
+			Tap("transactionValidation");
+			Assert.Equal("MainActivity", Screen);
+		}
+
 		/// <summary>Lets real time pass (for work the app delays on its own threads), then runs what it posted.</summary>
 		public void Wait(int millis)
 		{

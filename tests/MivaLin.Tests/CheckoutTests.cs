@@ -108,6 +108,7 @@ namespace MivaLin.Tests
 			Assert.Equal("VerifyMultipleCartsView", app.Screen);
 			Assert.Contains("second", app.Text("placeCartTextView"));
 			Assert.Equal("Done", app.Text("continueButton"));
+			Assert.Equal(ViewStates.Gone, Host.Find("totalVatIncludedTextView").Visibility);
 			var grid = (ViewGroup)Host.Find("cartsRecyclerView");
 			Assert.Equal(new[] { 1f, 0.2f }, Enumerable.Range(0, grid.ChildCount).Select(i => grid.GetChildAt(i).FindViewById(ResourceTable.IdOf("cartImageView")).Alpha));
 			app.Tap("continueButton");
@@ -125,7 +126,9 @@ namespace MivaLin.Tests
 			app.Scan(Wave, LabelType.Qrcode);
 			Assert.Equal("EwpsAndGuessView", app.Screen);
 			Assert.Equal("Milk 3% 1L", app.Text("tvItemName"));
+			Assert.Equal("10.1", app.Text("totalVatIncludedTextView"));
 			app.Tap("ibAddButton");
+			Assert.Equal("16.3", app.Text("totalVatIncludedTextView"));
 			Assert.Equal("Already scanned: 1", app.Text("tvItemQuantity"));
 			Assert.Equal(2, Order(app).items.Single(l => l.scannedBarcode == Milk).quantity);
 			app.Back();

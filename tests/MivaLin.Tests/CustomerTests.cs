@@ -176,6 +176,8 @@ namespace MivaLin.Tests
 			Assert.Equal("14", app.Text("totalVatIncludedTextView"));
 			Assert.Equal("3", app.Text("tvCartCounter"));
 			Assert.Equal(3, app.Server.State.Orders[0].totalItems);
+			app.Scan("7290000000305", ScanDataCollection.LabelType.Ean13);
+			Assert.Contains("AgeRestrictionTextView \"Age restricted\"", app.Dump);
 		}
 
 		[Fact]

@@ -41,23 +41,6 @@ namespace MivaLin.Tests
 			return order;
 		}
 
-		// The device in admin mode: quick taps on the drawer's version line (on the cart screen, whose top bar takes them).
-		static void AdminMode(App app)
-		{
-			for (int i = 0; i < 10; i++)
-				app.Tap("versionTextView");
-		}
-
-		// The staff sign-in with the admin's PIN, and back from the store list to the order.
-		static void SignInStaff(App app)
-		{
-			app.Tap("adminLoginButton");
-			app.Type("hiddenDialogET", "1234");
-			app.Tap("dialogOkButton");
-			Assert.Equal("AdminStoreSelectionView", app.Screen);
-			app.Back();
-		}
-
 		[Fact]
 		public void MyOrdersListsThePaidOrders()
 		{
@@ -130,11 +113,11 @@ namespace MivaLin.Tests
 		public void StaffPushesTheOrderToThePos()
 		{
 			using var app = new App();
-			AdminMode(app);
 			var order = OrderWithItems(app);
 			app.Tap("navBtnLayout");
 			Assert.DoesNotContain("Send order to cashier", app.Dump);
-			SignInStaff(app);
+			app.Back();
+			app.StaffOnThisOrder();
 			Drawer(app, PushOrder);
 			Assert.Equal("Order sent The order was sent to the cashier.", app.Popup);
 			Assert.True(order.pushed);
@@ -144,9 +127,8 @@ namespace MivaLin.Tests
 		public void PushingAnOrderWithoutItemsIsRefused()
 		{
 			using var app = new App();
-			AdminMode(app);
 			app.Scan("7430000000001743");
-			SignInStaff(app);
+			app.StaffOnThisOrder();
 			Drawer(app, PushOrder);
 			Assert.StartsWith("No items", app.Popup);
 			Assert.False(app.Server.State.Orders.Single().pushed);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Android.StandIn;
 using MivaLin.Server;
 using Xunit;
 
@@ -102,6 +103,11 @@ namespace MivaLin.Tests
 			Assert.Equal("Paid", Order(app).status);
 			Assert.NotNull(Order(app).paymentAuthNo);
 			Assert.Equal("1111", app.Server.State.Users.Single().paymentData.card4Digits);
+			var screens = Host.Activities.Count;	// on a device the bank's page and the return page follow the provider's
+			Host.Post(() => Host.Activities.OfType<com.mivalin.android.core.Payment3DSecureView>().Single()
+				.FindViewById<Android.Webkit.WebView>(ResourceTable.IdOf("dddWebView")).LoadUrl("about:blank"));
+			Host.Pump();
+			Assert.Equal(screens, Host.Activities.Count);
 			app.Tap("exitAppBtn");
 			Assert.Equal("ExitAppView", app.Screen);
 		}
@@ -163,6 +169,7 @@ namespace MivaLin.Tests
 			app.Row("spinnerListView", 2);
 			Assert.Equal("3", app.Text("tvQuantity2"));
 			Assert.Equal(10.4, Order(app).totalPrice);
+			Assert.Equal("10.4", app.Text("totalVatIncludedTextView"));
 			app.Tap("BagsDoneButton");
 			Assert.Equal("Pending", Order(app).status);
 			Assert.Equal(3, Order(app).items.Single(l => l.item.name == "Small bag").quantity);

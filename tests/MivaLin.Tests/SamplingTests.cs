@@ -85,6 +85,8 @@ namespace MivaLin.Tests
 			Assert.Equal(app.Server.State.Samplers.Single().id, sample.samplerId);
 			app.Back();
 			Assert.Equal("Samples - 1", app.Text("itemCountTextView"));
+			app.Back();
+			Assert.Equal("SamplingSignInView", app.Screen);
 		}
 
 		[Fact]

@@ -21,6 +21,8 @@ namespace Shared
         
         public static void SignOut()
         {
+            AppManager.instance.settings.IsAuthenticated = false;
+            AppManager.instance.settings.Operator = null;
             Mvx.Resolve<ILocalizationUtil>().SignInCompleted();
         }
     }

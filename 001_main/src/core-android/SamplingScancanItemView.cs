@@ -108,6 +108,7 @@ namespace com.mivalin.android.core
         protected override void OnResume()
         {
             base.OnResume();
+            ViewModel.updateView();
             InitializeScanner();
         }
         protected override void OnPause()

@@ -57,6 +57,7 @@ namespace com.mivalin.android.core
             base.OnViewModelSet();
             SetContentView(Resource.Layout.posPayment_root_view);
             setNavBar();
+            this.CreateBinding(FindViewById<CurrencyTextView>(Resource.Id.totalVatIncludedTextView)).For(rc => rc.Text).To<PosPaymentViewModel>(vm => vm.Price).Apply();
 
             overrideFonts(false);
 

@@ -18,6 +18,7 @@ namespace com.mivalin.android.core
             base.OnViewModelSet();
             SetContentView(Resource.Layout.ewpsAndGuess_root_view);
             setNavBar();
+            bindTotals();
             overrideFonts(false);
             navBackLargeTv = FindViewById<TextView>(Resource.Id.navBackLargeTv);
 

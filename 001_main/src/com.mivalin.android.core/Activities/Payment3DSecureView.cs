@@ -24,6 +24,7 @@ namespace com.mivalin.android.core
         class DddSecureClient : WebViewClient
         {
             private Payment3DSecureView view;
+            private bool paid;
 
             public DddSecureClient(Payment3DSecureView view)
             {
@@ -32,6 +33,9 @@ namespace com.mivalin.android.core
 
             public override void OnPageFinished(WebView webView, string url)
             {
+                if (paid)
+                    return;
+                paid = true;
                 var document = new HtmlDocument();
                 document.LoadHtml(view.ViewModel.Html);
                 var id3d = document.DocumentNode.Descendants("input").FirstOrDefault(node => node.GetAttributeValue("name", "") == "ID3D");

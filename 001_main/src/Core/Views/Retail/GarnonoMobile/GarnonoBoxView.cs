@@ -40,12 +40,6 @@ namespace com.mivalin.android.core
 			scanner.OnScanned -= DidScanBarcode;
 			scanner.Stop();
 		}
-
-		public override void OnBackPressed()
-		{
-			ViewModel.GoScan();
-			Finish();
-		}
 	}
 
 	[Activity(Label = "GarnonoBoxView", ScreenOrientation = ScreenOrientation.Portrait)]

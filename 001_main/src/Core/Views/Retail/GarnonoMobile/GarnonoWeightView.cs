@@ -13,11 +13,5 @@ namespace com.mivalin.android.core
 			base.OnViewModelSet();
 			SetContentView(Resource.Layout.samplingWeight);
 		}
-
-		public override void OnBackPressed()
-		{
-			ViewModel.GoScan();
-			Finish();
-		}
 	}
 }

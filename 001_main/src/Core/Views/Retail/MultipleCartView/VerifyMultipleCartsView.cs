@@ -72,6 +72,7 @@ namespace com.mivalin.android.core
 
             SetContentView(Resource.Layout.verifyMultipleCartsRootView);
             setNavBar();
+            bindTotals();
                 
 
             this.overrideFonts(false, this.FindViewById<ViewGroup>(Resource.Id.constraintLayout1));
