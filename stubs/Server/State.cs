@@ -26,7 +26,7 @@ namespace MivaLin.Server
 		public List<Admin> Admins = new();
 		public double WeightThreshold = 30;		// grams a weighing may differ from the expected weight
 		public string MinClientVersion;			// sign-in with an older profile.appVersion answers IncompatibleClientVersion
-		public bool ApprovePayments;			// the card-payment stand-in declines until a test sets this
+		[JsonIgnore] public bool ApprovePayments;	// the card-payment stand-in declines until a test sets this (never from data.json)
 
 		public List<AppUser> Users = new();
 		public List<Order> Orders = new();

@@ -30,6 +30,7 @@ namespace MivaLin.Tests
 		static App Dashboard(Action<ServerState> arrange)
 		{
 			var app = new App(arrange);
+			app.AdminMode();
 			app.StaffSignIn("1234");
 			app.Row("storeSelectionRecyclerView", 1);
 			return app;
@@ -53,6 +54,7 @@ namespace MivaLin.Tests
 		{
 			using var app = new App();
 			Assert.Equal(ViewStates.Gone, Host.Find("adminLoginButton").Visibility);
+			app.AdminMode();
 			app.StaffSignIn("9999");
 			Assert.Equal(ViewStates.Visible, Host.Find("adminLoginButton").Visibility);
 			Assert.Equal("Wrong password Please try again.", app.Popup);
@@ -67,6 +69,7 @@ namespace MivaLin.Tests
 		public void TheAdminFindsAStoreByNameAndOpensItsOrders()
 		{
 			using var app = new App(s => Order(s, "d1", "7430000000002743", Milk));
+			app.AdminMode();
 			app.StaffSignIn("1234");
 			app.Type("searchView", "tel");
 			Assert.Equal(new[] { "MivaLin Tel Aviv" }, app.Texts("storeNameTextView"));
@@ -80,6 +83,7 @@ namespace MivaLin.Tests
 		public void AnOperatorOfOneStoreGoesStraightToItsOrders()	// A-2, single store
 		{
 			using var app = new App(s => Order(s, "d1", "7430000000002743", Milk));
+			app.AdminMode();
 			app.StaffSignIn("5678");
 			Assert.Equal("AdminOrderListView", app.Screen);
 			Assert.Single(app.Texts("orderIdTextView"));
@@ -128,6 +132,7 @@ namespace MivaLin.Tests
 			app.Row("filterRecyclerView", 7);
 			app.Tap("filterRelativeLayout");
 			Assert.Equal(new[] { cancelled.ToString() }, app.Texts("orderIdTextView"));
+			app.Wait(300);	// the filter panel fades out before it can open again
 			app.Tap("filterImageView");
 			app.Row("filterRecyclerView", 0);
 			Assert.All(Host.ContentOf(Host.TopActivity).Descendants().OfType<Android.Widget.CheckBox>(), c => Assert.True(c.Checked));
@@ -272,6 +277,7 @@ namespace MivaLin.Tests
 		public void StaffOnTheCustomersDeviceApproveOnlyThatOrderAndReturn()	// A-11 with onlyOrder
 		{
 			using var app = new App(s => Order(s, "d1", "7430000000002743", Wine));
+			app.AdminMode();
 			app.Scan("7430000000001743");
 			app.Scan(Wine);
 			app.StaffOnThisOrder();

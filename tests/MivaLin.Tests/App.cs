@@ -50,11 +50,16 @@ namespace MivaLin.Tests
 
 		public void Row(string list, int n) => Host.Row(list, n);
 
-		/// <summary>Staff sign in on this device: ten quick taps on the drawer's version line (its admin mode), then the password.</summary>
-		public void StaffSignIn(string password)
+		/// <summary>The device's admin mode: ten quick taps on the version line (on a screen whose nav bar takes them, not the shopping list).</summary>
+		public void AdminMode()
 		{
 			for (int i = 0; i < 10; i++)
 				Tap("versionTextView");
+		}
+
+		/// <summary>Staff sign in from the drawer of a device in admin mode.</summary>
+		public void StaffSignIn(string password)
+		{
 			Tap("navBtnLayout");
 			Tap("adminLoginButton");
 			Type("hiddenDialogET", password);

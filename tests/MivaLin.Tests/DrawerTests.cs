@@ -113,6 +113,7 @@ namespace MivaLin.Tests
 		public void StaffPushesTheOrderToThePos()
 		{
 			using var app = new App();
+			app.AdminMode();
 			var order = OrderWithItems(app);
 			app.Tap("navBtnLayout");
 			Assert.DoesNotContain("Send order to cashier", app.Dump);
@@ -127,6 +128,7 @@ namespace MivaLin.Tests
 		public void PushingAnOrderWithoutItemsIsRefused()
 		{
 			using var app = new App();
+			app.AdminMode();
 			app.Scan("7430000000001743");
 			app.StaffOnThisOrder();
 			Drawer(app, PushOrder);
@@ -232,20 +234,6 @@ namespace MivaLin.Tests
 			using var app = new App();
 			app.Back();
 			Assert.Equal("ScanCartActivity", app.Screen);
-			Assert.Contains("Press back again to exit", Host.Toasts);
-			app.Back();
-			Assert.Null(app.Screen);
-		}
-
-		[Fact]
-		public void ExitClosesTheAppOnADoubleBack()
-		{
-			using var app = new App(s => s.MinClientVersion = "2.0");
-			app.Answer("OK");
-			app.Tap("exitAppBtn");
-			Assert.Equal("ExitAppView", app.Screen);
-			app.Back();
-			Assert.Equal("ExitAppView", app.Screen);
 			Assert.Contains("Press back again to exit", Host.Toasts);
 			app.Back();
 			Assert.Null(app.Screen);

@@ -4,7 +4,7 @@ using Shared;
 
 namespace com.mivalin.android.core.admin
 {
-    // the admin console's server address.
+    // The admin console's server address.
     [Activity(Label = "AdminConsoleSettingsView", ScreenOrientation = ScreenOrientation.Portrait)]
     public class AdminConsoleSettingsView : BaseView<AdminConsoleSettingsViewModel>
     {

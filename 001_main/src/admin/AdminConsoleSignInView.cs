@@ -4,7 +4,7 @@ using Shared;
 
 namespace com.mivalin.android.core.admin
 {
-    // the admin console's PIN pad (its keys, PIN digits and settings button are bound in the layout).
+    // The admin console's PIN pad (its keys, PIN digits and settings button are bound in the layout).
     [Activity(Label = "AdminConsoleSignInView", ScreenOrientation = ScreenOrientation.Portrait)]
     public class AdminConsoleSignInView : BaseView<AdminConsoleSignInViewModel>
     {

@@ -375,6 +375,9 @@ namespace Android.StandIn
 			var dialogs = VisibleDialogs;
 			if (dialogs.Any(d => d.Modal) && !dialogs.Any(d => d.Window.DecorView.Descendants().Contains(view)))
 				throw new InvalidOperationException("a dialog covers '" + idName + "': answer it or go back");
+			for (var v = view; v != null; v = v.Parent as View)
+				if (v.Visibility != ViewStates.Visible)
+					throw new InvalidOperationException("'" + idName + "' is not shown: a device can't touch it");
 			return view;
 		}
 

@@ -4,7 +4,7 @@ using Android.Widget;
 
 namespace com.mivalin.android.core
 {
-    // The "swipe to pay" button of UserDetailsView: a completed swipe (a tap on the stand-in) validates the card
+    // The "swipe to pay" button of UserDetailsView: a completed swipe validates the card
     // fields and pays; once touched, the view stops its hint animation.
     public class SwipeButton : RelativeLayout
     {

@@ -1,4 +1,4 @@
-// The app's price view (missing from the first commit): a TextView that shows the amount of money it is given.
+// The app's price view: a TextView that shows the amount of money it is given.
 using System.Globalization;
 using Android.Content;
 using Android.Util;

@@ -7,7 +7,7 @@ using Shared;
 
 namespace com.mivalin.android.core
 {
-	// S-4 and S-5: scanning the box's barcode reads the weight on it; saving keeps it (the cart's weight, or the item's sample).
+	// Scanning the box's barcode reads the weight on it; saving keeps it (the cart's weight, or the item's sample).
 	public abstract class GarnonoBoxParentView<TViewModel> : BaseView<TViewModel> where TViewModel : GarnonoBoxParentViewModel
 	{
 		IScanner scanner;

@@ -4,7 +4,7 @@ using Shared;
 
 namespace com.mivalin.android.core
 {
-	// S-6: the sampling kiosk's server address.
+	// The sampling kiosk's server address.
 	[Activity(Label = "GarnonoSettingsView", ScreenOrientation = ScreenOrientation.Portrait)]
 	public class GarnonoSettingsView : BaseView<GarnonoSettingsViewModel>
 	{

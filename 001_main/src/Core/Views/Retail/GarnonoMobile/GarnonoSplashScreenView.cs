@@ -1,6 +1,4 @@
-using System;
 using Android.App;
-using Android.Content;
 using Android.Content.PM;
 using Shared;
 
@@ -15,14 +13,7 @@ namespace com.mivalin.android.core
 			base.OnViewModelSet();
 			SetContentView(Resource.Layout.SplashScreen);
 
-			var prefs = GetSharedPreferences("Mivalin", FileCreationMode.Private);
-			var uuid = prefs.GetString("uuid", null);
-			if (uuid == null)
-			{
-				uuid = Guid.NewGuid().ToString();
-				prefs.Edit().PutString("uuid", uuid).Commit();
-			}
-			AppManager.instance.appUser = new AppUser { uuid = uuid };
+			AppManager.instance.appUser = new AppUser { uuid = SplashScreenView.DeviceUuid(this) };
 			ViewModel.GoSignIn();
 		}
 	}

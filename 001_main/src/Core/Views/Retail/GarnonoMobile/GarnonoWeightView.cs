@@ -4,7 +4,7 @@ using Shared;
 
 namespace com.mivalin.android.core
 {
-	// S-3: the weight samples of the scanned item (keypad, typed weight, delete the last one, weigh on the box).
+	// The weight samples of the scanned item (keypad, typed weight, delete the last one, weigh on the box).
 	[Activity(Label = "GarnonoWeightView", ScreenOrientation = ScreenOrientation.Portrait)]
 	public class GarnonoWeightView : BaseView<GarnonoWeightViewModel>
 	{

@@ -14,7 +14,7 @@ namespace com.mivalin.android.core
 			base.OnViewModelSet();
 			SetContentView(Resource.Layout.SplashScreen);
 
-			var uuid = DeviceUuid();
+			var uuid = DeviceUuid(this);
 			ViewModel.signIn(new AppUser
 			{
 				uuid = uuid,
@@ -22,9 +22,9 @@ namespace com.mivalin.android.core
 			});
 		}
 
-		private string DeviceUuid()
+		public static string DeviceUuid(Context context)
 		{
-			var prefs = GetSharedPreferences("Mivalin", FileCreationMode.Private);
+			var prefs = context.GetSharedPreferences("Mivalin", FileCreationMode.Private);
 			var uuid = prefs.GetString("uuid", null);
 			if (uuid == null)
 			{
