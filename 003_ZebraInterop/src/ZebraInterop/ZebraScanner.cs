@@ -22,7 +22,7 @@ namespace com.mivalin.devices.android
 
         private EMDKManager emdkManager = null;
         private BarcodeManager barcodeManager = null;
-        private Scanner scanner = null;
+        private Symbol.XamarinEMDK.Barcode.Scanner scanner = null;
         private IList<ScannerInfo> scannerList = null;
         private List<BarcodeType> typesRequired = new List<BarcodeType>();
 
@@ -161,11 +161,11 @@ namespace com.mivalin.devices.android
                 }
                 scanner.Data += ScannerDataChanged;
                 scanner.Status += ScannerStatusChanged;
-                scanner.TriggerType = Scanner.TriggerTypes.Hard;
+                scanner.TriggerType = Symbol.XamarinEMDK.Barcode.Scanner.TriggerTypes.Hard;
             }
         }
 
-        private void ScannerStatusChanged(object sender, Scanner.StatusEventArgs e)
+        private void ScannerStatusChanged(object sender, Symbol.XamarinEMDK.Barcode.Scanner.StatusEventArgs e)
         {
             if (e == null || e.P0 == null || e.P0.State == null)
             {
@@ -206,7 +206,7 @@ namespace com.mivalin.devices.android
             }
         }
 
-        private void ScannerDataChanged(object sender, Scanner.DataEventArgs e)
+        private void ScannerDataChanged(object sender, Symbol.XamarinEMDK.Barcode.Scanner.DataEventArgs e)
         {
             if (e == null || e.P0 == null)
             {

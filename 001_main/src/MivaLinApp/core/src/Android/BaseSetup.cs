@@ -6,7 +6,7 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using Android.App;
-using com.mivalin.devices.android;
+using com.mivalin.devices.android.Scanner;
 using com.mivalin.devices.api;
 using Acr.UserDialogs;
 

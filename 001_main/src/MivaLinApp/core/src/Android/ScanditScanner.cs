@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using com.mivalin.devices.api;
 using Scandit;
 
-namespace com.mivalin.devices.android
+namespace com.mivalin.devices.android.Scanner
 {
 	// IScanner on the Scandit camera SDK. Scandit is licensed: Init hands the licence key to its picker,
 	// and with a key Scandit refuses the camera never scans.
