@@ -116,6 +116,15 @@ namespace MivaLin.Tests
 			Assert.Equal("1 orders shown", app.Text("activeOrderTextView"));
 			app.Type("searchTextEdit", "9999");
 			Assert.Empty(app.Texts("orderIdTextView"));
+			app.Tap("cancelButton");	// the search bar hides 220 ms later
+			Assert.Equal(2, app.Texts("orderIdTextView").Length);
+			app.Wait(300);
+			app.Tap("searchImageView");
+			app.Tap("cancelButton");
+			app.Wait(300);
+			app.Tap("searchImageView");
+			app.Type("searchTextEdit", first.ToString());
+			Assert.Equal(new[] { first.ToString() }, app.Texts("orderIdTextView"));
 		}
 
 		[Fact]

@@ -49,6 +49,11 @@ namespace MivaLin.Tests
 			app.Answer("Cancel");
 			using var moved = Up(app, 0);
 			app.Tap("settingsButton");
+			app.Type("serverIpEditText", moved.BaseUrl + "/none");	// answers 404 with no body
+			app.Tap("saveButton");
+			Assert.Equal("No connection. Try again?", app.Popup);
+			app.Answer("Cancel");
+			app.Tap("settingsButton");
 			app.Type("serverIpEditText", moved.BaseUrl);
 			app.Tap("saveButton");
 			Assert.Equal("ScanCartActivity", app.Screen);

@@ -113,6 +113,12 @@ namespace MivaLin.Tests
 		}
 
 		[Fact]
+		public void ProviderAnswerRepeatingAFieldKeepsItsLastValue()
+		{
+			Assert.Equal("00000", Shared.UriUtils.ParseQueryString("?CODEREPONSE=00001&NUMTRANS=7&CODEREPONSE=00000")["CODEREPONSE"]);
+		}
+
+		[Fact]
 		public void CardNotToBeSavedIsChargedAndForgotten()
 		{
 			using var app = AtPayment(s => s.ApprovePayments = true);

@@ -141,6 +141,11 @@ namespace com.mivalin.android.core.admin
                         };
                         DidScanBarcode(null, smartBarcode);
                     }
+                    else
+                    {
+                        scanner.Resume();
+                        ShowScanAnimation(true);
+                    }
 
                     builder.Dismiss();
 
@@ -156,6 +161,7 @@ namespace com.mivalin.android.core.admin
 
                 builder.SetView(dialogView);
                 builder.SetCanceledOnTouchOutside(true);
+                builder.CancelEvent += (sender, e) => { scanner.Resume(); ShowScanAnimation(true); };
                 builder.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
 
                 builder.Show();

@@ -35,7 +35,7 @@ namespace Shared
 
         public string StoreName
         {
-            get { return _store.name; }
+            get { return _storeName ?? _store?.name; }
             set
             {
                 _storeName = value;
@@ -46,7 +46,8 @@ namespace Shared
         public string StoreAddress
         {
             get {
-                if(_store.address != null)   return _store.address;
+                if(_storeAddress != null) return _storeAddress;
+                if(_store?.address != null)   return _store.address;
                 return "Missing address";
             }
             set
@@ -59,7 +60,8 @@ namespace Shared
         public string StoreManager
         {
             get {
-                if(_store.managerName != null) return _store.managerName;
+                if(_storeManager != null) return _storeManager;
+                if(_store?.managerName != null) return _store.managerName;
                 return "Missing manager name";
                 
             }

@@ -18,6 +18,7 @@ namespace com.mivalin.android.core
         IScanner scanner;
         RelativeLayout scannerView;
         ScanAnimation scanAnimationView;
+        bool paused;
        
         protected override void OnViewModelSet()
         {
@@ -84,6 +85,7 @@ namespace com.mivalin.android.core
                     Thread.Sleep(500);
                 }
 
+                if (paused) { return; }
                 scanner.Resume();
 
                 RunOnUiThread(() => { ShowScanAnimation(true); });
@@ -108,12 +110,14 @@ namespace com.mivalin.android.core
         protected override void OnResume()
         {
             base.OnResume();
+            paused = false;
             ViewModel.updateView();
             InitializeScanner();
         }
         protected override void OnPause()
         {
             base.OnPause();
+            paused = true;
             DeInitializeScanner();
         }
 

@@ -12,7 +12,7 @@ namespace Shared
             var paramaters = new Dictionary<string, string>();
             while (match.Success)
             {
-                paramaters.Add(match.Groups[1].Value, match.Groups[2].Value);
+                paramaters[match.Groups[1].Value] = match.Groups[2].Value;
                 match = match.NextMatch();
             }
             return paramaters;

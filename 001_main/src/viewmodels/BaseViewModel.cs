@@ -189,7 +189,7 @@ namespace Shared
                     Mvx.Resolve<ISmartPopup>().ConfirmDisplayer(obj => {
                         if (obj)
                         {
-                            responseStreamHandler.Invoke(byteContent, silent);
+                            responseStreamHandler?.Invoke(byteContent, silent);
                             AppManager.instance.AddObjectToAdditionalAttributes($"{smartException.code}", true);
                         }
                         else

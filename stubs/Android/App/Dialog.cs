@@ -38,6 +38,8 @@ namespace Android.App
 
 		public event EventHandler DismissEvent;
 
+		public event EventHandler CancelEvent;
+
 		public event EventHandler ShowEvent;
 
 		public void SetTitle(string title) { Title = title; }
@@ -79,8 +81,10 @@ namespace Android.App
 
 		public virtual void Cancel()
 		{
-			if (Cancelable)
-				Dismiss();
+			if (!Cancelable)
+				return;
+			CancelEvent?.Invoke(this, EventArgs.Empty);
+			Dismiss();
 		}
 
 		/// <summary>Whether the dialog keeps taps from the activity below it.</summary>

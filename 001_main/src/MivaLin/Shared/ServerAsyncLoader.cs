@@ -37,7 +37,8 @@ namespace Shared
                 ServicePointManager.ServerCertificateValidationCallback = (message, cert, chain, sslPolicyErrors) => { return sslPolicyErrors == SslPolicyErrors.None; };
 
                 cancelSrc.CancelAfter(TimeSpan.FromSeconds(viewModel.SecondsForTimeoutException));
-                BaseViewModel.client.DefaultRequestHeaders.TryAddWithoutValidation("Accept-Encoding", "gzip, deflate, sdch");
+                if (!BaseViewModel.client.DefaultRequestHeaders.Contains("Accept-Encoding"))
+                    BaseViewModel.client.DefaultRequestHeaders.TryAddWithoutValidation("Accept-Encoding", "gzip, deflate, sdch");
 
                 if (obj != null)
                 {//Send Data on POST
@@ -68,7 +69,7 @@ namespace Shared
             }
             catch (Exception e)
             {
-                hud.Hide();
+                if (!silent) { hud.Hide(); }
 
                 var smartException = GenerateSmartExceptionFromException(e);
 
@@ -207,7 +208,7 @@ namespace Shared
             }
             catch
             {
-                return GenerateSmartExceptionFromResponse(httpResponseMessage);
+                return GenerateSmartExceptionFromResponse(httpResponseMessage) ?? new GeneralSmartException();
             }
         }
 
@@ -216,7 +217,7 @@ namespace Shared
             try
             {
                 var response = JsonConvert.DeserializeObject<SmartException>(content);
-                return response;
+                return response ?? GenerateSmartExceptionFromResponse(httpResponseMessage);
             }
             catch
             {

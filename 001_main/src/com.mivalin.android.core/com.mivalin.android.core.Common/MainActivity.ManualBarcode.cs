@@ -25,6 +25,11 @@ namespace com.mivalin.android.core
                     string barcode = Mvx.Resolve<IItemBarcoderUtil>().ManageManualBarcode(barcodeEditText.Text);
                     DidScanBarcode(null, new SmartBarcode { Data = barcode, BarcodeType = BarcodeType.CODE_39 });
                 }
+                else
+                {
+                    scanner.Resume();
+                    addScanAnimation();
+                }
                 builder.Dismiss();
             }));
 
@@ -37,6 +42,7 @@ namespace com.mivalin.android.core
 
             builder.SetView(dialogView);
             builder.SetCanceledOnTouchOutside(true);
+            builder.CancelEvent += (sender, e) => { scanner.Resume(); addScanAnimation(); };
             builder.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
             builder.Show();
         }

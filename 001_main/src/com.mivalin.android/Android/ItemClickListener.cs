@@ -52,7 +52,7 @@ namespace com.mivalin.android.core
 
 				if (difference < 0)
 				{
-					this.ViewModel.DeleteItem(barcode, Math.Abs(difference));
+					this.ViewModel.DeleteItem(barcode, System.Math.Abs(difference));
 					return;
 				}
 			}

@@ -31,7 +31,7 @@ namespace com.mivalin.android.core
 
             updater.OnComplete += OnUpdateComplete;
             updater.Update(ApkUrl, (percent) => PercentChanged(percent));
-            return false;
+            return true;
         }
 
         private void OnUpdateComplete(object sender, bool e)

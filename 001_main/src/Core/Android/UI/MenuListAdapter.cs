@@ -330,7 +330,7 @@ namespace com.mivalin.android.core
             {
                 c = LanguageUtils.LocalizedString("baseLanguageShort");
             }
-            else if (c == "English")
+            else if (c == languages[0])
             {
                 c = "en";
             }

@@ -55,7 +55,7 @@ namespace com.mivalin.android.core
 			try
 			{
 				var target = Mvx.Resolve<IMvxAndroidCurrentTopActivity>();
-				return target.Activity as Cirrious.MvvmCross.Droid.Views.MvxActivity;
+				return target.Activity as Cirrious.MvvmCross.Droid.Views.MvxActivity ?? context;
 			}
 			catch
 			{
@@ -83,7 +83,7 @@ namespace com.mivalin.android.core
 
 		public void SetLocalLanguage()
 		{
-			LanguageUtils.SetLanguage(languages.Length > 1 ? languages[0] : languages[1]);
+			LanguageUtils.SetLanguage(languages[0]);
 		}
 
 		public void SetInternationalLanguage() 

@@ -35,7 +35,7 @@ namespace Shared
             OrderResponse citiesResponse = JsonConvert.DeserializeObject<OrderResponse>(responseAsString);
 
             AppManager.instance.activeOrder = citiesResponse.order;
-            AppUser appUser = citiesResponse.order.appUser;
+            AppUser appUser = citiesResponse.order?.appUser ?? AppManager.instance.appUser;
             AppManager.instance.appUser = appUser;
             if (AppManager.instance.activeOrder == null)
             {

@@ -63,7 +63,7 @@ namespace com.mivalin.android.core
 			backButton.SetOnClickListener(new ButtonOnClickListener(() =>
 			{
 				var d = Mvx.Resolve<IMvxViewDispatcher>();
-				if (AppManager.instance.activeOrder.carts.Count > 0)
+				if (AppManager.instance.activeOrder?.carts.Count > 0)
 				{
 					Mvx.Resolve<ILocalizationUtil>().DidScanCart();
 				}

@@ -22,7 +22,11 @@ namespace com.mivalin.android.core
             var writer = new ZXing.Mobile.BarcodeWriter();
             writer.Format = ZXing.BarcodeFormat.CODE_128;
 
-            string barcodeText = AppManager.instance.activeOrder.id + "0";
+            string orderId = AppManager.instance.activeOrder.id.ToString();
+            int sum = 0;
+            for (int i = 0; i < orderId.Length; i++)
+                sum += (orderId[orderId.Length - 1 - i] - '0') * (i % 2 == 0 ? 3 : 1);
+            string barcodeText = orderId + (10 - sum % 10) % 10;
 
             var image = writer.Write(barcodeText);
 

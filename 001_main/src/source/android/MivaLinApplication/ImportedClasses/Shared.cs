@@ -404,8 +404,10 @@ namespace Shared
 			unitPrice = scannedItem.unitPrice;
 			promotions = scannedItem.promotions;
 			rewards = scannedItem.rewards;
+			weight = scannedItem.weight;
+			isWeightedItem = scannedItem.isWeightedItem;
 
-			scannedBarcode = item.barcode;
+			scannedBarcode = scannedItem.scannedBarcode;
 		}
 	}
 }

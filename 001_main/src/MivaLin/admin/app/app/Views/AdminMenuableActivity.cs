@@ -300,6 +300,8 @@ namespace com.mivalin.android.core
             }));
             clearButton.Visibility = ViewStates.Gone;
 
+            searchEditText.TextChanged -= search;
+            searchEditText.TextChanged += search;
             searchEditText.RequestFocus();
             InputMethodManager imm = (InputMethodManager)GetSystemService(Android.Content.Context.InputMethodService);
             imm.ShowSoftInput(searchEditText, ShowFlags.Implicit);
@@ -394,6 +396,7 @@ namespace com.mivalin.android.core
         {
             base.OnResume();
 
+            searchEditText.TextChanged -= search;
             searchEditText.TextChanged += search;
             searchEditText.EditorAction += this.CloseKeyboardOnDonePressed;
 

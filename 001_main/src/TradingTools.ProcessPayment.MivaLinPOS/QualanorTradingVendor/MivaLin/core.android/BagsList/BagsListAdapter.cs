@@ -91,12 +91,8 @@ namespace com.mivalin.android.core
 
                 var itemPrice2 = (item.price - sum).ToString(nfi);
 
-                var activity = (MvxActivity)Mvx.Resolve<Cirrious.CrossCore.Droid.Platform.IMvxAndroidCurrentTopActivity>().Activity;
-
-                activity.CreateBinding(LargeHolder.tvItemPrice).For(rc => rc.Text)
-                    .To(item.unitPrice.ToString(nfi)).Apply();
-                activity.CreateBinding(LargeHolder.tvItemPrice2).For(rc => rc.Text)
-                    .To((item.price - sum).ToString(nfi)).Apply();
+                LargeHolder.tvItemPrice.Text = itemPrice;
+                LargeHolder.tvItemPrice2.Text = itemPrice2;
 
 
                 Button spinnerButton = LargeHolder.tvQuantity2 as Button;

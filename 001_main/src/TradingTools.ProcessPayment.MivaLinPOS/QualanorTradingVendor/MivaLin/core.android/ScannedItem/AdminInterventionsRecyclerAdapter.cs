@@ -60,6 +60,8 @@ namespace com.mivalin.android.core
 
 			if (interventionResult.interventionResult.approvalRequired)
 			{           
+				baseHolder.approveIntervention.Visibility = ViewStates.Visible;
+				baseHolder.aprrovedText.Visibility = ViewStates.Visible;
 				baseHolder.approveIntervention.SetImageResource(Resource.Drawable.notApproved);
 				baseHolder.aprrovedText.Text = LanguageUtils.LocalizedString("awaiting");
 				baseHolder.approveIntervention.SetOnClickListener(new ButtonOnClickListener(() =>

@@ -40,7 +40,7 @@ namespace Shared
 
         private void processInvoiceResponse(byte[] byteContent, bool silent)
         {
-            _invoice = byteContent;
+            Invoice = byteContent;
         }
 
         public override void SubscribeMessenger()
