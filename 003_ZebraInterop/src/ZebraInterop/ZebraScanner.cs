@@ -25,6 +25,8 @@ namespace com.mivalin.devices.android
         private Symbol.XamarinEMDK.Barcode.Scanner scanner = null;
         private IList<ScannerInfo> scannerList = null;
         private List<BarcodeType> typesRequired = new List<BarcodeType>();
+        private bool startingAfterInit = false;
+        private bool readingAfterEnable = false;
 
         public void Init(string license)
         {
@@ -45,7 +47,10 @@ namespace com.mivalin.devices.android
             }
             catch (Exception ex)
             {
-                OnClosed();
+                if (!startingAfterInit)
+                {
+                    OnClosed();
+                }
                 Console.WriteLine("Exception: " + ex.StackTrace);
             }
         }
@@ -53,7 +58,9 @@ namespace com.mivalin.devices.android
         private void startAfterInit(object sender, EventArgs e)
         {
             OnInitialize -= startAfterInit;
+            startingAfterInit = true;
             Start();
+            startingAfterInit = false;
         }
 
         public void Stop()
@@ -191,13 +198,15 @@ namespace com.mivalin.devices.android
                 catch (ScannerException ex)
                 {
                     Console.WriteLine(ex.StackTrace);
-                    if (scanner == null)
+                    if (scanner == null || readingAfterEnable)
                     {
                         return;
                     }
                     scanner.Enable();
                     Console.WriteLine("Mivalin - Scanner - Enable On ScannerStatusChanged Exception");
+                    readingAfterEnable = true;
                     ScannerStatusChanged(sender, e);
+                    readingAfterEnable = false;
                 }
                 catch (Exception ex)
                 {
