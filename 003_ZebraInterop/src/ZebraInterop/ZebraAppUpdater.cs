@@ -80,7 +80,7 @@ namespace com.mivalin.devices.android
             if (downloadSucceed)
             {
                
-                profileManager = (ProfileManager)emdkManager.GetInstance(EMDKManager.FEATURE_TYPE.Profile);
+                profileManager = (ProfileManager)emdkManager?.GetInstance(EMDKManager.FEATURE_TYPE.Profile);
                 if (profileManager == null)
                 {
                     result = false;
@@ -113,6 +113,7 @@ namespace com.mivalin.devices.android
                 result = false;   
             }
 
+            OnClosed();
             OnComplete?.Invoke(this, result);
         }
         
