@@ -141,7 +141,7 @@ namespace com.mivalin.android.core
                     subTitleTV.Visibility = ViewStates.Visible;
                     subTitleTV.SetTextColor(statusCellUI.textColor);
                     string failKey = failedModel.overUnder > 0 ? "transactionValidationOverweight" : "transactionValidationUnderweight";
-                    string overUnder = string.Format("{0:0.00}", failedModel.overUnder);
+                    string overUnder = string.Format("{0:0.00}", Math.Abs(failedModel.overUnder));
                     failKey = LanguageUtils.LocalizedString(failKey);
                     failKey = failKey.Replace("{0}", overUnder);
                     subTitleTV.Text = failKey;
