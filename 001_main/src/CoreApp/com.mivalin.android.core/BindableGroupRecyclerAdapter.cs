@@ -460,12 +460,12 @@ namespace com.mivalin.android.core
 
 			if (orderSizeTv.Text.Length >= 3)
 			{
-				float sizeToSetPx = orderSizeTvTextSize * 0.65f;
-				orderSizeTv.SetTextSize(ComplexUnitType.Px, sizeToSetPx);
+				float sizeToSetSp = orderSizeTvTextSize * 0.65f;
+				orderSizeTv.SetTextSize(ComplexUnitType.Sp, sizeToSetSp);
 			}
 			else
 			{
-				orderSizeTv.SetTextSize(ComplexUnitType.Px, orderSizeTvTextSize);
+				orderSizeTv.SetTextSize(ComplexUnitType.Sp, orderSizeTvTextSize);
 			}
         }
 
@@ -520,6 +520,7 @@ namespace com.mivalin.android.core
 		{
 			if (position == 0 && !didAnimateRow && bool.Parse(LanguageUtils.LocalizedString("useAnimations")))
 			{
+				didAnimateRow = true;
 				int duration = 500;
 				int translation = convertDpToPixel(100, Application.Context);
 				translation = bool.Parse(LanguageUtils.LocalizedString("isLtr")) ? -translation : translation;
@@ -554,8 +555,6 @@ namespace com.mivalin.android.core
 					Thread.Sleep(duration + 25);
 					MainActivity.RunOnUiThread(resetAction);
 				});
-
-				didAnimateRow = true;
 			}
 		}
 
