@@ -64,6 +64,10 @@ namespace com.mivalin.android.core
 			{
 				baseHolder.ibAddButton.SetImageResource(Resource.Drawable.Add_Product);
 			}
+			else
+			{
+				baseHolder.ibAddButton.SetImageDrawable(null);
+			}
 
 			baseHolder.ibAddButton.SetOnClickListener(new ButtonOnClickListener(() =>
 			{
