@@ -285,7 +285,11 @@ namespace com.mivalin.android.core
 			{
                 System.Threading.Thread.Sleep(2500);
                while (ViewModel.IsLoading) System.Threading.Thread.Sleep(500);
-                if (activeSpinner == true || showsPopup) return;
+                if (activeSpinner == true || showsPopup)
+                {
+                    RunOnUiThread(() => Window.ClearFlags(WindowManagerFlags.KeepScreenOn));
+                    return;
+                }
                 scanner.Resume();
                 
                 RunOnUiThread(() => {
@@ -366,6 +370,7 @@ namespace com.mivalin.android.core
 			if (diff.TotalMilliseconds <= doublePressInterval_ms)
 			{
 				FinishAffinity();
+				return;
 			}
 			Toast.MakeText(this, Resources.GetString(Resource.String.pressAgain), ToastLength.Short).Show();
 
