@@ -142,7 +142,7 @@ namespace com.mivalin.android.core
 				var imageView = FindViewById<com.mivalin.android.core.Views.Image.ScaleImageView> (Resource.Id.invoicepdfview);
 
                 // Get Bitmap from Url
-                Stream stream = new Java.Net.URL (url).OpenStream ();
+                using Stream stream = new Java.Net.URL (url).OpenStream ();
                 Bitmap bm = BitmapFactory.DecodeStream (stream);
 
                 RunOnUiThread (() => {
@@ -154,7 +154,7 @@ namespace com.mivalin.android.core
 			catch(System.Exception ex)
             {
 				RunOnUiThread( hud.Hide );
-				if(ex is Java.IO.FileNotFoundException || ex is Java.Lang.OutOfMemoryError )
+				if(ex is Java.IO.IOException || ex is Java.Lang.OutOfMemoryError )
 				{
 					ToggleButton switchInvoice = FindViewById<ToggleButton> (Resource.Id.switchInvoice);
 					bool isSwitchExist = switchInvoice != null;
@@ -221,6 +221,7 @@ namespace com.mivalin.android.core
                         success = false;
                     }
                 }
+                new Java.IO.File(ExternalCacheDir.AbsolutePath + "/invoice.pdf").Delete();
                 return success;
             }
             catch
