@@ -32,7 +32,10 @@ namespace com.mivalin.android.core
             set {
 					_rawImage = value;
                     if (_rawImage == null)
+					{
+					    SetImageBitmap(null);
 					    return;
+					}
 
 					var bitmap = BitmapFactory.DecodeByteArray(_rawImage, 0, _rawImage.Length);
 
