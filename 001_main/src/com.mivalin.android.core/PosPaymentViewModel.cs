@@ -190,7 +190,7 @@ namespace Shared
                     {
                         foreach (var si in bagsToSend)
                         {
-                            var exsistingScannedItem = allBags.FirstOrDefault(i => si.item.id.Contains(i.item.id));
+                            var exsistingScannedItem = allBags.FirstOrDefault(i => si.item.id.Equals(i.item.id));
                             if (exsistingScannedItem != null)
                             {
                                 allBags.Remove(exsistingScannedItem);
@@ -585,7 +585,7 @@ namespace Shared
 
         private void addOrUpdateOfflineItemInActiveOrder(ScannedItem osi, int quantity)
         {
-            var exsistingItem = AppManager.instance.activeOrder.items.FirstOrDefault(i => osi.item.barcode.Contains(i.item.barcode));
+            var exsistingItem = AppManager.instance.activeOrder.items.FirstOrDefault(i => osi.item.barcode == i.item.barcode);
             if (exsistingItem != null)
             {
                 exsistingItem.quantity += quantity;
@@ -595,7 +595,7 @@ namespace Shared
                 AppManager.instance.activeOrder.items.Add(osi);
                 exsistingItem = osi;
             }
-            var exsistingBag = Bags.FirstOrDefault(i => osi.item.barcode.Contains(i.item.barcode));
+            var exsistingBag = Bags.FirstOrDefault(i => osi.item.barcode == i.item.barcode);
             if (exsistingBag != null && exsistingBag != exsistingItem)
             {
                 exsistingBag.quantity += quantity;

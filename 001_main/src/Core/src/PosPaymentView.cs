@@ -263,6 +263,7 @@ namespace com.mivalin.android.core
                 if ((time - lastPressTime).TotalMilliseconds <= doublePressInterval_ms)
                 {
                     this.FinishAffinity();
+                    return;
                 }
 
                 //single press, show toast

@@ -23,7 +23,8 @@ namespace com.mivalin.android.core
             if (bag != null)
             {
                 PosPaymentView mainView;
-                _weakMainView.TryGetTarget(out mainView);
+                if (!_weakMainView.TryGetTarget(out mainView))
+                    return;
                 mainView.setLastViewUsed(spinnerButton);
                 mainView.ViewModel.addQuantityFromSpinner(bag, position + 1 - bag.quantity);
             }

@@ -192,7 +192,7 @@ namespace Shared
                     {
                         foreach (ScannedItem si in bagsToSend)
                         {
-                            ScannedItem tempSi = response.FirstOrDefault(i => si.item.id.Contains(i.item.id));
+                            ScannedItem tempSi = response.FirstOrDefault(i => si.item.id.Equals(i.item.id));
                             if (tempSi != null)
                             {
                                 response.Remove(tempSi);
@@ -583,7 +583,7 @@ namespace Shared
 
         private void addOrUpdateOfflineItemInActiveOrder(ScannedItem osi, int quantity)
         {
-            ScannedItem siOrder = AppManager.instance.activeOrder.items.FirstOrDefault(i => osi.item.barcode.Contains(i.item.barcode));
+            ScannedItem siOrder = AppManager.instance.activeOrder.items.FirstOrDefault(i => osi.item.barcode == i.item.barcode);
             if (siOrder != null)
             {
                 siOrder.quantity += quantity;
@@ -594,7 +594,7 @@ namespace Shared
                 siOrder = osi;
             }
 
-            ScannedItem siBag = Bags.FirstOrDefault(i => osi.item.barcode.Contains(i.item.barcode));
+            ScannedItem siBag = Bags.FirstOrDefault(i => osi.item.barcode == i.item.barcode);
             if (siBag != null && !Object.ReferenceEquals(siBag, siOrder))
             {
                 siBag.quantity += quantity;
