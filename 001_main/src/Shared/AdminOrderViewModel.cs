@@ -167,7 +167,7 @@ namespace Shared
 			{
 
 				var itembarcodetrimmed = item.scannedBarcode.TrimStart (new Char[] { '0' });
-				if (item.scannedBarcode.Equals(barcode) || 
+				if (item.scannedBarcode.Equals(barcode.Data) || 
 					(item.item.barcode != null && (item.item.barcode.Equals(scannedbarcode) || item.item.barcode.Equals(strippedBarcode))) ||
 					findByItemId(scannedbarcode, item.item) ||
 					this.foundInAdditionalBarcodes(scannedbarcode, item.item.additionalIdentifiers) ||

@@ -37,7 +37,7 @@ namespace com.mivalin.android.core
         public void OnClick(View v)
         {
 
-            if (clickListener != null)
+            if (clickListener != null && this.AdapterPosition != -1)
             {
                 clickListener.OnClick(v, this.AdapterPosition);
             }
