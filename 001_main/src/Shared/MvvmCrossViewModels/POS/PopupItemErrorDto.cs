@@ -32,7 +32,7 @@ namespace Shared
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return barcode == null ? 0 : barcode.GetHashCode();
         }
     }
 }

@@ -41,7 +41,7 @@ namespace com.mivalin.android.core
             {
                 if (mDataSource.Contains(item))
                 {
-                    break;
+                    continue;
                 }
                 mDataSource.Add(item);
             }
