@@ -564,6 +564,7 @@ namespace Shared
 					itemLimit = Int32.MaxValue;
 				}
 				if (alreadyPresentItem.quantity + quantity > itemLimit) {
+					AppManager.instance.activeOrder.totalItems += itemLimit - alreadyPresentItem.quantity;
 					alreadyPresentItem.quantity = itemLimit;
 					QuantityLimitSmartException qse = new QuantityLimitSmartException (); 
 					ReportError (qse);

@@ -243,6 +243,7 @@ namespace com.mivalin.android.core
                 else
                 {
                     EulaToggleLanguage.Checked = true;
+                    eulaEnglishLang = true;
                 }
                 if (!LanguageUtils.HasManyLanguages())
                     EulaToggleLanguage.Enabled = false;

@@ -16,7 +16,7 @@ namespace com.mivalin.android.core
         private BatteryStatus lastStatus;
 
         private TimeSpan changeStatusMinGap = TimeSpan.FromSeconds(1.1);
-        private TimeSpan maxChangeStatusTime;
+        private DateTime maxChangeStatusTime;
         private bool isWaiting;
         private Thread watingThread;
         private bool onEnterWaiting;
@@ -89,9 +89,9 @@ namespace com.mivalin.android.core
                     return;
                 }
 
-                TimeSpan now = System.DateTime.Now.TimeOfDay;
+                DateTime now = System.DateTime.UtcNow;
 
-                if (TimeSpan.Compare(now, maxChangeStatusTime) == 1)
+                if (DateTime.Compare(now, maxChangeStatusTime) == 1)
                 {
                     maxChangeStatusTime = now.Add(changeStatusMinGap);
                     Mvx.Trace("Mivalin - ChargerListener - Invoking regular action, battery status - " + currentStatus, new object[] { });
@@ -103,9 +103,14 @@ namespace com.mivalin.android.core
                 watingThread = new Thread(() =>
                 {
                     Thread.Sleep(changeStatusMinGap);
-                    Mvx.Trace("Mivalin - ChargerListener -Invoking action after wait, battery status - " + currentStatus, new object[] { });
-                    handleStatusChanged(currentStatus);
-                    isWaiting = false;
+                    lock (AppManager.instance)
+                    {
+                        if (watingThread != Thread.CurrentThread)
+                            return;
+                        Mvx.Trace("Mivalin - ChargerListener -Invoking action after wait, battery status - " + currentStatus, new object[] { });
+                        handleStatusChanged(currentStatus);
+                        isWaiting = false;
+                    }
                 });
                 watingThread.Start();
             }

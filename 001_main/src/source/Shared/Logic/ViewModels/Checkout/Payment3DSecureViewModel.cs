@@ -156,7 +156,7 @@ namespace Shared
             else
             {
                 int uniqueId = int.Parse(transactionParamaters.TransactionId);
-                uniqueId = uniqueId + new Random().Next(1, int.MaxValue);
+                uniqueId = uniqueId + new Random().Next(1, int.MaxValue - uniqueId);
                 transactionParamaters.TransactionId = uniqueId.ToString();
                 response = viewDispatcher.AuthorizeAndCapture(transactionParamaters);
             }
