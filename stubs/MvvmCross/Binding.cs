@@ -136,8 +136,6 @@ namespace Cirrious.MvvmCross.Binding.Binders
 			object v = context.DataContext;
 			if (path.StartsWith("'"))
 				v = path.Trim('\'');
-			else if (double.TryParse(path, NumberStyles.Float, CultureInfo.InvariantCulture, out var number))
-				v = long.TryParse(path, NumberStyles.Integer, CultureInfo.InvariantCulture, out var whole) ? whole : (object)number;
 			else
 				foreach (var name in Names)
 				{

@@ -232,7 +232,7 @@ namespace MivaLin.Server
 				return (o, Codes.OrderNotYetValidated);
 			double measured = v.validationData.Sum(d => d.weight), expected = Expected(o), gap = measured - expected, t = WeightThreshold;
 			Func<double, double> p = d => Math.Exp(-d * d / (2 * t * t));
-			v.gaussianValidatorResult = new Gaussian { grossWeight = measured, realWeight = expected, stdDev = t };
+			v.gaussianValidatorResult = new Gaussian { grossWeight = expected, realWeight = measured, stdDev = t };
 			v.probability = p(gap);
 			v.isSuccessfull = Math.Abs(gap) <= t;
 			v.possibleMissingItems = gap <= t ? new() : Items.Where(i => !i.bag && i.Avg > 0 && Math.Round(gap / i.Avg) is >= 1 and <= 5)

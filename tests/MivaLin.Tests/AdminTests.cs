@@ -255,6 +255,8 @@ namespace MivaLin.Tests
 			using var app = Dashboard(s => id = Order(s, "d1", "7430000000002743", Milk));
 			OpenMenu(app, 0);
 			app.Row("dotsMenuListView", 2);
+			Assert.Equal("Move the order? Show the code to the customer.", app.Popup);
+			app.Answer("Reload");
 			Assert.Equal("Scan this code on the new device", app.Text("popupBarcodeTV"));
 			Assert.Contains("ImageView #popupBarcodeIV \"(image " + id + ")\"", app.Dump);
 		}

@@ -167,6 +167,7 @@ namespace MivaLin.Tests
 			using var app = AtPayment();
 			app.Row("ChooseOptionListView", 0);
 			Assert.Contains("\"Reusable bag\"", app.Dump);
+			Assert.Equal(new[] { "0.1", "0.2", "2.9" }, app.Texts("tvItemPrice"));
 			app.Tap("ibAddButton");
 			app.Tap("ibAddButton");
 			app.Tap("ibDeleteButton");

@@ -225,6 +225,7 @@ namespace com.mivalin.android.core
             if (diff <= doublePressInterval_ms)
             {
                 this.FinishAffinity();
+                return;
             }
 
             Toast.MakeText(this, this.Resources.GetString(Resource.String.pressAgain), ToastLength.Short).Show();

@@ -163,21 +163,17 @@ namespace com.mivalin.android.core
                 
                 if (item is OfflineScannedItem)
                 {
-					var set = MainActivity.CreateBinding(viewHolder.tvItemPrice).For(rc => rc.Text).To("0");
-					set.Apply();
+					viewHolder.tvItemPrice.Text = "0";
 
-					var set2 = MainActivity.CreateBinding(viewHolder.tvItemPrice2).For(rc => rc.Text).To("0");
-					set2.Apply();
+					viewHolder.tvItemPrice2.Text = "0";
                 }
                 else
                 {
                     var totalPrice = item.rewards.Sum((r) => r.reductionPrice);
 
-                    var set = MainActivity.CreateBinding(viewHolder.tvItemPrice).For(rc => rc.Text).To(item.unitPrice.ToString(numberFormatInfo));
-                    set.Apply();
+                    viewHolder.tvItemPrice.Text = item.unitPrice.ToString(numberFormatInfo);
 
-                    var set2 = MainActivity.CreateBinding(viewHolder.tvItemPrice2).For(rc => rc.Text).To((item.price - totalPrice).ToString(numberFormatInfo));
-                    set2.Apply();
+                    viewHolder.tvItemPrice2.Text = (item.price - totalPrice).ToString(numberFormatInfo);
                 }
      
 

@@ -68,7 +68,7 @@ namespace Shared
 
             var order = AppManager.instance.activeOrder;
 
-            Mvx.Resolve<ISmartAlertDialog>().ShowBarcodeForOrderRecovery(order.id, new OrderRecoverySmartException());
+            Mvx.Resolve<ISmartPopup>().ConfirmDisplayer(HandleAction, smartException, this, confirmText);
         }
 
         private void HandleAction(bool confirm)
