@@ -158,8 +158,6 @@ namespace com.mivalin.android.core
 			{
 				NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
 				numberFormatInfo.NumberDecimalSeparator = ".";
-                Context context; _weakContext.TryGetTarget(out context);
-				var MainActivity = context as BaseMainActivity<MainViewModel>;
                 
                 if (item is OfflineScannedItem)
                 {
@@ -177,7 +175,6 @@ namespace com.mivalin.android.core
                 }
      
 
-				MainActivity = null;
 				updateTotalItemsSize();
 			}
 			catch (Exception ex)
