@@ -1,6 +1,6 @@
 // Stands in for the MivaLin backend: the error codes it answers with, copied from the app's
-// 001_main/src/main/Shared/SmartExceptions/SmartException.cs and OrderSmartException.cs (and, for the last three,
-// smartcard-droid/.../History/HistoricalSmartException.cs, GeneralSmartException.cs, METRO/METROSmartException.cs).
+// src/Shared/SmartExceptions/SmartException.cs and OrderSmartException.cs (and, for the last three,
+// History/HistorySmartException.cs, GeneralSmartException.cs, METRO/METROSmartException.cs).
 namespace MivaLin.Server
 {
 	public static class Codes

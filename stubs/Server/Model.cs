@@ -1,5 +1,5 @@
 // Stands in for the MivaLin backend: its data shapes. JSON names are the app's C# member names
-// (001_main/src/model/SmartOrder.cs, ImportedClasses/Shared.cs, Store.cs, Cart.cs, ...); enums go out as names.
+// (src/Shared/Models/SmartOrder.cs, Shared.cs, Store.cs, Cart.cs, ...); enums go out as names.
 using System.Text.Json.Nodes;
 using System.Text.Json.Serialization;
 
