@@ -18,9 +18,7 @@ namespace Shared
         }
         public override async void OperationCanceled()
         {
-            bool answer = false;
-            bool result = await Acr.UserDialogs.UserDialogs.Instance.ConfirmAsync("בדוק את חיבור האינטרנט שלך", "בעיה בחיבור לרשת", "נסה שנית", "בטל");
-            answer = result;
+            bool answer = await Acr.UserDialogs.UserDialogs.Instance.ConfirmAsync("בדוק את חיבור האינטרנט שלך", "בעיה בחיבור לרשת", "נסה שנית", "בטל");
             if (answer)
             {
                 ShowViewModel<AdminConsoleSplashScreenViewModel>();

@@ -180,8 +180,7 @@ namespace Shared
 					}
 					if (item.quantity == item.adminVerificationQuantity)
 					{
-						var weighted = item.isWeightedItem;
-						if (weighted) {
+						if (item.isWeightedItem) {
 							nrAddedItems = 0;
 							foreach (ScannedItem countitem in AppManager.instance.activeOrder.items){
 								if (countitem.scannedBarcode == item.scannedBarcode) {

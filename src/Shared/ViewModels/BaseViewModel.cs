@@ -207,14 +207,13 @@ namespace Shared
         private SmartException DeserializeSmartExceptionFromHeaderResponse(string content)
         {
             BaseResponse baseResponse = JsonConvert.DeserializeObject<BaseResponse>(content);
-            SmartException exception = new SmartException()
+            return new SmartException()
             {
                 code = baseResponse.header.code.Value,
                 level = baseResponse.header.level.Value,
                 message = baseResponse.header.message,
                 description = baseResponse.header.description
             };
-            return exception;
         }
 
         public void ReturnToSplash(object sender, EventArgs e)

@@ -310,8 +310,7 @@ namespace Shared
                                                                                       int limitedQuantity = int.Parse(LanguageUtils.LocalizedString("limitedSpinnerQuantity"));
                                                                                       if (scannedItem.quantity == limitedQuantity)
                                                                                       {
-                                                                                          QuantityLimitSmartException e = new QuantityLimitSmartException();
-                                                                                          ReportError(e);
+                                                                                          ReportError(new QuantityLimitSmartException());
                                                                                           return;
                                                                                       }
                                                                                       isPlusTapped = true;
@@ -458,8 +457,7 @@ namespace Shared
                 {
                     AppManager.instance.activeOrder = order;
                     syncOrderWithBags();
-                    var orderPrice = order.totalPrice;
-                    Price = orderPrice.ToString();
+                    Price = order.totalPrice.ToString();
                     RefreshRow = Bags.IndexOf(currentScannedItemChange);
                 }
             }

@@ -176,8 +176,7 @@ namespace Shared
 		}
 
 		private GuessedItem searchForItemInGuessedItems(string barcode){
-			var guessedItem = GuessedItems.Where(gi => gi.scannedItem.item.barcode==barcode).FirstOrDefault();
-			return guessedItem;
+			return GuessedItems.Where(gi => gi.scannedItem.item.barcode==barcode).FirstOrDefault();
 		}
 
 		private void AddProcessOrderResponse(byte[] byteContent, bool silent)

@@ -74,8 +74,7 @@ namespace Shared
 
         public async Task<bool> GetWeight(string barcode)
         {
-            var result = await this.GeneralAsyncLoad(Configuration.getWeightFromBoxFullURL(), barcode, ProcessGetWeightResponse);
-            return result;
+            return await this.GeneralAsyncLoad(Configuration.getWeightFromBoxFullURL(), barcode, ProcessGetWeightResponse);
         }
         private void ProcessGetWeightResponse(byte[] byteContent, bool silent)
         {

@@ -51,8 +51,7 @@ namespace Shared
 
         public async Task<bool> AddWeight()
         {
-            bool result = await GeneralAsyncLoad(Configuration.getAddCartFullURL(), cart, ProcessAddResponse);
-            return result;
+            return await GeneralAsyncLoad(Configuration.getAddCartFullURL(), cart, ProcessAddResponse);
         }
 
         private void ProcessAddResponse(byte[] byteContent, bool silent)
@@ -68,8 +67,7 @@ namespace Shared
 
         public async Task<bool> GetWeight(string barcode)
         {
-            bool result = await GeneralAsyncLoad(Configuration.getWeightFromBoxFullURL(), barcode, ProcessGetWeightResponse);
-            return result;
+            return await GeneralAsyncLoad(Configuration.getWeightFromBoxFullURL(), barcode, ProcessGetWeightResponse);
         }
 
         private void ProcessGetWeightResponse(byte[] byteContent, bool silent)

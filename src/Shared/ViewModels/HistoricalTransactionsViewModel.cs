@@ -36,8 +36,7 @@ namespace Shared
         #region Network Requests
         public async Task<bool> getHistoricalOrders()
         {
-            bool getHistOrdersTasks = await GeneralAsyncLoad(Configuration.getHistoricalPaidTransactionsFullURL(), AppManager.instance.appUser.id, ProcessResponse);
-            return getHistOrdersTasks;
+            return await GeneralAsyncLoad(Configuration.getHistoricalPaidTransactionsFullURL(), AppManager.instance.appUser.id, ProcessResponse);
         }
         #endregion
 

@@ -566,8 +566,7 @@ namespace Shared
 				if (alreadyPresentItem.quantity + quantity > itemLimit) {
 					AppManager.instance.activeOrder.totalItems += itemLimit - alreadyPresentItem.quantity;
 					alreadyPresentItem.quantity = itemLimit;
-					QuantityLimitSmartException qse = new QuantityLimitSmartException (); 
-					ReportError (qse);
+					ReportError (new QuantityLimitSmartException ());
 					return;
 				}
 				alreadyPresentItem.quantity += quantity;
