@@ -37,8 +37,8 @@ namespace Shared
         {
             get
             {
-                var storeActivityModelInspector1 = Mvx.Resolve<IStoreActivityModelInspector>();
-                return storeActivityModelInspector1.StoreActivities.Count > 1
+                var storeActivityModelInspector = Mvx.Resolve<IStoreActivityModelInspector>();
+                return storeActivityModelInspector.StoreActivities.Count > 1
                     ? selectedStoreActivityModelInspector.StoreName : "";
             }
         }

@@ -16,11 +16,11 @@ namespace Shared
             {
                 if (AppManager.instance.LastScannedItem != null)
                 {
-                    var lastWeight = AppManager.instance.LastScannedItem.avgWeight;
-                    _lastItemWeight = LanguageUtils.LocalizedString("currentWeight") + " - " + lastWeight;
+                    var avgWeight = AppManager.instance.LastScannedItem.avgWeight;
+                    _lastItemWeight = LanguageUtils.LocalizedString("currentWeight") + " - " + avgWeight;
                     _itemDesc = AppManager.instance.LastScannedItem.description.TrimEnd(' ');
-                    var lastUnitPrice = AppManager.instance.LastScannedItem.lastWeight;
-                    _itemWeight = LanguageUtils.LocalizedString("newWeight") + " - " + (lastUnitPrice ?? 0);
+                    var lastWeight = AppManager.instance.LastScannedItem.lastWeight;
+                    _itemWeight = LanguageUtils.LocalizedString("newWeight") + " - " + (lastWeight ?? 0);
                     RaiseAllPropertiesChanged();
                 }
             });

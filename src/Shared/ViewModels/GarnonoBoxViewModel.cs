@@ -20,7 +20,7 @@ namespace Shared
 
         public override void updateView()
         {
-            var num = AppManager.instance.Cart?.number.ToString();
+            var cartNumber = AppManager.instance.Cart?.number.ToString();
             InvokeOnMainThread(() =>
             {
                 if (cart != null)

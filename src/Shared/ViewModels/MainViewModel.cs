@@ -436,19 +436,19 @@ namespace Shared
 			string content = Encoding.UTF8.GetString(byteContent);
 			lock (this) {
 				OrderResponse response = JsonConvert.DeserializeObject<OrderResponse>(content);
-				SmartOrder r = response.order;
-				if (r != null) {
-					if(r.itemErrors != null && r.itemErrors.Count > 0) {
+				SmartOrder order = response.order;
+				if (order != null) {
+					if(order.itemErrors != null && order.itemErrors.Count > 0) {
 						itemErrorsPresent = true;
-						List<ItemErrorDto> itemErrorList = new List<ItemErrorDto>(r.itemErrors);
+						List<ItemErrorDto> itemErrorList = new List<ItemErrorDto>(order.itemErrors);
                         foreach (ItemErrorDto dto in itemErrorList)
                         {
 							if(dto.barcode == "") {
-								r.itemErrors.Remove(dto);
+								order.itemErrors.Remove(dto);
 							}
                         }
 					}
-					AppManager.instance.activeOrder = r;
+					AppManager.instance.activeOrder = order;
 					updateView ();
 				}
 
