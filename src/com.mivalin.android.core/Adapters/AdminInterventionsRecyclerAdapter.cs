@@ -89,8 +89,7 @@ namespace com.mivalin.android.core
 		public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
 		{
 			var view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.operator_intervention_item, parent, false);
-			var vh = new AdminInterventionViewHolder(view, clickListener, _weakContext);
-			return vh;
+			return new AdminInterventionViewHolder(view, clickListener, _weakContext);
 		}
 	}
 }

@@ -53,7 +53,7 @@ namespace com.mivalin.android.core
             ImageView imageView = view.FindViewById<ImageView>(Resource.Id.iconImageView);
             weakContext.TryGetTarget(out Context context);
 
-            AdminOrderTabViewModel model = ((Context)context as AdminOrderPageView).ViewModel;
+            AdminOrderTabViewModel model = (context as AdminOrderPageView).ViewModel;
 
             string title;
             Drawable image;
@@ -78,8 +78,7 @@ namespace com.mivalin.android.core
                     break;
             }
 
-            var tableShouldAppear = model.ShouldDoAction(item);
-            if (!tableShouldAppear)
+            if (!model.ShouldDoAction(item))
             {
                 var grey = new Color((int)context.GetColor(Resource.Color.GrayedOut));
                 titleTextView.SetTextColor(grey);

@@ -72,7 +72,7 @@ namespace com.mivalin.android.core
                Android.Text.ISpannable activeOrdersText = new Android.Text.SpannableString(activeOrdersStr);
 
                 Android.Graphics.Color blueColor = new Android.Graphics.Color(30, 175, 237);
-                activeOrdersText.SetSpan(new Android.Text.Style.ForegroundColorSpan(blueColor), 0, (((int)activeOrdersNumber)).ToString().Length, Android.Text.SpanTypes.ExclusiveExclusive);
+                activeOrdersText.SetSpan(new Android.Text.Style.ForegroundColorSpan(blueColor), 0, activeOrdersNumber.ToString().Length, Android.Text.SpanTypes.ExclusiveExclusive);
                 vh.activeOrdersTextView.SetText(activeOrdersText, TextView.BufferType.Spannable);
                 
             }
@@ -91,8 +91,7 @@ namespace com.mivalin.android.core
             var storeActivity = StoreActivities[position];
             Context context;
             _weakContext.TryGetTarget(out context);
-            AdminStoreSelectionView view2 = (context as AdminStoreSelectionView);
-            view2.ViewModel.StoreSelectedCommand.Execute(storeActivity);
+            (context as AdminStoreSelectionView).ViewModel.StoreSelectedCommand.Execute(storeActivity);
         }
     }
 }

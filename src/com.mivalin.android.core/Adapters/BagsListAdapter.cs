@@ -158,8 +158,7 @@ namespace com.mivalin.android.core
         public override int GetItemViewType(int position)
         {
             var item = _bags[position];
-            var q = item;
-            bool specialWeightedItem = item.weight > 0 || q.isWeightedItem;
+            bool specialWeightedItem = item.weight > 0 || item.isWeightedItem;
             RowTypes type;
             if (item.hasDeposit || (item.promotions != null && item.promotions.Count > 0 || item.tagged || item.ageRestriction))
             {

@@ -58,8 +58,7 @@ namespace com.mivalin.android.core
         {
             get 
             {
-                bool b = (bool)AppManager.instance.GetObjectFromAdditionalAttributes(AppManager.DidAnimateSwipeFirstRowKey);
-                return b;
+                return (bool)AppManager.instance.GetObjectFromAdditionalAttributes(AppManager.DidAnimateSwipeFirstRowKey);
             }
             set { AppManager.instance.AddObjectToAdditionalAttributes(AppManager.DidAnimateSwipeFirstRowKey, value); }
         }
@@ -447,7 +446,7 @@ namespace com.mivalin.android.core
         private void updateTotalItemsSize()
         {
             Context context; _weakContext.TryGetTarget(out context);
-            TextView orderSizeTv = ((Activity)context as BaseMainActivity<MainViewModel>).FindViewById<TextView>(Resource.Id.tvCartCounter);
+            TextView orderSizeTv = (context as BaseMainActivity<MainViewModel>).FindViewById<TextView>(Resource.Id.tvCartCounter);
 
             int orderSizeTvTextSize = (int)(Application.Context.Resources.GetDimension(Resource.Dimension.navbarTotaltemsInCartText) / Application.Context.Resources.DisplayMetrics.Density);
 
@@ -557,7 +556,7 @@ namespace com.mivalin.android.core
                 Thread.Sleep(350);
                 Context context; _weakContext.TryGetTarget(out context);
                 var MainActivity = context as BaseMainActivity<MainViewModel>;
-                (MainActivity as Activity).RunOnUiThread(() => NotifyDataSetChanged());
+                MainActivity.RunOnUiThread(() => NotifyDataSetChanged());
             });
 		}
 
@@ -603,7 +602,7 @@ namespace com.mivalin.android.core
         public int convertDpToPixel(float dp, Context c)
         {
             var density = c.Resources.DisplayMetrics.Density;
-            return (int)Math.Round((float)dp * density);
+            return (int)Math.Round(dp * density);
         }
 	}
 }

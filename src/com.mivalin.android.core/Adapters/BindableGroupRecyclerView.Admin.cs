@@ -150,8 +150,7 @@ namespace com.mivalin.android.core
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             View view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.items_list_view_admin, parent, false);
-            AdminOrderListViewHolder vh = new AdminOrderListViewHolder(view, clickListener);
-            return vh;
+            return new AdminOrderListViewHolder(view, clickListener);
         }
         #endregion
 

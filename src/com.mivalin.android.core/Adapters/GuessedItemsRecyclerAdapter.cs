@@ -85,8 +85,7 @@ namespace com.mivalin.android.core
 		public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
 		{
 			var view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.guessedItemsList_view, parent, false);
-			var vh = new GuessedItemViewHolder(view, clickListener);
-			return vh;
+			return new GuessedItemViewHolder(view, clickListener);
 		}
 	}
 }

@@ -78,8 +78,7 @@ namespace com.mivalin.android.core
 		public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
 		{
 			var view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.historical_transaction_details, parent, false);
-			var vh = new HistoricalTransactionViewHolder(view, clickListener);
-			return vh;
+			return new HistoricalTransactionViewHolder(view, clickListener);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace com.mivalin.android.core
         public InterventionAdapter(com.mivalin.android.core.admin.OperatorInterventionView context, List<Shared.Item> dataSource) : base()
 		{
 			mContext = context;
-		    mInflater =((Android.App.Activity) context).LayoutInflater;
+		    mInflater =context.LayoutInflater;
 		    itemList=dataSource;
 		}
 

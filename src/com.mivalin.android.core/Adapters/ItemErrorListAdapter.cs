@@ -96,7 +96,7 @@ namespace com.mivalin.android.core
             View rowView = mInflater.Inflate(Resource.Layout.basketCalculationErrorRow, parent, false);
             ImageView errorItemDtoImage = rowView.FindViewById<ImageView>(Resource.Id.errorItemDtoImage);
             TextView errorItemDtoDescription = rowView.FindViewById<TextView>(Resource.Id.errorItemDtoDescription);
-            ItemErrorDto errorItem = (ItemErrorDto)mDataSource[position];
+            ItemErrorDto errorItem = mDataSource[position];
             errorItemDtoDescription.Text = errorItem.description;
             int imagesErrorResource = Resource.Drawable.image_missing2;
             Glide.With(mContext).Load(errorItem.imageUrl).Placeholder(imagesErrorResource).Error(imagesErrorResource).Into(errorItemDtoImage);

@@ -220,8 +220,7 @@ namespace com.mivalin.android.core
 
         View generateSeparatorCell(ViewGroup parent)
         {
-            var cell = mInflater.Inflate(Resource.Layout.menuSeparator, parent, false);
-            return cell;
+            return mInflater.Inflate(Resource.Layout.menuSeparator, parent, false);
         }
 
         View generateAdminHeaderCell(ViewGroup parent)

@@ -79,7 +79,7 @@ namespace com.mivalin.android.core
         {
             _weakContext.TryGetTarget(out var context);
             float density = context.Resources.DisplayMetrics.Density;
-            return (int)Math.Round((double)(float)(dp * density));
+            return (int)Math.Round(dp * density);
         }
 
         public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
