@@ -67,21 +67,21 @@ namespace com.mivalin.android.core
                 return;
             }
 
-            bool anyFilterIsNotChecked = true;
+            bool allFiltersAreChecked = true;
             foreach (OrderFilter filter in Filters)
             {
                 if (filter.Status != OrderFilterStatus.Total && !filter.IsChecked)
                 {
-                    anyFilterIsNotChecked = false;
+                    allFiltersAreChecked = false;
                     break;
                 }
             }
 
 
             var totalFilter = Filters[0];
-            if (totalFilter.IsChecked != anyFilterIsNotChecked)
+            if (totalFilter.IsChecked != allFiltersAreChecked)
             {
-                totalFilter.IsChecked = anyFilterIsNotChecked;
+                totalFilter.IsChecked = allFiltersAreChecked;
                 NotifyItemChanged(0);
             }
         }

@@ -106,8 +106,8 @@ namespace com.mivalin.android.core
                     ListView listQty = new ListView(context);
                     ArrayAdapter<int> dataAdapter = new ArrayAdapter<int>(context, Resource.Layout.spinner_text_view, spinnerList);
                     listQty.Adapter = dataAdapter;
-                    Shared.ScannedItem sc = _bags[int.Parse(spinnerButton.Tag.ToString())];
-                    pv.addListToMainView(dataAdapter, spinnerButton, sc);
+                    Shared.ScannedItem scannedItem = _bags[int.Parse(spinnerButton.Tag.ToString())];
+                    pv.addListToMainView(dataAdapter, spinnerButton, scannedItem);
                 }));
 
 

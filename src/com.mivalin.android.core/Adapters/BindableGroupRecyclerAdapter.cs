@@ -131,10 +131,10 @@ namespace com.mivalin.android.core
             viewHolder.tvQuantity.Typeface = regularFont;
             viewHolder.tvItemName.Typeface = regularFont;
 
-            bool isWoralyItem = item.hasDeposit || ((item.promotions != null) && (item.promotions.Count > 0)) || item.ageRestriction || item.tagged;
+            bool hasTags = item.hasDeposit || ((item.promotions != null) && (item.promotions.Count > 0)) || item.ageRestriction || item.tagged;
 
 
-            if (isWoralyItem) {
+            if (hasTags) {
 				viewHolder.mivtzaSml.Visibility = ViewStates.Visible;
 			}
 			else {
@@ -201,13 +201,13 @@ namespace com.mivalin.android.core
                 ImageButton deleteBtn;
                 if (holder is LargeRegularRowTemplate)
                 {
-                    LargeRegularRowTemplate viewHolder2 = holder as LargeRegularRowTemplate;
-                    addBtn = viewHolder2.ibAddButton; deleteBtn = viewHolder2.ibDeleteButton;
+                    LargeRegularRowTemplate regularRowHolder = holder as LargeRegularRowTemplate;
+                    addBtn = regularRowHolder.ibAddButton; deleteBtn = regularRowHolder.ibDeleteButton;
                 }
                 else
                 {
-                    LargeRegularRowWithTagsTemplate viewHolder2 = holder as LargeRegularRowWithTagsTemplate;
-                    addBtn = viewHolder2.ibAddButton; deleteBtn = viewHolder2.ibDeleteButton;
+                    LargeRegularRowWithTagsTemplate tagsRowHolder = holder as LargeRegularRowWithTagsTemplate;
+                    addBtn = tagsRowHolder.ibAddButton; deleteBtn = tagsRowHolder.ibDeleteButton;
                 }
 
                 addBtn.Tag = item.quantity;//setting old cuantity before adding item

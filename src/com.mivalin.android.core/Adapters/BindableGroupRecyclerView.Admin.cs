@@ -102,9 +102,9 @@ namespace com.mivalin.android.core
 
 
             ILocalizationUtil locale = Mvx.Resolve<ILocalizationUtil>();
-            Typeface boldTypeface = Typeface.CreateFromAsset(mContext.Assets, locale.GetRegularFontName());
+            Typeface regularTypeface = Typeface.CreateFromAsset(mContext.Assets, locale.GetRegularFontName());
 
-            itemHolder.tvItemName.Typeface = boldTypeface;
+            itemHolder.tvItemName.Typeface = regularTypeface;
             itemHolder.tvItemName.TextSize = 18.0f; //for some reason the Px complex unit doesn't work here and takes the dp...
             itemHolder.tvItemName.Text = scannedItem.item.shortName;
             itemHolder.qtyLayout.Visibility = ViewStates.Visible; //by default we make the quantity visible because we might hide it if there is no need
@@ -116,7 +116,7 @@ namespace com.mivalin.android.core
             if (weightItem)
             {
                 itemHolder.tvQuantity.Text = scannedItem.weight.ToString();
-                itemHolder.tvQuantity.Typeface = boldTypeface;
+                itemHolder.tvQuantity.Typeface = regularTypeface;
                 itemHolder.tvQuantity.TextSize = 20.0f;
                 itemHolder.tvQuantity.RequestLayout(); //make sure the change is reflected
                 if (adminQuantity != 0)
@@ -135,7 +135,7 @@ namespace com.mivalin.android.core
             else
             {
                 itemHolder.tvQuantity.Text = "" + adminQuantity + "/" + quantity;
-                itemHolder.tvQuantity.Typeface = boldTypeface;
+                itemHolder.tvQuantity.Typeface = regularTypeface;
                 itemHolder.tvQuantity.TextSize = 20.0f;
                 itemHolder.tvQuantity.RequestLayout();
                 //progress bar color is changing from red to green as the quantity is changing

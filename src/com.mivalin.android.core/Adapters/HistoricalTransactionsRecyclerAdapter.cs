@@ -67,11 +67,11 @@ namespace com.mivalin.android.core
 			baseHolder.viewHistoricalTransactionBtn.SetOnClickListener(new ButtonOnClickListener(() =>
 			{                
 				var intentOrder = order.id + "";
-				var msgService = Mvx.Resolve<IMvxViewDispatcher>();
+				var viewDispatcher = Mvx.Resolve<IMvxViewDispatcher>();
 				var req = MvxViewModelRequest<InvoiceViewModel>.GetDefaultRequest();
 				req.ParameterValues = new Dictionary<string, string>();
 				req.ParameterValues.Add("orderId", intentOrder);
-				msgService.ShowViewModel(req);
+				viewDispatcher.ShowViewModel(req);
 			}));
 		}
 

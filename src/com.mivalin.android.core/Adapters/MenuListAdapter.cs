@@ -323,18 +323,18 @@ namespace com.mivalin.android.core
             if (!userSelect)
                 return;
             userSelect = false;
-            var c = languages[position];
+            var language = languages[position];
 
-            if (c == LanguageUtils.LocalizedString("baseLanguageLong"))
+            if (language == LanguageUtils.LocalizedString("baseLanguageLong"))
             {
-                c = LanguageUtils.LocalizedString("baseLanguageShort");
+                language = LanguageUtils.LocalizedString("baseLanguageShort");
             }
-            else if (c == languages[0])
+            else if (language == languages[0])
             {
-                c = "en";
+                language = "en";
             }
 
-            LanguageSelected?.Invoke(this, c);
+            LanguageSelected?.Invoke(this, language);
         }
 
         public void OnNothingSelected(AdapterView parent)

@@ -243,13 +243,13 @@ namespace com.mivalin.android.core
 
         public void instantiateUnderlayButton(RecyclerView.ViewHolder viewHolder, List<UnderlayButton> underlayButtons)
         {
-            var clickListener = new UnderlayButtonClickListener(c =>
+            var clickListener = new UnderlayButtonClickListener(position =>
             {
                 _weakRecyclerView.TryGetTarget(out var recyclerView);
 
                 var adapter = recyclerView.GetAdapter() as BindableGroupRecyclerAdapter;
 
-                adapter.DeleteItemInPosition(c); 
+                adapter.DeleteItemInPosition(position); 
             });
 
             var removeColor = new Android.Graphics.Color(ContextCompat.GetColor(Application.Context, Resource.Color.deleteItemButtonGradientEnd));

@@ -70,8 +70,8 @@ namespace com.mivalin.android.core
         public TagTextView(string text, Color textColor) : base(Android.App.Application.Context)
         {
             SetBackgroundResource(Resource.Drawable.badge_circle_blue);
-            Color color1 = new Color(Android.Support.V4.Content.ContextCompat.GetColor(Application.Context, Resource.Color.tagtext));
-            SetTextColor(color1);
+            Color tagTextColor = new Color(Android.Support.V4.Content.ContextCompat.GetColor(Application.Context, Resource.Color.tagtext));
+            SetTextColor(tagTextColor);
             Text = text;
             TextSize = 10;
             this.TextAlignment = TextAlignment.Center;
