@@ -106,8 +106,8 @@ namespace com.mivalin.android.core
                     ListView listQty = new ListView(context);
                     ArrayAdapter<int> dataAdapter = new ArrayAdapter<int>(context, Resource.Layout.spinner_text_view, spinnerList);
                     listQty.Adapter = dataAdapter;
-                    Shared.ScannedItem sc = _bags[int.Parse(spinnerButton.Tag.ToString())];
-                    pv.addListToMainView(dataAdapter, spinnerButton, sc);
+                    Shared.ScannedItem scannedItem = _bags[int.Parse(spinnerButton.Tag.ToString())];
+                    pv.addListToMainView(dataAdapter, spinnerButton, scannedItem);
                 }));
 
 
@@ -158,8 +158,7 @@ namespace com.mivalin.android.core
         public override int GetItemViewType(int position)
         {
             var item = _bags[position];
-            var q = item;
-            bool specialWeightedItem = item.weight > 0 || q.isWeightedItem;
+            bool specialWeightedItem = item.weight > 0 || item.isWeightedItem;
             RowTypes type;
             if (item.hasDeposit || (item.promotions != null && item.promotions.Count > 0 || item.tagged || item.ageRestriction))
             {

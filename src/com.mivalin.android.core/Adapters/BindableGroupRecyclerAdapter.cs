@@ -58,8 +58,7 @@ namespace com.mivalin.android.core
         {
             get 
             {
-                bool b = (bool)AppManager.instance.GetObjectFromAdditionalAttributes(AppManager.DidAnimateSwipeFirstRowKey);
-                return b;
+                return (bool)AppManager.instance.GetObjectFromAdditionalAttributes(AppManager.DidAnimateSwipeFirstRowKey);
             }
             set { AppManager.instance.AddObjectToAdditionalAttributes(AppManager.DidAnimateSwipeFirstRowKey, value); }
         }
@@ -132,10 +131,10 @@ namespace com.mivalin.android.core
             viewHolder.tvQuantity.Typeface = regularFont;
             viewHolder.tvItemName.Typeface = regularFont;
 
-            bool isWoralyItem = item.hasDeposit || ((item.promotions != null) && (item.promotions.Count > 0)) || item.ageRestriction || item.tagged;
+            bool hasTags = item.hasDeposit || ((item.promotions != null) && (item.promotions.Count > 0)) || item.ageRestriction || item.tagged;
 
 
-            if (isWoralyItem) {
+            if (hasTags) {
 				viewHolder.mivtzaSml.Visibility = ViewStates.Visible;
 			}
 			else {
@@ -202,13 +201,13 @@ namespace com.mivalin.android.core
                 ImageButton deleteBtn;
                 if (holder is LargeRegularRowTemplate)
                 {
-                    LargeRegularRowTemplate viewHolder2 = holder as LargeRegularRowTemplate;
-                    addBtn = viewHolder2.ibAddButton; deleteBtn = viewHolder2.ibDeleteButton;
+                    LargeRegularRowTemplate regularRowHolder = holder as LargeRegularRowTemplate;
+                    addBtn = regularRowHolder.ibAddButton; deleteBtn = regularRowHolder.ibDeleteButton;
                 }
                 else
                 {
-                    LargeRegularRowWithTagsTemplate viewHolder2 = holder as LargeRegularRowWithTagsTemplate;
-                    addBtn = viewHolder2.ibAddButton; deleteBtn = viewHolder2.ibDeleteButton;
+                    LargeRegularRowWithTagsTemplate tagsRowHolder = holder as LargeRegularRowWithTagsTemplate;
+                    addBtn = tagsRowHolder.ibAddButton; deleteBtn = tagsRowHolder.ibDeleteButton;
                 }
 
                 addBtn.Tag = item.quantity;//setting old cuantity before adding item
@@ -447,7 +446,7 @@ namespace com.mivalin.android.core
         private void updateTotalItemsSize()
         {
             Context context; _weakContext.TryGetTarget(out context);
-            TextView orderSizeTv = ((Activity)context as BaseMainActivity<MainViewModel>).FindViewById<TextView>(Resource.Id.tvCartCounter);
+            TextView orderSizeTv = (context as BaseMainActivity<MainViewModel>).FindViewById<TextView>(Resource.Id.tvCartCounter);
 
             int orderSizeTvTextSize = (int)(Application.Context.Resources.GetDimension(Resource.Dimension.navbarTotaltemsInCartText) / Application.Context.Resources.DisplayMetrics.Density);
 
@@ -557,7 +556,7 @@ namespace com.mivalin.android.core
                 Thread.Sleep(350);
                 Context context; _weakContext.TryGetTarget(out context);
                 var MainActivity = context as BaseMainActivity<MainViewModel>;
-                (MainActivity as Activity).RunOnUiThread(() => NotifyDataSetChanged());
+                MainActivity.RunOnUiThread(() => NotifyDataSetChanged());
             });
 		}
 
@@ -603,7 +602,7 @@ namespace com.mivalin.android.core
         public int convertDpToPixel(float dp, Context c)
         {
             var density = c.Resources.DisplayMetrics.Density;
-            return (int)Math.Round((float)dp * density);
+            return (int)Math.Round(dp * density);
         }
 	}
 }

@@ -67,19 +67,18 @@ namespace com.mivalin.android.core
 			baseHolder.viewHistoricalTransactionBtn.SetOnClickListener(new ButtonOnClickListener(() =>
 			{                
 				var intentOrder = order.id + "";
-				var msgService = Mvx.Resolve<IMvxViewDispatcher>();
+				var viewDispatcher = Mvx.Resolve<IMvxViewDispatcher>();
 				var req = MvxViewModelRequest<InvoiceViewModel>.GetDefaultRequest();
 				req.ParameterValues = new Dictionary<string, string>();
 				req.ParameterValues.Add("orderId", intentOrder);
-				msgService.ShowViewModel(req);
+				viewDispatcher.ShowViewModel(req);
 			}));
 		}
 
 		public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
 		{
 			var view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.historical_transaction_details, parent, false);
-			var vh = new HistoricalTransactionViewHolder(view, clickListener);
-			return vh;
+			return new HistoricalTransactionViewHolder(view, clickListener);
 		}
 	}
 }
