@@ -42,16 +42,16 @@ namespace Shared
         private void WavesCountProcessResponse(byte[] byteContent, bool silent)
         {
             string responseString = System.Text.Encoding.UTF8.GetString(byteContent);
-            int i;
+            int wavesCount;
             try
             {
-                i = int.Parse(responseString);
+                wavesCount = int.Parse(responseString);
             }
             catch
             {
-                i = 0;
+                wavesCount = 0;
             }
-            SecondsForTimeoutException = SecondsForTimeoutException + (i*5);
+            SecondsForTimeoutException = SecondsForTimeoutException + (wavesCount*5);
 
             callToGetBoxesService();
         }
