@@ -106,7 +106,7 @@ namespace Shared
 
         public async void payTransaction(string dddSecureToken)
         {
-            IMobilePaymentService viewDispatcher = Mvx.Resolve<IMobilePaymentService>();
+            IMobilePaymentService paymentService = Mvx.Resolve<IMobilePaymentService>();
             string response;
             bool captureBuyer = bool.Parse(_captureBuyer);
             IDictionary<string, string> additionalParamaters = new Dictionary<string, string>();
@@ -119,7 +119,7 @@ namespace Shared
                 AppManager.instance.activeOrder.id.ToString(), additionalParamaters);
             if (captureBuyer)
             {
-                response = viewDispatcher.RegisterSubscriber(transactionParamaters);
+                response = paymentService.RegisterSubscriber(transactionParamaters);
                 //There is a little inconsistency in DroidPaymentService result. sometimes JsonString
                 //and sometimes is QueryString.
                 IReadOnlyDictionary<string, string> responseValues;
@@ -149,7 +149,7 @@ namespace Shared
                     await GeneralAsyncLoad(Configuration.saveUserPaymentTokenFullUrl(),
                         paymentData);
                     registerSubscriberSuccess = true;
-                    response = viewDispatcher.DebitSubscriber(transactionParamaters);
+                    response = paymentService.DebitSubscriber(transactionParamaters);
 
                 }
             }
@@ -158,7 +158,7 @@ namespace Shared
                 int uniqueId = int.Parse(transactionParamaters.TransactionId);
                 uniqueId = uniqueId + new Random().Next(1, int.MaxValue - uniqueId);
                 transactionParamaters.TransactionId = uniqueId.ToString();
-                response = viewDispatcher.AuthorizeAndCapture(transactionParamaters);
+                response = paymentService.AuthorizeAndCapture(transactionParamaters);
             }
 
             HandleResponse(response);
@@ -169,12 +169,12 @@ namespace Shared
             IMvxViewDispatcher viewDispatcher = Mvx.Resolve<IMvxViewDispatcher>();
             if (response == null)
             {
-                string okText = LanguageUtils.LocalizedString("internalError");
-                MvxViewModelRequest displayIdRequest = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
-                displayIdRequest.ParameterValues = new Dictionary<string, string>();
-                displayIdRequest.ParameterValues.Add("errorText", okText);
-                displayIdRequest.ParameterValues.Add("registerSubscriberSuccess", registerSubscriberSuccess.ToString());
-                viewDispatcher.ShowViewModel(displayIdRequest);
+                string errorText = LanguageUtils.LocalizedString("internalError");
+                MvxViewModelRequest errorStatusRequest = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
+                errorStatusRequest.ParameterValues = new Dictionary<string, string>();
+                errorStatusRequest.ParameterValues.Add("errorText", errorText);
+                errorStatusRequest.ParameterValues.Add("registerSubscriberSuccess", registerSubscriberSuccess.ToString());
+                viewDispatcher.ShowViewModel(errorStatusRequest);
                 return;
             }
             
@@ -222,11 +222,11 @@ namespace Shared
                 errorMessage = LanguageUtils.LocalizedString("internalError");
             }
 
-            MvxViewModelRequest displayIdRequest = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
-            displayIdRequest.ParameterValues = new Dictionary<string, string>();
-            displayIdRequest.ParameterValues.Add("errorText", errorMessage);
-            displayIdRequest.ParameterValues.Add("registerSubscriberSuccess", registerSubscriberSuccess.ToString());
-            viewDispatcher.ShowViewModel(displayIdRequest);
+            MvxViewModelRequest errorStatusRequest = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
+            errorStatusRequest.ParameterValues = new Dictionary<string, string>();
+            errorStatusRequest.ParameterValues.Add("errorText", errorMessage);
+            errorStatusRequest.ParameterValues.Add("registerSubscriberSuccess", registerSubscriberSuccess.ToString());
+            viewDispatcher.ShowViewModel(errorStatusRequest);
         }
     }
 }

@@ -36,9 +36,9 @@ namespace Shared
                 false, LanguageUtils.LocalizedString("mPaymentCurrency"),
                 AppManager.instance.activeOrder.id.ToString(), additionalParamaters);
 
-            IMobilePaymentService viewDispatcher = Mvx.Resolve<IMobilePaymentService>();
+            IMobilePaymentService paymentService = Mvx.Resolve<IMobilePaymentService>();
             string response =
-                viewDispatcher.AuthorizationAndDebitSubscriber(
+                paymentService.AuthorizationAndDebitSubscriber(
                     transactionParamaters); // Authorize and DebitSubscriber
             HandleResponse(response);
         }
@@ -53,11 +53,11 @@ namespace Shared
             IMvxViewDispatcher viewDispatcher = Mvx.Resolve<IMvxViewDispatcher>();
             if (response == null)
             {
-                string okText = LanguageUtils.LocalizedString("checkoutOfflineMode");
-                MvxViewModelRequest displayIdRequest = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
-                displayIdRequest.ParameterValues = new Dictionary<string, string>();
-                displayIdRequest.ParameterValues.Add("errorText", okText);
-                viewDispatcher.ShowViewModel(displayIdRequest);
+                string errorText = LanguageUtils.LocalizedString("checkoutOfflineMode");
+                MvxViewModelRequest errorStatusRequest = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
+                errorStatusRequest.ParameterValues = new Dictionary<string, string>();
+                errorStatusRequest.ParameterValues.Add("errorText", errorText);
+                viewDispatcher.ShowViewModel(errorStatusRequest);
                 return;
             }
 
@@ -105,10 +105,10 @@ namespace Shared
                 errorMessage = LanguageUtils.LocalizedString("internalError");
             }
 
-            MvxViewModelRequest displayIdRequest = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
-            displayIdRequest.ParameterValues = new Dictionary<string, string>();
-            displayIdRequest.ParameterValues.Add("errorText", errorMessage);
-            viewDispatcher.ShowViewModel(displayIdRequest);
+            MvxViewModelRequest errorStatusRequest = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
+            errorStatusRequest.ParameterValues = new Dictionary<string, string>();
+            errorStatusRequest.ParameterValues.Add("errorText", errorMessage);
+            viewDispatcher.ShowViewModel(errorStatusRequest);
         }
     }
 }
