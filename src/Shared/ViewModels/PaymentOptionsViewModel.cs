@@ -38,7 +38,7 @@ namespace Shared
                 if (_paymentOptions.Count == 1)
                 {
                     var payment = PaymentOptions[0];
-                    ((ICommand)PaymentSelectedCommand).Execute(payment);
+                    PaymentSelectedCommand.Execute(payment);
                 }
                 else
                 {
