@@ -461,10 +461,8 @@ namespace Shared
                 {
                     AppManager.instance.activeOrder = order;
                     syncOrderWithBags();
-                    double totalPrice = order.totalPrice;
-                    Price = totalPrice.ToString();
-                    int index = Bags.IndexOf(currentScannedItemChange);
-                    RefreshRow = index;
+                    Price = order.totalPrice.ToString();
+                    RefreshRow = Bags.IndexOf(currentScannedItemChange);
                 }
             }
             IsLoading = false;
@@ -543,25 +541,25 @@ namespace Shared
                 Mvx.Resolve<ISmartPopup>().PopupDisplayer(new ScanItemsOfflineSmartException(), this);
                 BaseViewModel.isOffline = true;
             }
-            int q = 0;
+            int quantity = 0;
             if (obj is DeleteItemRequest)
             {
-                var delILR = obj as DeleteItemRequest;
-                if (!delILR.quantity.HasValue)
+                var deleteItemRequest = obj as DeleteItemRequest;
+                if (!deleteItemRequest.quantity.HasValue)
                 {
                     return;
                 }
-                q = (obj as DeleteItemRequest).quantity.Value * -1;
+                quantity = deleteItemRequest.quantity.Value * -1;
             }
             else if (obj is ScanItemRequest)
             {
-                q = (obj as ScanItemRequest).quantity;
+                quantity = (obj as ScanItemRequest).quantity;
             }
 
-            ScannedItem osi = generateOfflineScannedItem(q);
+            ScannedItem osi = generateOfflineScannedItem(quantity);
             if (osi.scannedBarcode != "")
             {
-                addOrUpdateOfflineItemInActiveOrder(osi, q);
+                addOrUpdateOfflineItemInActiveOrder(osi, quantity);
             }
         }
 
