@@ -33,9 +33,9 @@ namespace Shared
 			var responseStr = System.Text.Encoding.UTF8.GetString(byteContent);
 			lock (this)
 			{
-				var parseObject = JsonConvert.DeserializeObject<OrderResponse>(responseStr);
+				var orderResponse = JsonConvert.DeserializeObject<OrderResponse>(responseStr);
 
-				AppManager.instance.activeOrder = parseObject.order;
+				AppManager.instance.activeOrder = orderResponse.order;
 			}
 
 			await Task.Run(() =>
