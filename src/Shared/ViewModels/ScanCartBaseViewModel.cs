@@ -56,9 +56,9 @@ namespace Shared
         {
             string okText = LanguageUtils.LocalizedString("okBtnUserRecovery");
             SmartException question = new UserOrderRecoveryConfirmSmartException();
-            Mvx.Resolve<ISmartPopup>().ConfirmDisplayer((obj) =>
+            Mvx.Resolve<ISmartPopup>().ConfirmDisplayer((confirm) =>
                 {
-                    if (obj)
+                    if (confirm)
                     {
                         long orderId;
                         Int64.TryParse(barcode.Data, out orderId);
@@ -80,8 +80,8 @@ namespace Shared
             {
                 return;
             }
-            ILocalizationUtil localDisplay = Mvx.Resolve<ILocalizationUtil>();
-            localDisplay.DidScanCart();
+            ILocalizationUtil localizationUtil = Mvx.Resolve<ILocalizationUtil>();
+            localizationUtil.DidScanCart();
         }
     }
 }
