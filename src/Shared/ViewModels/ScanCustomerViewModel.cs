@@ -21,8 +21,7 @@ namespace Shared
         {
             memberId = barcode.Data;
             ScanCustomerRequest request = new ScanCustomerRequest(barcode.Data);
-            bool getEulaTask = await GeneralAsyncLoad(Configuration.getScanCustomerFullURL(), request, ProcessResponse, false, ScanErrorResponse);
-            return getEulaTask;
+            return await GeneralAsyncLoad(Configuration.getScanCustomerFullURL(), request, ProcessResponse, false, ScanErrorResponse);
 
         }
 
@@ -32,10 +31,10 @@ namespace Shared
         {
             string responseAsString = System.Text.Encoding.UTF8.GetString(byteContent);
             AppManager.instance.AddObjectToAdditionalAttributes(AppManager.DidScanCustomerCardKey, true);
-            OrderResponse citiesResponse = JsonConvert.DeserializeObject<OrderResponse>(responseAsString);
+            OrderResponse orderResponse = JsonConvert.DeserializeObject<OrderResponse>(responseAsString);
 
-            AppManager.instance.activeOrder = citiesResponse.order;
-            AppUser appUser = citiesResponse.order?.appUser ?? AppManager.instance.appUser;
+            AppManager.instance.activeOrder = orderResponse.order;
+            AppUser appUser = orderResponse.order?.appUser ?? AppManager.instance.appUser;
             AppManager.instance.appUser = appUser;
             if (AppManager.instance.activeOrder == null)
             {
