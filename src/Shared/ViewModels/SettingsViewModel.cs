@@ -124,17 +124,16 @@ namespace Shared
         {
             if (_serverIP.Length < 4)
             {
-                _serverIP = localIpSet();
+                _serverIP = localServerIp();
             }
             IpSet(_serverIP);
             IReleaseOrder releaseOrder = Mvx.Resolve<IReleaseOrder>();
             releaseOrder.ShowSplashScreen();
         }
 
-        private string localIpSet()
+        private string localServerIp()
         {
-            string ip = "http://10.0.0." + _serverIP + ":8081";
-            return ip;
+            return "http://10.0.0." + _serverIP + ":8081";
         }
 
         private void IpSet(string serverip)
