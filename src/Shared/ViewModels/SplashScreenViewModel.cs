@@ -55,16 +55,15 @@ namespace Shared
             SignInRequest request = new SignInRequest(appUser.uuid, appUser.profile);
             Mvx.Resolve<IHud>().Show("");       
             AppConfiguration.Instance.CleanConfigurations();
-            bool signInTask = await GeneralAsyncLoad(Configuration.getCustomerSignInFullUrl(), request, SignInProcessResponse,true);            
-            return signInTask;
+            return await GeneralAsyncLoad(Configuration.getCustomerSignInFullUrl(), request, SignInProcessResponse,true);
         }
 
         #region Network Responses
         private async void SignInProcessResponse(byte[] byteContent, bool silent)
         {
             string responseAsString = System.Text.Encoding.UTF8.GetString(byteContent);
-            AppUserResponse citiesResponse = JsonConvert.DeserializeObject<AppUserResponse>(responseAsString);
-            AppUser appUser = citiesResponse.appUser;
+            AppUserResponse userResponse = JsonConvert.DeserializeObject<AppUserResponse>(responseAsString);
+            AppUser appUser = userResponse.appUser;
             AppManager.instance.appUser = appUser;
             await getConfig();
         }
@@ -95,8 +94,8 @@ namespace Shared
         private void OrderLookupProcessResponse(byte[] byteContent, bool silent)
         {
             string responseAsString = System.Text.Encoding.UTF8.GetString(byteContent);
-            OrderResponse citiesResponse = JsonConvert.DeserializeObject<OrderResponse>(responseAsString); 
-            SmartOrder order = citiesResponse.order;
+            OrderResponse orderResponse = JsonConvert.DeserializeObject<OrderResponse>(responseAsString); 
+            SmartOrder order = orderResponse.order;
             AppManager.instance.activeOrder = order;
             SplashScreenComplete = true;
             MoveForward();
@@ -112,14 +111,14 @@ namespace Shared
                 didCancelToken = false;
                 return;
             }
-            ILocalizationUtil _localizationUtil = Mvx.Resolve<ILocalizationUtil>();
-            _localizationUtil.SignInCompleted();
+            ILocalizationUtil localizationUtil = Mvx.Resolve<ILocalizationUtil>();
+            localizationUtil.SignInCompleted();
         }
 
         public  void UpdateEulaLanguageBtn()
         {            
-            ILocalizationUtil _localizationUtil = Mvx.Resolve<ILocalizationUtil>();
-            _localizationUtil.ChangeEulaLanguage();
+            ILocalizationUtil localizationUtil = Mvx.Resolve<ILocalizationUtil>();
+            localizationUtil.ChangeEulaLanguage();
         }
 
         public override void ReportError(SmartException exception)
@@ -146,9 +145,8 @@ namespace Shared
             {
                 return new MvxCommand<SmartException>((exception) =>
                 {
-                    Mvx.Resolve<ISmartPopup>().ConfirmDisplayer((obj) =>
+                    Mvx.Resolve<ISmartPopup>().ConfirmDisplayer((result) =>
                     {
-                        bool result = (bool)obj;
                         TaskCompletionSource<bool> tcs = new TaskCompletionSource<bool>();
                         tcs.TrySetResult(result);
                         if (result)
