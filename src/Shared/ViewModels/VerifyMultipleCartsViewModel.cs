@@ -70,8 +70,8 @@ namespace Shared
             bool retValue = false;
             if (smartException.code == SmartException.AdminServiceInactiveExceptionCode)
             {
-                var doWarningOnActionNeeded = (bool) AppManager.instance.GetObjectFromAdditionalAttributes(smartException.code + "");
-                if (doWarningOnActionNeeded)
+                var warningAlreadyShown = (bool) AppManager.instance.GetObjectFromAdditionalAttributes(smartException.code + "");
+                if (warningAlreadyShown)
                 {
                     responseStreamHandler(byteContent, silent);
                     retValue = true;
