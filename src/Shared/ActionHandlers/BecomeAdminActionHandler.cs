@@ -28,8 +28,8 @@ namespace Shared
 
         private void CallBack(byte[] byteContent, bool isSilent)
         {
-            var boo = System.Text.Encoding.UTF8.GetString(byteContent);
-            User loggedInUser = JsonConvert.DeserializeObject<User>(boo);
+            var responseContent = System.Text.Encoding.UTF8.GetString(byteContent);
+            User loggedInUser = JsonConvert.DeserializeObject<User>(responseContent);
 
             if(loggedInUser != null)
             {

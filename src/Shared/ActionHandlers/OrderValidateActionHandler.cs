@@ -48,12 +48,12 @@ namespace Shared
             GenerateOutCome(orderResponse.order);
         }
 
-        private async void ErrorCallback(byte[] arg1, bool arg2)
+        private async void ErrorCallback(byte[] byteContent, bool isSilent)
         {
             await viewModel.GeneralAsyncLoad(Configuration.getReleaseOrderFullURL(), AppManager.instance.appUser.id, ProcessResetOrderResponse);
         }
 
-        private  void ProcessResetOrderResponse(byte[] arg1, bool arg2)
+        private  void ProcessResetOrderResponse(byte[] byteContent, bool isSilent)
         {
             AppManager.instance.CleanAdditionalAttributes();
             AppConfiguration.Instance.CleanConfigurations();
