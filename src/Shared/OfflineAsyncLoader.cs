@@ -12,7 +12,7 @@ namespace Shared
     public class OfflineAsyncLoader : MvxViewModel, IAsyncLoader
     {
         Dictionary<string, ScannedItem> scannedItems;
-        public Task<bool> GeneralAsyncLoad(BaseViewModel viewModel, string url, object obj, Action<byte[], bool> responseStreamHandler, bool silent = false, Action<byte[], bool> cancelStreamHandler = null)
+        public Task<bool> GeneralAsyncLoad(BaseViewModel viewModel, string url, object obj, Action<byte[], bool> responseStreamHandler, bool silent = false, Action<byte[], bool> errorStreamHandler = null)
         {
             if (url.Contains("signin"))
             {
@@ -62,8 +62,7 @@ namespace Shared
 
             AppManager.instance.appUser = exampleUser;
             Mvx.Resolve<IHud>().Hide();
-            ILocalizationUtil loc = Mvx.Resolve<ILocalizationUtil>();
-            loc.SignInCompleted();
+            Mvx.Resolve<ILocalizationUtil>().SignInCompleted();
         }
 
         private void goToMainViewModel(object obj, BaseViewModel viewModel)
@@ -129,7 +128,7 @@ namespace Shared
             var barcoder = Mvx.Resolve<IItemBarcoderUtil>();
             var item = new Item { name = name, price = price, barcode = barcode };
             item.id = barcode;
-            var san = new ScannedItem
+            var scannedItem = new ScannedItem
             {
                 scannedBarcode = barcode,
                 price = price,
@@ -138,7 +137,7 @@ namespace Shared
                 item = item,
                 rewards = new List<PriceReductionReward>()
             };
-            scannedItems.Add(barcode, san);
+            scannedItems.Add(barcode, scannedItem);
         }
 
         private void handleItem(object obj, BaseViewModel viewModel)
@@ -154,17 +153,17 @@ namespace Shared
                 var req = obj as DeleteItemRequest;
                 quantity = req.quantity.Value * (-1);
             }
-            var scannedSan = findOfflineScannedItem(quantity, viewModel);
-            if (scannedSan == null)
+            var scannedItem = findOfflineScannedItem(quantity, viewModel);
+            if (scannedItem == null)
             {
                 return;
             }
-            AppManager.instance.LastScannedId = scannedSan.item.id;
+            AppManager.instance.LastScannedId = scannedItem.item.id;
 
-            addOrUpdateOfflineItemInActiveOrder(scannedSan, quantity);
+            addOrUpdateOfflineItemInActiveOrder(scannedItem, quantity);
             removeItemFromActiveOrderListIfNeccessary();
 
-            updatePrice(quantity, scannedSan);
+            updatePrice(quantity, scannedItem);
 
             if (viewModel is MainViewModel)
             {
@@ -185,9 +184,9 @@ namespace Shared
 
             if (scannedItems.ContainsKey(barcode))
             {
-                var orisOri = scannedItems[barcode];
-                var osi = new ScannedItem(orisOri);
-                osi.price = orisOri.unitPrice * quantity;
+                var originalItem = scannedItems[barcode];
+                var osi = new ScannedItem(originalItem);
+                osi.price = originalItem.unitPrice * quantity;
                 osi.quantity = quantity;
                 return osi;
             }
@@ -197,15 +196,15 @@ namespace Shared
 
         private void addOrUpdateOfflineItemInActiveOrder(ScannedItem osi, int quantity)
         {
-            var itemInActiveOrderIndex = AppManager.instance.activeOrder.items.FirstOrDefault(si => si.scannedBarcode == osi.item.barcode);
-            if (itemInActiveOrderIndex == null || osi.isWeightedItem)
+            var itemInActiveOrder = AppManager.instance.activeOrder.items.FirstOrDefault(si => si.scannedBarcode == osi.item.barcode);
+            if (itemInActiveOrder == null || osi.isWeightedItem)
             {
                 AppManager.instance.activeOrder.items.Add(osi);
             }
             else
             {
-                itemInActiveOrderIndex.quantity += quantity;
-                itemInActiveOrderIndex.price = itemInActiveOrderIndex.item.price * itemInActiveOrderIndex.quantity;
+                itemInActiveOrder.quantity += quantity;
+                itemInActiveOrder.price = itemInActiveOrder.item.price * itemInActiveOrder.quantity;
             }
         }
 
