@@ -17,9 +17,9 @@ namespace Shared
         public async Task<bool> GeneralAsyncLoad(BaseViewModel viewModel, string url, object obj, Action<byte[], bool> responseStreamHandler, bool silent = false, Action<byte[], bool> errorStreamHandler = null)
         {
             DateTime start = DateTime.Now;
-            var s = start.Hour + ":" + start.Minute + "." + start.Second;
+            var time = start.Hour + ":" + start.Minute + "." + start.Second;
 
-            Mvx.Trace("START - " + s + " - " + url);
+            Mvx.Trace("START - " + time + " - " + url);
             if (viewModel.cancelSrcs == null) { viewModel.cancelSrcs = new List<CancellationTokenSource>(); }
             viewModel.IsLoading = true;
 
@@ -43,9 +43,9 @@ namespace Shared
                 if (obj != null)
                 {//Send Data on POST
 
-                    var str = new StringContent(JsonConvert.SerializeObject(obj), Encoding.UTF8, "application/json");
-                    str.Headers.TryAddWithoutValidation("Accept-Encoding", "gzip, deflate, sdch");
-                    httpResponseMessage = await BaseViewModel.client.PostAsync(url, str, cancelSrc.Token);
+                    var requestContent = new StringContent(JsonConvert.SerializeObject(obj), Encoding.UTF8, "application/json");
+                    requestContent.Headers.TryAddWithoutValidation("Accept-Encoding", "gzip, deflate, sdch");
+                    httpResponseMessage = await BaseViewModel.client.PostAsync(url, requestContent, cancelSrc.Token);
                 }
                 else
                 {//Get Data
@@ -63,8 +63,8 @@ namespace Shared
                 viewModel.IsLoading = false;
                 if (!silent) { hud.Hide(); }
 
-                s = DateTime.Now.Hour + ":" + DateTime.Now.Minute + "." + DateTime.Now.Second;
-                Mvx.Trace("FINISH - " + s + " - " + url + " TOTAL: " + (long)new TimeSpan((DateTime.Now.Ticks - start.Ticks)).TotalMilliseconds + "ms");
+                time = DateTime.Now.Hour + ":" + DateTime.Now.Minute + "." + DateTime.Now.Second;
+                Mvx.Trace("FINISH - " + time + " - " + url + " TOTAL: " + (long)new TimeSpan((DateTime.Now.Ticks - start.Ticks)).TotalMilliseconds + "ms");
                 return res;
             }
             catch (Exception e)
@@ -73,8 +73,8 @@ namespace Shared
 
                 var smartException = GenerateSmartExceptionFromException(e);
 
-                s = DateTime.Now.Hour + ":" + DateTime.Now.Minute + "." + DateTime.Now.Second;
-                Mvx.Trace("FINISH With Errors - " + s + " - " + url + " TOTAL: " + (long)new TimeSpan((DateTime.Now.Ticks - start.Ticks)).TotalMilliseconds + "ms");
+                time = DateTime.Now.Hour + ":" + DateTime.Now.Minute + "." + DateTime.Now.Second;
+                Mvx.Trace("FINISH With Errors - " + time + " - " + url + " TOTAL: " + (long)new TimeSpan((DateTime.Now.Ticks - start.Ticks)).TotalMilliseconds + "ms");
 
                 viewModel.IsLoadingByException = false;
                 Mvx.Error(smartException.Message);
