@@ -154,8 +154,7 @@ namespace Shared{
          * Returns the full weight URL
          */
         public static string getWeightFromBoxFullURL(){
-            string fullURL = getServerURL+getServicesEndPoint()+getBoxWeightEndPoint();
-            return fullURL;
+            return getServerURL+getServicesEndPoint()+getBoxWeightEndPoint();
         }
 
         /**
@@ -163,16 +162,14 @@ namespace Shared{
          */
         public static string getRebootWaveFullUrl()
         {
-            string fullUrl = getServerURL + getServicesEndPoint() + getBoxRebootEndPoint();
-            return fullUrl;
+            return getServerURL + getServicesEndPoint() + getBoxRebootEndPoint();
         }
 
         /**
          * Returns the full image URL
          */
         public static string getImageFromBoxFullURL(){
-            string fullURL = getServerURL+getServicesEndPoint()+getBoxImageEndPoint();
-            return fullURL;
+            return getServerURL+getServicesEndPoint()+getBoxImageEndPoint();
         }
 
         public static string getWaverData() {
@@ -183,13 +180,11 @@ namespace Shared{
          * Returns the full reset URL
          */
         public static string getResetBoxFullURL(){
-            string fullURL = getServerURL+getServicesEndPoint()+getBoxResetEndPoint();
-            return fullURL;
+            return getServerURL+getServicesEndPoint()+getBoxResetEndPoint();
         }
 
         public static string getAddCartFullURL(){
-            string fullURL = getServerURL+getServicesEndPoint()+getAddCartEndPoint();
-            return fullURL;
+            return getServerURL+getServicesEndPoint()+getAddCartEndPoint();
         }
 
         /**
@@ -212,8 +207,7 @@ namespace Shared{
         }
 
         public static string getFullImageUrl(string imageUrl){
-            string fullImageURL = getServerURL + imageUrl;
-            return fullImageURL;
+            return getServerURL + imageUrl;
         }
 
         public static string checkoutFullURL(){
