@@ -42,8 +42,7 @@ namespace Shared
 
         public static Cart toObj(String json)
         {
-            var cart = JsonConvert.DeserializeObject<Cart>(json);
-            return cart;
+            return JsonConvert.DeserializeObject<Cart>(json);
         }
     }
 }

@@ -11,26 +11,26 @@ namespace Shared
     {
         public static String GetReductedPrice()
         {
-            String s = "0";
+            String result = "0";
 
             var smartOrder = AppManager.instance.activeOrder;
             if (smartOrder != null && smartOrder.rewards != null)
             {
-                var reductitionPrice = 0.0;
-                foreach (PriceReductionReward f in smartOrder.rewards)
+                var reductionPrice = 0.0;
+                foreach (PriceReductionReward reward in smartOrder.rewards)
                 {
-                    reductitionPrice = reductitionPrice + f.reductionPrice;
+                    reductionPrice = reductionPrice + reward.reductionPrice;
                 }
 
-                reductitionPrice = reductitionPrice * -1;
+                reductionPrice = reductionPrice * -1;
 
-                if (reductitionPrice != 0)
+                if (reductionPrice != 0)
                 {
-                    s = Math.Round(reductitionPrice, 2) + "";
+                    result = Math.Round(reductionPrice, 2) + "";
                 }
             }
 
-            return s;
+            return result;
 
         }
     }

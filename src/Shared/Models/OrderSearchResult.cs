@@ -27,8 +27,7 @@ namespace Shared
 
         private string getFormattedReason(string reason)
         {
-            string formattedReason = LanguageUtils.LocalizedString(reason);
-            return formattedReason;
+            return LanguageUtils.LocalizedString(reason);
         }
     }
 }

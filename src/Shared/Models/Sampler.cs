@@ -13,8 +13,7 @@ namespace Shared
 
         public static Sampler toObj(String json)
         {
-            var obj = JsonConvert.DeserializeObject<Sampler>(json);
-            return obj;
+            return JsonConvert.DeserializeObject<Sampler>(json);
         }
     }
 }

@@ -79,8 +79,7 @@ namespace Shared
 
 		public string shortName {
 			get {
-				var newName = name;
-				return newName;
+				return name;
 			}
 		}
 
@@ -120,9 +119,7 @@ namespace Shared
 
 		public string localePrice {
 			get {
-				var localePriceDouble = price;
-				var localePriceStr = Math.Round (localePriceDouble, 2) + " ";
-				return localePriceStr;
+				return Math.Round (price, 2) + " ";
 			}
 		}
 		public string barcode { get; set;}
@@ -369,8 +366,8 @@ namespace Shared
 			return item.name;
 		}
 
-		public string weightToDisplay { get { var str = weight.ToString ();
-				return str.Replace (".", LanguageUtils.LocalizedString (@"decimalSeparator")); } }
+		public string weightToDisplay { get {
+				return weight.ToString ().Replace (".", LanguageUtils.LocalizedString (@"decimalSeparator")); } }
 
 		public bool ShouldSerializeweightToDisplay()
 		{
@@ -451,8 +448,7 @@ namespace Shared
 
 		private string getFormattedReason(string reason)
 		{
-			var newReason = LanguageUtils.LocalizedString(reason);
-			return newReason;
+			return LanguageUtils.LocalizedString(reason);
 		}
 
 		//default constructor

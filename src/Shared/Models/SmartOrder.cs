@@ -42,7 +42,7 @@ namespace Shared
         public string checkoutTimeStr { get {
                 long time = checkoutTime == null ? 0 : checkoutTime.Value;
                 DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-                startTime = startTime.AddMilliseconds((double)time);
+                startTime = startTime.AddMilliseconds(time);
                 return startTime.ToString("dd/MM/yyyy");
             } 
         }

@@ -45,8 +45,7 @@ namespace Shared
         
         private String getFormattedReason(String reason)
         {
-            String fReason = LanguageUtils.LocalizedString(reason);
-            return fReason;
+            return LanguageUtils.LocalizedString(reason);
         }
 
     }
