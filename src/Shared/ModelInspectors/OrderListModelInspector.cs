@@ -45,7 +45,7 @@ namespace Shared
             if (string.IsNullOrEmpty(filterBy)) return;
 
             FilteredOrderes = FilteredOrderes
-                .Where(sa => sa.id.ToString().Contains(filterBy.ToLower()))
+                .Where(order => order.id.ToString().Contains(filterBy.ToLower()))
                 .ToList();
         }
 
@@ -98,7 +98,7 @@ namespace Shared
         {
             Filter(filterList);
             FilteredOrderes = FilteredOrderes
-                .Where(sa => sa.id.ToString().Contains(filterText.ToLower()))
+                .Where(order => order.id.ToString().Contains(filterText.ToLower()))
                 .ToList();
         }
     }

@@ -40,9 +40,7 @@ namespace Shared
                 return;
             }
 
-            var storeActivitiesList = StoreActivities;
-
-            FilteredStoreActivities = storeActivitiesList
+            FilteredStoreActivities = StoreActivities
                 .Where(sa => sa.store.name.ToLower().Contains(filterBy.ToLower()))
                 .ToList();
 
