@@ -33,12 +33,12 @@ namespace Shared
             this.Action = action;
             this.smartException = exception;
         }
-        public PopupEventArgs(Action<bool> action, SmartException exception, string okText = null, string noText = null, BaseViewModel viewModel = null)
+        public PopupEventArgs(Action<bool> action, SmartException exception, string okText = null, string cancelText = null, BaseViewModel viewModel = null)
         {
             this.ConfirmAction = action;
             this.smartException = exception;
             this.OkText = okText;
-            this.CancelText = noText;
+            this.CancelText = cancelText;
             this.ViewModel = viewModel;
         }
 

@@ -63,8 +63,8 @@ namespace Shared
             {
                 userDialog = UserDialogs.Instance;
             }
-            var message = await userDialog.PromptAsync(new CustomPromptConfig() { InputType = InputType.NumericPassword, Message = LanguageUtils.LocalizedString("Title_" + exception.code), Config = new SmartConfig(exception, action) });
-            action(message);
+            var promptResult = await userDialog.PromptAsync(new CustomPromptConfig() { InputType = InputType.NumericPassword, Message = LanguageUtils.LocalizedString("Title_" + exception.code), Config = new SmartConfig(exception, action) });
+            action(promptResult);
 
             return true;
         }
@@ -91,13 +91,13 @@ namespace Shared
             {
                 userDialog = UserDialogs.Instance;
             }
-            var confirm = await userDialog.ConfirmAsync(new CustomConfirmConfig() { Message = getMessage(exception.code), OkText = ok, CancelText = cancel ,Config = new SmartConfig(exception, ok, cancel ,(obj) =>
+            var confirm = await userDialog.ConfirmAsync(new CustomConfirmConfig() { Message = getMessage(exception.code), OkText = ok, CancelText = cancel ,Config = new SmartConfig(exception, ok, cancel ,(confirmed) =>
              {
                  if(viewModel != null)
                  {
                      viewModel.IsLoading = false;
                      viewModel.OkPressedOnSmartPopup = true;
-                     action?.Invoke(obj);
+                     action?.Invoke(confirmed);
                  }
              }) });
             if (viewModel != null)
