@@ -91,7 +91,7 @@ namespace Shared
         private void EnsureSuccessStatusCode(HttpResponseMessage httpResponseMessage, string content)
         {
             var httpCode = httpResponseMessage.StatusCode;
-            if (200 == (int)httpCode || httpResponseMessage.IsSuccessStatusCode)
+            if (httpCode == HttpStatusCode.OK || httpResponseMessage.IsSuccessStatusCode)
             {
                 return;
             }
