@@ -196,7 +196,6 @@ namespace Shared
             try
             {
                 var exceptionMessageJson = JsonConvert.DeserializeObject<BaseResponse>(content);
-                var code = exceptionMessageJson.header.code.Value;
                 var exception = new SmartException
                 {
                     code = exceptionMessageJson.header.code.Value,
