@@ -90,25 +90,25 @@ namespace com.mivalin.android.core
 
 		private void handleDialogType(ImageView imageView, Button okBtn, ExceptionLevel type)
 		{
-			var resourceInt = 0;
-			var resourceInt2 = 0;
-			switch ((type))
+			var buttonBackgroundResource = 0;
+			var iconResource = 0;
+			switch (type)
 			{
 			case ExceptionLevel.Error:
-				resourceInt = GetErrorButtonBackgroundResource();
-				resourceInt2 = Resource.Drawable.dialog_error;
+				buttonBackgroundResource = GetErrorButtonBackgroundResource();
+				iconResource = Resource.Drawable.dialog_error;
 				break;
 			case ExceptionLevel.Info:
-				resourceInt = GetInfoButtonBackgroundResource();
-				resourceInt2 = Resource.Drawable.info;
+				buttonBackgroundResource = GetInfoButtonBackgroundResource();
+				iconResource = Resource.Drawable.info;
 				break;
 			case ExceptionLevel.Warning:
-				resourceInt = GetWarningButtonBackgroundResource();
-				resourceInt2 = Resource.Drawable.warning;
+				buttonBackgroundResource = GetWarningButtonBackgroundResource();
+				iconResource = Resource.Drawable.warning;
 				break;
 			}
-			okBtn.SetBackgroundResource (resourceInt);
-			imageView.SetImageResource (resourceInt2);
+			okBtn.SetBackgroundResource (buttonBackgroundResource);
+			imageView.SetImageResource (iconResource);
 		}
 
 		#endregion
@@ -146,9 +146,7 @@ namespace com.mivalin.android.core
 				 dialog.Dismiss();
 			 }));
 
-			var shouldHideCancelButtonText = ShouldHideCancelOnConfirm(titleTextView.Text);
-
-			if(shouldHideCancelButtonText)
+			if(ShouldHideCancelOnConfirm(titleTextView.Text))
 			{
 				cancelBtn.Visibility = ViewStates.Gone;
 			}
@@ -274,8 +272,7 @@ namespace com.mivalin.android.core
 
 		protected Android.App.AlertDialog GenerateAlertDialog(Activity activity)
 		{
-			var dialog = VersionCheck.GetBuilder(activity);
-			return dialog;
+			return VersionCheck.GetBuilder(activity);
 		}
 
 		#endregion

@@ -58,8 +58,7 @@ namespace com.mivalin.android.core
 
 		public override IDisposable Prompt(PromptConfig config)
 		{
-			var userDialog = UserDialogs.Instance.Prompt (config);
-			return userDialog;
+			return UserDialogs.Instance.Prompt (config);
 		}
 
 		#endregion
