@@ -77,8 +77,8 @@ namespace com.mivalin.android.core.admin
             }
             else
             {
-                if (((View)scannerView).Parent != null)
-                    ((LinearLayout)((View)scannerView).Parent).RemoveView((View)scannerView);
+                if (scannerView.Parent != null)
+                    ((LinearLayout)scannerView.Parent).RemoveView(scannerView);
 
                 scanAreaLinearLayout.AddView(scannerView);
 
@@ -90,7 +90,7 @@ namespace com.mivalin.android.core.admin
 
         private void DeInitializeScanner()
         {
-            scannerView?.RemoveViews(2, ((RelativeLayout)scannerView).ChildCount - 2);
+            scannerView?.RemoveViews(2, scannerView.ChildCount - 2);
             if (scanAnimationView?.Parent != null)
                 scannerView.RemoveView(scanAnimationView);
             scanner.OnScanned -= DidScanBarcode;
@@ -115,7 +115,7 @@ namespace com.mivalin.android.core.admin
                 scanner.Pause();
                 ShowScanAnimation(false);
 
-                var builder = VersionCheck.GetBuilder(this);
+                var dialog = VersionCheck.GetBuilder(this);
 
                 View dialogView = LayoutInflater.Inflate(Resource.Layout.manualbarcode, null);
 
@@ -147,24 +147,24 @@ namespace com.mivalin.android.core.admin
                         ShowScanAnimation(true);
                     }
 
-                    builder.Dismiss();
+                    dialog.Dismiss();
 
                 }));
 
                 btnClose.SetOnClickListener(new ButtonOnClickListener(() =>
                 {
-                    builder.Dismiss();
+                    dialog.Dismiss();
                     scanner.Resume();
                     ShowScanAnimation(true);
 
                 }));
 
-                builder.SetView(dialogView);
-                builder.SetCanceledOnTouchOutside(true);
-                builder.CancelEvent += (sender, e) => { scanner.Resume(); ShowScanAnimation(true); };
-                builder.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
+                dialog.SetView(dialogView);
+                dialog.SetCanceledOnTouchOutside(true);
+                dialog.CancelEvent += (sender, e) => { scanner.Resume(); ShowScanAnimation(true); };
+                dialog.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
 
-                builder.Show();
+                dialog.Show();
 
             }));
 
@@ -332,8 +332,7 @@ namespace com.mivalin.android.core.admin
                 return;
             }
 
-            var viewState = show ? ViewStates.Visible : ViewStates.Gone;
-            scanAnimationView.Visibility = viewState;
+            scanAnimationView.Visibility = show ? ViewStates.Visible : ViewStates.Gone;
         }
 
         public void DidCancel()

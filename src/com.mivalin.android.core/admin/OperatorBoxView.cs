@@ -55,7 +55,7 @@ namespace com.mivalin.android.core.admin
             image = FindViewById<SmartImageView>(Resource.Id.boxcamera);
 
             var set = this.CreateBindingSet<OperatorBoxView, OperatorBoxViewModel>();
-            set.Bind(image).For(tp => tp.RawImage).To(z => z.LiveImage);
+            set.Bind(image).For(view => view.RawImage).To(vm => vm.LiveImage);
             set.Apply();
 
             HandleMenu(ViewModel.adminComponents);

@@ -51,59 +51,59 @@ namespace com.mivalin.android.core.admin
             searchView.EditorAction += CloseKeyboardOnDonePressed;
         }
 
-        public void ShowPopup(AdminInterventionViewHolder v, int position)
+        public void ShowPopup(AdminInterventionViewHolder holder, int position)
         {
-            InterventionItemWrapper interventionResult = ViewModel.FilteredInterventions[position];
-            if (hasPopup || interventionResult.items == null)
+            InterventionItemWrapper intervention = ViewModel.FilteredInterventions[position];
+            if (hasPopup || intervention.items == null)
             {
                 return;
             }
             hasPopup = true;
-            var builder = VersionCheck.GetBuilder(this);
+            var dialog = VersionCheck.GetBuilder(this);
 
             View dialogView = LayoutInflater.Inflate(Resource.Layout.intervention, null);
             EditText barcodeEditText = dialogView.FindViewById<EditText>(Resource.Id.BarcodeEditText);
             Button approveBtn = dialogView.FindViewById<Button>(Resource.Id.approveBtn);
-            if(!interventionResult.interventionResult.approvalRequired)
+            if(!intervention.interventionResult.approvalRequired)
             {
                 approveBtn.Visibility = ViewStates.Gone;
             }
 
-            if (interventionResult.items != null)
+            if (intervention.items != null)
             {
                 var listview = dialogView.FindViewById<ListView>(Resource.Id.listView1);
-                listview.Adapter = new InterventionAdapter(this, interventionResult.items);
+                listview.Adapter = new InterventionAdapter(this, intervention.items);
             }
 
-            var text = dialogView.FindViewById<TextView>(Resource.Id.interventionMessage);
-            text.Text = interventionResult.message;
+            var messageTextView = dialogView.FindViewById<TextView>(Resource.Id.interventionMessage);
+            messageTextView.Text = intervention.message;
 
             approveBtn.SetOnClickListener(new ButtonOnClickListener(() =>
             {
-                var button = v.approveIntervention;
-                var approveText = v.aprrovedText;
+                var button = holder.approveIntervention;
+                var approveText = holder.aprrovedText;
                 button.SetImageResource(Resource.Drawable.interventionApproved);
                 approveText.Text = Resources.GetString(Resource.String.approved);
 
-                interventionResult.InterventionSelectedCommand.Execute();
-                builder.Dismiss();
+                intervention.InterventionSelectedCommand.Execute();
+                dialog.Dismiss();
 
             }));
 
             var closeButton = dialogView.FindViewById<Button>(Resource.Id.closeBtn);
             closeButton.SetOnClickListener(new ButtonOnClickListener(() =>
             {                
-                builder.Dismiss();
+                dialog.Dismiss();
             }));
 
             var listener = new DialogOnDismissListener(() => { hasPopup = false; });
-            builder.SetOnDismissListener(listener);
+            dialog.SetOnDismissListener(listener);
 
-            builder.SetView(dialogView);
+            dialog.SetView(dialogView);
             dialogView.LayoutDirection = LayoutDirection.Rtl;
-            builder.SetCanceledOnTouchOutside(false);
-            builder.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
-            builder.Show();
+            dialog.SetCanceledOnTouchOutside(false);
+            dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
+            dialog.Show();
         }
     }
 }
