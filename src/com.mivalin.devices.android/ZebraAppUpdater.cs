@@ -34,7 +34,7 @@ namespace com.mivalin.devices.android
         {
             get
             {
-                if ((int)Build.VERSION.SdkInt < 23)
+                if (Build.VERSION.SdkInt < BuildVersionCodes.M)
                 {
                     return "/internal/Download/Mivalin.apk";
                 }
@@ -49,7 +49,7 @@ namespace com.mivalin.devices.android
         {
             get
             {
-                if ((int)Build.VERSION.SdkInt < 23)
+                if (Build.VERSION.SdkInt < BuildVersionCodes.M)
                 {
                     return "AppUpdater";
                 }
@@ -178,13 +178,10 @@ namespace com.mivalin.devices.android
                 byte[] buf = new byte[1024];
                 long total = 0;
 
-                HttpURLConnection httpServerConnection = null;
-
-                httpServerConnection = (HttpURLConnection)sourceUrl.OpenConnection();
+                HttpURLConnection httpServerConnection = (HttpURLConnection)sourceUrl.OpenConnection();
                 httpServerConnection.Connect();
 
-                var responseCode = httpServerConnection.ResponseCode;
-                if (responseCode == HttpStatus.NotFound)
+                if (httpServerConnection.ResponseCode == HttpStatus.NotFound)
                 {
                     return null;
                 }
@@ -205,9 +202,9 @@ namespace com.mivalin.devices.android
                     // publishing the progress....
                     if (length != -1)
                     {
-                        float progressFloat = (float)total / length;
-                        int progressInt = (int)(progressFloat * 100);
-                        PublishProgress(progressInt);
+                        float downloadedFraction = (float)total / length;
+                        int percent = (int)(downloadedFraction * 100);
+                        PublishProgress(percent);
                     }
                 }
                 // flushing output

@@ -11,20 +11,20 @@ namespace com.mivalin.devices.android
 
         public void Hide()
         {
-            handleNavbgar(false);
+            handleNavigationBar(false);
         }
 
         public void Show()
         {
-            handleNavbgar(true);
+            handleNavigationBar(true);
         }
         
-        private void handleNavbgar(bool show)
+        private void handleNavigationBar(bool show)
         {
-            string profileName = "com.symbol.intent.action.systembarvisibility";
-            string valuetype = "visibility";
-            Intent intent = new Intent(profileName);
-            intent.PutExtra(valuetype, show);
+            string action = "com.symbol.intent.action.systembarvisibility";
+            string extraName = "visibility";
+            Intent intent = new Intent(action);
+            intent.PutExtra(extraName, show);
             Android.App.Application.Context.SendBroadcast(intent);
             
             OnFinish?.Invoke(null, null);
