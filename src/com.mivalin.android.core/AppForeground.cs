@@ -24,12 +24,12 @@ namespace com.mivalin.android.core
 			{
 				var manager = activity.GetSystemService(Context.ActivityService) as ActivityManager;
 
-				var forgroundActivityComponent = default(ComponentName);
+				var foregroundActivityComponent = default(ComponentName);
 
 				if (VersionCheck.IsVersionSdkAbove(BuildVersionCodes.M)) {
 					var tasks = manager.AppTasks;
 					var info = tasks[0].TaskInfo;
-					forgroundActivityComponent = info.TopActivity;
+					foregroundActivityComponent = info.TopActivity;
 				} else {
 
 					try {
@@ -37,7 +37,7 @@ namespace com.mivalin.android.core
 						var tasks = manager.GetRunningTasks(1);
 						var info = tasks[0]; 
 
-						forgroundActivityComponent = info.TopActivity;
+						foregroundActivityComponent = info.TopActivity;
 					} catch (Exception) {
 
 						//on exception - can't find foreground - assume foreground
@@ -45,9 +45,9 @@ namespace com.mivalin.android.core
 					}
 				} 
 
-				if(forgroundActivityComponent != null)
+				if(foregroundActivityComponent != null)
 				{
-					if(forgroundActivityComponent.PackageName.Contains(package))
+					if(foregroundActivityComponent.PackageName.Contains(package))
 					{
 						return true;
 					}

@@ -52,9 +52,9 @@ namespace com.mivalin.android.core
 
         private void PercentChanged(int percent)
         {
-            int prevMod = VersionCheck.IsVersionSdkAbove(Android.OS.BuildVersionCodes.M) ? 5 : 2;
+            int percentStep = VersionCheck.IsVersionSdkAbove(Android.OS.BuildVersionCodes.M) ? 5 : 2;
             //estimation of how much of a file has currently been downloaded
-            if (lastPercent != percent && percent % prevMod == 0)
+            if (lastPercent != percent && percent % percentStep == 0)
             {
                 Mvx.Resolve<IHud>().SetTitle("Updating\n" + percent + "%");
                 lastPercent = percent;

@@ -18,7 +18,7 @@ namespace com.mivalin.android.core
         private TimeSpan changeStatusMinGap = TimeSpan.FromSeconds(1.1);
         private DateTime maxChangeStatusTime;
         private bool isWaiting;
-        private Thread watingThread;
+        private Thread waitingThread;
         private bool onEnterWaiting;
         private Thread onEnteredThread;
 
@@ -77,7 +77,7 @@ namespace com.mivalin.android.core
 
                     Mvx.Trace("Mivalin - ChargerListener - abort waiting action, battery status changed - " + currentStatus, new object[] { });
 
-                    watingThread?.Abort();
+                    waitingThread?.Abort();
                     onEnteredThread?.Abort();
 					isWaiting = false;
                 }
@@ -100,19 +100,19 @@ namespace com.mivalin.android.core
                 }
 
                 isWaiting = true;
-                watingThread = new Thread(() =>
+                waitingThread = new Thread(() =>
                 {
                     Thread.Sleep(changeStatusMinGap);
                     lock (AppManager.instance)
                     {
-                        if (watingThread != Thread.CurrentThread)
+                        if (waitingThread != Thread.CurrentThread)
                             return;
                         Mvx.Trace("Mivalin - ChargerListener -Invoking action after wait, battery status - " + currentStatus, new object[] { });
                         handleStatusChanged(currentStatus);
                         isWaiting = false;
                     }
                 });
-                watingThread.Start();
+                waitingThread.Start();
             }
         }
 

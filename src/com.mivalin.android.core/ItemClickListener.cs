@@ -37,7 +37,7 @@ namespace com.mivalin.android.core
 			popup.Dismiss();
 			if (selectedItem != null && selectedItem.quantity > 0)
 			{
-				int difference = position + 1 - (int)selectedItem.quantity;
+				int difference = position + 1 - selectedItem.quantity;
                     
 				var barcode = new SmartBarcode() {
 					Data = selectedItem.scannedBarcode,

@@ -40,9 +40,7 @@ namespace com.mivalin.android.core
 			try
 			{
 				int resId = (int)typeof(Resource.String).GetField(key).GetValue(null);
-				var language = context.Resources.GetString(resId, key);
-
-				return language;
+				return context.Resources.GetString(resId, key);
 			}
 			catch
 			{
