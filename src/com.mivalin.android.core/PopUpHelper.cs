@@ -1,6 +1,6 @@
 namespace com.mivalin.android.core
 {
-    // Imported with `using static` by ScanCartActivity (NavBarAndChildViews.cs), which calls none of its members.
+    // Imported with `using static` by ScanCartActivity, which calls none of its members.
     public static class PopUpHelper
     {
     }

@@ -1,5 +1,5 @@
-// Resource ids the code uses that no aapt-generated fragment holds: the drawables, the dimension and the style (no art or
-// theme here, the ids only), the view ids of the app's layouts, and the manual-barcode dialog layout; values are new.
+// Resource ids the code uses that no aapt-generated fragment holds: the drawables, the dimension and the style,
+// the view ids of the app's layouts, and the manual-barcode dialog layout.
 namespace com.mivalin.android.garvevik
 {
 	public partial class Resource
