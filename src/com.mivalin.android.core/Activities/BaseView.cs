@@ -75,7 +75,7 @@ namespace com.mivalin.android.core
 
                     }
                     else if (child is ViewGroup)
-                        overrideFonts(bold, (ViewGroup)child);
+                        overrideFonts(bold, child);
                 }
             }
             else
@@ -83,7 +83,7 @@ namespace com.mivalin.android.core
                 if (view is TextView)
                     ((TextView)view).Typeface = currentFont;
                 if (view is Button)
-                    ((TextView)(Button)view).Typeface = currentFont;
+                    ((Button)view).Typeface = currentFont;
             }
 
         }
@@ -105,17 +105,15 @@ namespace com.mivalin.android.core
             }
         }
 
-        public bool isForeground(string PackageName)
+        public bool isForeground(string packageName)
         {
-            return Mvx.Resolve<IAppForeground>().IsAppForeground(PackageName);
+            return Mvx.Resolve<IAppForeground>().IsAppForeground(packageName);
         }
 
         public int convertDpToPixel(float dp)
         {
             float density = Resources.DisplayMetrics.Density;
-            int sizeInPx = (int)Math.Round(dp * density);
-
-            return sizeInPx;
+            return (int)Math.Round(dp * density);
         }
 
         protected override void OnResume()
@@ -147,11 +145,10 @@ namespace com.mivalin.android.core
         private void CloseKeyboard()
         {
 
-            var something2 = GetSystemService(Context.InputMethodService);
             var imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
             var view = CurrentFocus;
             if (view == null) view = new View(this);
-            imm.HideSoftInputFromWindow(view.WindowToken, 0);
+            imm.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
             imm.ShowSoftInputFromInputMethod(view.WindowToken, 0);
         }
     }
