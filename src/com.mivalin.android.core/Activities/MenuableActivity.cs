@@ -28,12 +28,12 @@ namespace com.mivalin.android.core
     [Activity(Label = "MenuableActivity")]
     public abstract partial class MenuableActivity<TViewModel> : BaseView<TViewModel>, DrawerLayout.IDrawerListener where TViewModel : MenuViewModel
     {
-        TimeSpan maxTimeBetweenTaps;
+        TimeSpan nextTapDeadline;
         Toast tapToast;
         int closingAppCount;
         int adminTapCount;
         const long doublePressInterval_ms = 1500;
-        AlertDialog eulaBuilder;
+        AlertDialog eulaDialog;
         View EulaContentView;
         ListView menuListView;
         MenuListAdapter menuAdapter;
@@ -45,7 +45,7 @@ namespace com.mivalin.android.core
 
             componnents = RemoveComponnentForMinimalMenu(componnents);
 
-            ((MenuViewModel)ViewModel).ReOrderMenu(componnents);
+            ViewModel.ReOrderMenu(componnents);
 
             handleMenuList();
 
@@ -53,13 +53,13 @@ namespace com.mivalin.android.core
 
             CheckAdmin();
 
-            maxTimeBetweenTaps = DateTime.Now.TimeOfDay;
+            nextTapDeadline = DateTime.Now.TimeOfDay;
         }
 
         void handleMenuList()
         {
             menuListView = FindViewById<ListView>(Resource.Id.menuListView);
-            menuAdapter = new MenuListAdapter(((MenuViewModel)ViewModel).components, this);
+            menuAdapter = new MenuListAdapter(ViewModel.components, this);
             menuListView.OnItemClickListener = menuAdapter;
             menuListView.Adapter = menuAdapter;
         }
@@ -87,14 +87,14 @@ namespace com.mivalin.android.core
         void becomeAdminTap()
         {
             var currentTime = DateTime.Now.TimeOfDay;
-            if(TimeSpan.Compare(currentTime, maxTimeBetweenTaps) == 1)
+            if(TimeSpan.Compare(currentTime, nextTapDeadline) == 1)
             {
-                maxTimeBetweenTaps = currentTime.Add(TimeSpan.FromMilliseconds(doublePressInterval_ms));
+                nextTapDeadline = currentTime.Add(TimeSpan.FromMilliseconds(doublePressInterval_ms));
                 adminTapCount = 8;
             }
             else
             {
-                maxTimeBetweenTaps = currentTime.Add(TimeSpan.FromMilliseconds(doublePressInterval_ms));
+                nextTapDeadline = currentTime.Add(TimeSpan.FromMilliseconds(doublePressInterval_ms));
 
                 if(tapToast != null)
                 {
@@ -136,15 +136,15 @@ namespace com.mivalin.android.core
                     {
                         string key = AppConfiguration.Instance.allowMultipleCartsKey;
                         string configValue = AppConfiguration.Instance.GetConfigForKey(key);
-                        bool hasCarts = Boolean.Parse(configValue);
+                        bool allowMultipleCarts = Boolean.Parse(configValue);
 
-                        if(hasCarts)
+                        if(allowMultipleCarts)
                         {
-                            ((MenuViewModel)ViewModel).AddMultipleCarts.Execute();
+                            ViewModel.AddMultipleCarts.Execute();
                         }
                         else
                         {
-                            ((MenuViewModel)ViewModel).AddCart.Execute();
+                            ViewModel.AddCart.Execute();
                         }
                     }
                     break;
@@ -155,17 +155,17 @@ namespace com.mivalin.android.core
                     {
                         return;
                     }
-                    ((MenuViewModel)ViewModel).GoDelete.Execute();
+                    ViewModel.GoDelete.Execute();
 
                     break;
 
                 case MenuComponent.PushOrder:
-                    ((MenuViewModel)ViewModel).PushOrderToPos.Execute();
+                    ViewModel.PushOrderToPos.Execute();
                     break;
 
                 case MenuComponent.History:
-                    var ret = Mvx.Resolve<Cirrious.MvvmCross.Views.IMvxViewDispatcher>();
-                    ret.ShowViewModel(MvxViewModelRequest<HistoricalTransactionsViewModel>.GetDefaultRequest());
+                    var dispatcher = Mvx.Resolve<Cirrious.MvvmCross.Views.IMvxViewDispatcher>();
+                    dispatcher.ShowViewModel(MvxViewModelRequest<HistoricalTransactionsViewModel>.GetDefaultRequest());
                     break;
 
                 case MenuComponent.Eula:
@@ -173,7 +173,7 @@ namespace com.mivalin.android.core
                     break;
 
                 case MenuComponent.Offline:
-                    ((MenuViewModel)ViewModel).SwitchToOffline.Execute();
+                    ViewModel.SwitchToOffline.Execute();
                     break;
             }
         }
@@ -199,13 +199,13 @@ namespace com.mivalin.android.core
 
         protected virtual void Reload()
         {
-            var reload = Mvx.Resolve<Cirrious.MvvmCross.Views.IMvxViewDispatcher>();
-            reload.ShowViewModel(MvxViewModelRequest<TViewModel>.GetDefaultRequest());
+            var dispatcher = Mvx.Resolve<Cirrious.MvvmCross.Views.IMvxViewDispatcher>();
+            dispatcher.ShowViewModel(MvxViewModelRequest<TViewModel>.GetDefaultRequest());
         }
 
         void EulaClicked()
         {
-            eulaBuilder = VersionCheck.GetBuilder(this);
+            eulaDialog = VersionCheck.GetBuilder(this);
             
             setEulaLanguage();
 
@@ -213,7 +213,7 @@ namespace com.mivalin.android.core
             EulaCloseBtn.SetOnClickListener(new ButtonOnClickListener(() =>
             {
                 CloseDrawer();
-                eulaBuilder.Dismiss();
+                eulaDialog.Dismiss();
             }));
         }
 
@@ -253,18 +253,18 @@ namespace com.mivalin.android.core
 
         private void showEula()
         {
-            eulaBuilder.SetView(EulaContentView);
-            eulaBuilder.SetCanceledOnTouchOutside(false);
+            eulaDialog.SetView(EulaContentView);
+            eulaDialog.SetCanceledOnTouchOutside(false);
             EulaContentView.LayoutDirection = LayoutDirection.Locale;
-            eulaBuilder.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
-            eulaBuilder.Show();
+            eulaDialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
+            eulaDialog.Show();
 
             WindowManagerLayoutParams lp = new WindowManagerLayoutParams();
-            lp.CopyFrom(eulaBuilder.Window.Attributes);
+            lp.CopyFrom(eulaDialog.Window.Attributes);
             View view = FindViewById(Android.Resource.Id.Content);
             lp.Width = view.Width - 40;
             lp.Height = view.Height - 80;
-            eulaBuilder.Window.Attributes = lp;
+            eulaDialog.Window.Attributes = lp;
         }
 
         private void setEulaInternalLanguage()
@@ -275,8 +275,8 @@ namespace com.mivalin.android.core
 
             if (eulaEnglishLang)
             {
-                var eulaMethodResolver = Mvx.Resolve<IEulaLocalization>();
-                eulaMethodResolver.HandleEulaLanguage(EulaContentView);
+                var eulaLocalization = Mvx.Resolve<IEulaLocalization>();
+                eulaLocalization.HandleEulaLanguage(EulaContentView);
             }
             else
             {
@@ -311,7 +311,7 @@ namespace com.mivalin.android.core
                             Mvx.Resolve<ISmartPopup>().PopupDisplayer(new CameraPermissionRequiredSmartException(), ViewModel, obj => FinishAffinity());
                         }
                     },
-                    new CameraPermissionRequiredSmartException(), (BaseViewModel)ViewModel, LanguageUtils.LocalizedString("okBtn"), LanguageUtils.LocalizedString("exit")
+                    new CameraPermissionRequiredSmartException(), ViewModel, LanguageUtils.LocalizedString("okBtn"), LanguageUtils.LocalizedString("exit")
                 );
 
                 return;
@@ -345,14 +345,14 @@ namespace com.mivalin.android.core
         private void closeApp()
         {
             var currentTime = DateTime.Now.TimeOfDay;
-            if (TimeSpan.Compare(currentTime, maxTimeBetweenTaps) == 1)
+            if (TimeSpan.Compare(currentTime, nextTapDeadline) == 1)
             {
-                maxTimeBetweenTaps = currentTime.Add(TimeSpan.FromMilliseconds(doublePressInterval_ms));
+                nextTapDeadline = currentTime.Add(TimeSpan.FromMilliseconds(doublePressInterval_ms));
                 closingAppCount = 10;
             }
             else
             {
-                maxTimeBetweenTaps = currentTime.Add(TimeSpan.FromMilliseconds(doublePressInterval_ms));
+                nextTapDeadline = currentTime.Add(TimeSpan.FromMilliseconds(doublePressInterval_ms));
 
                 if (tapToast != null)
                 {
@@ -421,16 +421,16 @@ namespace com.mivalin.android.core
 
         public virtual void OnDrawerOpened(View drawerView)
         {
-            var index = ((MenuViewModel)ViewModel).components.IndexOf(MenuComponent.Items);
+            var itemsIndex = ViewModel.components.IndexOf(MenuComponent.Items);
 
-            if(index != -1)
+            if(itemsIndex != -1)
             {
                 menuAdapter?.NotifyDataSetChanged();
             }
 
-            var index3 = ((MenuViewModel)ViewModel).components.IndexOf(MenuComponent.AdminInterventions);
+            var interventionsIndex = ViewModel.components.IndexOf(MenuComponent.AdminInterventions);
 
-            if(index3 != -1)
+            if(interventionsIndex != -1)
             {
                 menuAdapter?.NotifyDataSetChanged();
             }
