@@ -14,7 +14,7 @@ namespace com.mivalin.android.core
             scanner.Pause();
             removeScanAnimation();
 
-            var builder = VersionCheck.GetBuilder(this);
+            var dialog = VersionCheck.GetBuilder(this);
             View dialogView = LayoutInflater.Inflate(Resource.Layout.manualbarcode, null);
             EditText barcodeEditText = dialogView.FindViewById<EditText>(Resource.Id.BarcodeEditText);
 
@@ -30,21 +30,21 @@ namespace com.mivalin.android.core
                     scanner.Resume();
                     addScanAnimation();
                 }
-                builder.Dismiss();
+                dialog.Dismiss();
             }));
 
             dialogView.FindViewById<Button>(Resource.Id.btnClose).SetOnClickListener(new ButtonOnClickListener(() =>
             {
-                builder.Dismiss();
+                dialog.Dismiss();
                 scanner.Resume();
                 addScanAnimation();
             }));
 
-            builder.SetView(dialogView);
-            builder.SetCanceledOnTouchOutside(true);
-            builder.CancelEvent += (sender, e) => { scanner.Resume(); addScanAnimation(); };
-            builder.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
-            builder.Show();
+            dialog.SetView(dialogView);
+            dialog.SetCanceledOnTouchOutside(true);
+            dialog.CancelEvent += (sender, e) => { scanner.Resume(); addScanAnimation(); };
+            dialog.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
+            dialog.Show();
         }
     }
 }

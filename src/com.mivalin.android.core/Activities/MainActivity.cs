@@ -582,12 +582,12 @@ namespace com.mivalin.android.core
                         scanner.Pause();
                         showsPopup = true;
                         removeScanAnimation();
-                        AlertDialog builder = VersionCheck.GetBuilder(this);
+                        AlertDialog dialog = VersionCheck.GetBuilder(this);
                         
                         View dialogView = this.LayoutInflater.Inflate(Resource.Layout.errorItemList, null);
                         TextView titleTextView = dialogView.FindViewById<TextView>(Resource.Id.titleTextView);
                         Button okButton = dialogView.FindViewById<Button>(Resource.Id.okButton);
-                        okButton.SetOnClickListener(new ButtonOnClickListener(builder.Dismiss));
+                        okButton.SetOnClickListener(new ButtonOnClickListener(dialog.Dismiss));
                         itemErrorListAdapter = new ItemErrorListAdapter(this, errorList);
                         ListView errorOfflineList = dialogView.FindViewById<ListView>(Resource.Id.errorOfflineListView);
                 
@@ -606,12 +606,12 @@ namespace com.mivalin.android.core
                                 this.Finish();
                             }
                         });
-                        builder.SetOnDismissListener(onDismissListener);
-                        builder.SetCanceledOnTouchOutside(false);
-                        builder.SetView(dialogView);
+                        dialog.SetOnDismissListener(onDismissListener);
+                        dialog.SetCanceledOnTouchOutside(false);
+                        dialog.SetView(dialogView);
                         dialogView.LayoutDirection = LayoutDirection.Rtl;
-                        builder.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
-                        builder.Show();
+                        dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
+                        dialog.Show();
                     } else {
                         ViewModel.didClickedOnCheckout = false;
                         if (clickedOnCheckout && ViewModel.ScannedItems.Count > 0)

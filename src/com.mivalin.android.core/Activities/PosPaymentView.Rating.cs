@@ -12,7 +12,7 @@ namespace com.mivalin.android.core
         {
             AppManager.instance.AddObjectToAdditionalAttributes(AppManager.DidShowRatingScreenKey, true);
 
-            var builder = VersionCheck.GetBuilder(this);
+            var dialog = VersionCheck.GetBuilder(this);
             View rateView = LayoutInflater.Inflate(Resource.Layout.rate_view, null);
             RatingBar ratingBar = rateView.FindViewById<RatingBar>(Resource.Id.rating);
             ratingBar.RatingBarChange += ratingBarChanged;
@@ -20,13 +20,13 @@ namespace com.mivalin.android.core
             rateView.FindViewById<Button>(Resource.Id.rateBtn).SetOnClickListener(new ButtonOnClickListener(() =>
             {
                 ViewModel.AddRatingXp(ratingBar.Rating, rateView.FindViewById<EditText>(Resource.Id.editText1).Text);
-                builder.Dismiss();
+                dialog.Dismiss();
             }));
-            rateView.FindViewById<TextView>(Resource.Id.notNowTv).SetOnClickListener(new ButtonOnClickListener(() => builder.Dismiss()));
+            rateView.FindViewById<TextView>(Resource.Id.notNowTv).SetOnClickListener(new ButtonOnClickListener(() => dialog.Dismiss()));
 
-            builder.SetView(rateView);
-            builder.SetCanceledOnTouchOutside(false);
-            builder.Show();
+            dialog.SetView(rateView);
+            dialog.SetCanceledOnTouchOutside(false);
+            dialog.Show();
         }
     }
 }

@@ -111,13 +111,13 @@ namespace com.mivalin.android.core
             }
             List<ItemErrorDto> errorList = new List<ItemErrorDto>(itemErrors);
             itemErrors.Clear();
-            var builder = VersionCheck.GetBuilder(this);
+            var dialog = VersionCheck.GetBuilder(this);
             LayoutInflater inflater = LayoutInflater;
             View view = inflater.Inflate(Resource.Layout.errorItemList, null);
             TextView title = view.FindViewById<TextView>(Resource.Id.titleTextView);
             Button okBtn = view.FindViewById<Button>(Resource.Id.okButton);
             okBtn.SetOnClickListener(new ButtonOnClickListener(() => {
-                builder.Dismiss();
+                dialog.Dismiss();
             }));
 
             ItemErrorListAdapter adapter = new ItemErrorListAdapter(this, errorList);
@@ -128,12 +128,12 @@ namespace com.mivalin.android.core
                 itemErrors.Clear();
                 ViewModel.moveForeward();
             });
-            builder.SetOnDismissListener(dismissListener);
-            builder.SetView(view);
+            dialog.SetOnDismissListener(dismissListener);
+            dialog.SetView(view);
             view.LayoutDirection = Android.Views.LayoutDirection.Ltr;
-            builder.Window.SetBackgroundDrawable(new ColorDrawable(Android.Graphics.Color.Transparent));
+            dialog.Window.SetBackgroundDrawable(new ColorDrawable(Android.Graphics.Color.Transparent));
 
-            builder.Show();
+            dialog.Show();
         }
         public override void OnBackPressed()
         {
