@@ -167,8 +167,7 @@ namespace com.mivalin.android.core
 		{
 			if (scanAnimationView == null)
 				return;
-			var show_ = show ? ViewStates.Visible : ViewStates.Gone;
-			scanAnimationView.Visibility = show_;
+			scanAnimationView.Visibility = show ? ViewStates.Visible : ViewStates.Gone;
 		}
 
 		public override void OnBackPressed()

@@ -103,8 +103,7 @@ namespace com.mivalin.android.core
         {
             if (scanAnimationView == null) { return; }
 
-            var visibilityValue = show ? ViewStates.Visible : ViewStates.Gone;
-            scanAnimationView.Visibility = visibilityValue;
+            scanAnimationView.Visibility = show ? ViewStates.Visible : ViewStates.Gone;
         }
 
         protected override void OnResume()

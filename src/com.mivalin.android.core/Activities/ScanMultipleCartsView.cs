@@ -53,9 +53,7 @@ namespace com.mivalin.android.core
 			CustomLinearLayout buttonsLayout  = this.FindViewById<CustomLinearLayout>(Resource.Id.buttonsLayout);
 
 			// Bind custom layout reverse 
-			var b = this.CreateBinding(buttonsLayout);
-			var i = b.For(si => si.ReverseHidden).To<ScanMultipleCartsViewModel>(vm => vm.CartsCount);
-			i.Apply();
+			this.CreateBinding(buttonsLayout).For(si => si.ReverseHidden).To<ScanMultipleCartsViewModel>(vm => vm.CartsCount).Apply();
 		}
 			
 		void InitializeScanner()
@@ -110,8 +108,7 @@ namespace com.mivalin.android.core
 		{
 			if (scanAnimationView == null)
 				return;
-			var show_ = show ? ViewStates.Visible : ViewStates.Gone;
-			scanAnimationView.Visibility = show_;
+			scanAnimationView.Visibility = show ? ViewStates.Visible : ViewStates.Gone;
 		}
 
 		public async void ScannerSleep()
@@ -141,7 +138,7 @@ namespace com.mivalin.android.core
 
 		public override void OnBackPressed()
 		{
-			bool back = ViewModel.GoBack();
+			ViewModel.GoBack();
 		}   
 
 		protected override void OnResume()
