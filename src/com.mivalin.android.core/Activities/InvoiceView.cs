@@ -34,8 +34,8 @@ namespace com.mivalin.android.core
 
 			loadInvoiceThread (Configuration.getInvoiceImageFullURL(ViewModel.OrderId));
 
-			var onShare = FindViewById<RelativeLayout> (Resource.Id.shareLayout);
-			onShare.SetOnClickListener(new ButtonOnClickListener(DownloadInvoice));
+			var shareLayout = FindViewById<RelativeLayout> (Resource.Id.shareLayout);
+			shareLayout.SetOnClickListener(new ButtonOnClickListener(DownloadInvoice));
 
 			SmartImageView imageView = this.FindViewById<SmartImageView>(Resource.Id.boxcamera);
 			var set = this.CreateBindingSet<InvoiceView, InvoiceViewModel>();
@@ -121,8 +121,8 @@ namespace com.mivalin.android.core
 
 		public override void OnBackPressed ()
 		{
-			var ViewDispatcher = Mvx.Resolve<Cirrious.MvvmCross.Views.IMvxViewDispatcher>();
-			ViewDispatcher.ShowViewModel(Cirrious.MvvmCross.ViewModels.MvxViewModelRequest<HistoricalTransactionsViewModel>.GetDefaultRequest());
+			var dispatcher = Mvx.Resolve<Cirrious.MvvmCross.Views.IMvxViewDispatcher>();
+			dispatcher.ShowViewModel(Cirrious.MvvmCross.ViewModels.MvxViewModelRequest<HistoricalTransactionsViewModel>.GetDefaultRequest());
             clearCache();
 			Finish();
 		}
@@ -157,20 +157,19 @@ namespace com.mivalin.android.core
 				if(ex is Java.IO.IOException || ex is Java.Lang.OutOfMemoryError )
 				{
 					ToggleButton switchInvoice = FindViewById<ToggleButton> (Resource.Id.switchInvoice);
-					bool isSwitchExist = switchInvoice != null;
-					if (isSwitchExist)
+					if (switchInvoice != null)
 					{
-						throwMetroInvoiceNotFoundException(switchInvoice);
+						showMetroInvoiceNotFoundPopup(switchInvoice);
 					}
 					else
 					{
-						throwInvoiceNotFoundException();
+						showInvoiceNotFoundPopup();
 					}
 				}
             }
         }
 
-		private void throwMetroInvoiceNotFoundException(ToggleButton switchInvoice)
+		private void showMetroInvoiceNotFoundPopup(ToggleButton switchInvoice)
 		{
 			SmartException exceptionToShow;
 			if (switchInvoice.Checked)
@@ -197,7 +196,7 @@ namespace com.mivalin.android.core
 				});
 		}
 
-		private void throwInvoiceNotFoundException()
+		private void showInvoiceNotFoundPopup()
 		{
 			var smartPopup = Mvx.Resolve<ISmartPopup>();
 			smartPopup.PopupDisplayer(new InvoiceDownloadFailedSmartException(), ViewModel, delegate(Acr.UserDialogs.PromptResult obj)
