@@ -463,19 +463,19 @@ namespace com.mivalin.android.core
             var midHeight = 0;
             if ((double)size.Y/(double)size.X == (16.0/9.0))
             {
-                midHeight = (int)(size.Y / 2);
+                midHeight = size.Y / 2;
             } else {
                 midHeight = (int)(size.Y / 2.5);
             }
 
-            popUp.ShowAtLocation(linearLayout, GravityFlags.None, size.X / 2 - convertDpToPixel(27), (int)midHeight);
+            popUp.ShowAtLocation(linearLayout, GravityFlags.None, size.X / 2 - convertDpToPixel(27), midHeight);
             popUp.OutsideTouchable = false;
             popUp.Touchable = true;
 
    
-            popUp.Update(convertDpToPixel(55), (int)size.Y- (int)midHeight - convertDpToPixel(8));
+            popUp.Update(convertDpToPixel(55), size.Y- midHeight - convertDpToPixel(8));
             var listView = popUp.ContentView.FindViewById<Android.Widget.ListView>(Resource.Id.spinnerListView);
-            listView.Adapter = (IListAdapter)adapter;
+            listView.Adapter = adapter;
             listView.SetSelectionFromTop(selectedItem.quantity - 1, 250);
             popUp.Focusable = true;
             popUp.Update();
