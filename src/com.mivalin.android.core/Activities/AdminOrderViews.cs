@@ -179,8 +179,7 @@ namespace com.mivalin.android.core
             {
                 if (ViewModel.selectedStoreActivityModelInspector.IsOrderingInActive)
                 {
-                    var serviceInactiveMsg = LanguageUtils.LocalizedString("serviceInactive");
-                    activeOrderTextView.Text = serviceInactiveMsg;
+                    activeOrderTextView.Text = LanguageUtils.LocalizedString("serviceInactive");
                 }
                 else
                 {
@@ -271,7 +270,7 @@ namespace com.mivalin.android.core
 
             Task.Run(() =>
             {
-                System.Threading.Thread.Sleep((int)((float)visibilityChangeDelay * 1.1f));
+                System.Threading.Thread.Sleep((int)(visibilityChangeDelay * 1.1f));
 
                 RunOnUiThread(() =>
                 {
@@ -313,7 +312,7 @@ namespace com.mivalin.android.core
 
             Task.Run(() =>
             {
-                System.Threading.Thread.Sleep((int)((float)visibilityChangeDelay * 1.1f));
+                System.Threading.Thread.Sleep((int)(visibilityChangeDelay * 1.1f));
                 RunOnUiThread(() =>
                 {
                     searchHeader.Visibility = ViewStates.Gone;
@@ -337,7 +336,7 @@ namespace com.mivalin.android.core
             searchEditText.TextChanged -= search;
 
             InputMethodManager imm = (InputMethodManager)GetSystemService(Android.Content.Context.InputMethodService);
-            imm.HideSoftInputFromWindow(CurrentFocus.WindowToken, 0);
+            imm.HideSoftInputFromWindow(CurrentFocus.WindowToken, HideSoftInputFlags.None);
             CurrentFocus.ClearFocus();
         }
 
@@ -347,7 +346,7 @@ namespace com.mivalin.android.core
 
             Task.Run(() =>
             {
-                System.Threading.Thread.Sleep((int)((float)visibilityChangeDelay * 1.1f));
+                System.Threading.Thread.Sleep((int)(visibilityChangeDelay * 1.1f));
 
                 RunOnUiThread(() =>
                 {
@@ -368,7 +367,7 @@ namespace com.mivalin.android.core
 
             Task.Run(() =>
             {
-                System.Threading.Thread.Sleep((int)((float)visibilityChangeDelay * 1.1f));
+                System.Threading.Thread.Sleep((int)(visibilityChangeDelay * 1.1f));
 
                 RunOnUiThread(() =>
                 {
