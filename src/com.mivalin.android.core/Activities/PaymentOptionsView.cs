@@ -24,8 +24,8 @@ namespace com.mivalin.android.core
 
         public override void OnBackPressed()
         {
-            var messenger = Cirrious.CrossCore.Mvx.Resolve<IMvxViewDispatcher>();
-            messenger.ShowViewModel(Cirrious.MvvmCross.ViewModels.MvxViewModelRequest<GoToCheckoutViewModel>.GetDefaultRequest());
+            var dispatcher = Cirrious.CrossCore.Mvx.Resolve<IMvxViewDispatcher>();
+            dispatcher.ShowViewModel(Cirrious.MvvmCross.ViewModels.MvxViewModelRequest<GoToCheckoutViewModel>.GetDefaultRequest());
 
             Finish();
         }

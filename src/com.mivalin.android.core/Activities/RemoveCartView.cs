@@ -62,14 +62,14 @@ namespace com.mivalin.android.core
 			RelativeLayout backButton = FindViewById<RelativeLayout>(Resource.Id.backLayout);
 			backButton.SetOnClickListener(new ButtonOnClickListener(() =>
 			{
-				var d = Mvx.Resolve<IMvxViewDispatcher>();
+				var dispatcher = Mvx.Resolve<IMvxViewDispatcher>();
 				if (AppManager.instance.activeOrder?.carts.Count > 0)
 				{
 					Mvx.Resolve<ILocalizationUtil>().DidScanCart();
 				}
 				else
 				{
-					d.ShowViewModel(MvxViewModelRequest<ScanCartViewModel>.GetDefaultRequest());	
+					dispatcher.ShowViewModel(MvxViewModelRequest<ScanCartViewModel>.GetDefaultRequest());	
 				}
 			}));
 

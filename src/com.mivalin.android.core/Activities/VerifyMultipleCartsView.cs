@@ -34,35 +34,34 @@ namespace com.mivalin.android.core
                     continueButton.Text = LanguageUtils.LocalizedString("done"); 
                 }
                 string text = LanguageUtils.LocalizedString("placeCartCode");
-                string cardNumberStr = "";
+                string cartNumberStr = "";
                 switch (value)
                 {
                     case 0:
-                        cardNumberStr = "first";
+                        cartNumberStr = "first";
                         break;
                     case 1:
-                        cardNumberStr = "second";
+                        cartNumberStr = "second";
                         break;
                     case 2:
-                        cardNumberStr = "third";
+                        cartNumberStr = "third";
                         break;
                     case 3:
-                        cardNumberStr = "forth";
+                        cartNumberStr = "forth";
                         break;
                     case 4:
-                        cardNumberStr = "fifth";
+                        cartNumberStr = "fifth";
                         break;
                     case 5:
-                        cardNumberStr = "sixth";
+                        cartNumberStr = "sixth";
                         break;
                     default:
 
                         break;
                 }
-                cardNumberStr = LanguageUtils.LocalizedString(cardNumberStr);
-                text = text.Replace("{cartNumber}", "<b>" + cardNumberStr + "</b>");
-                var buttonText = continueButton.Text;
-                text = text.Replace("{button}", buttonText);
+                cartNumberStr = LanguageUtils.LocalizedString(cartNumberStr);
+                text = text.Replace("{cartNumber}", "<b>" + cartNumberStr + "</b>");
+                text = text.Replace("{button}", continueButton.Text);
                 placeCartTextView.TextFormatted = Android.Text.Html.FromHtml(text);
             }
         }
@@ -115,8 +114,8 @@ namespace com.mivalin.android.core
 
         public override void OnBackPressed()
         {
-            var d = Mvx.Resolve<IMvxViewDispatcher>();
-            d.ShowViewModel(MvxViewModelRequest<GoToCheckoutViewModel>.GetDefaultRequest());
+            var dispatcher = Mvx.Resolve<IMvxViewDispatcher>();
+            dispatcher.ShowViewModel(MvxViewModelRequest<GoToCheckoutViewModel>.GetDefaultRequest());
             Finish();
         }   
     }
@@ -173,8 +172,7 @@ namespace com.mivalin.android.core
         {
             View itemView = LayoutInflater.From(parent.Context)
                                           .Inflate(Resource.Layout.multipleCartsCollectionViewRow, parent, false);
-            VerifyMultipleCartsViewHolder vh = new VerifyMultipleCartsViewHolder(itemView);
-            return vh;
+            return new VerifyMultipleCartsViewHolder(itemView);
         }
     }
 
