@@ -24,7 +24,6 @@ namespace com.mivalin.android.core
 
             navBackLargeTv.SetOnClickListener(new ButtonOnClickListener(returnToShoppingList));
             TextView addItemTv = FindViewById<TextView>(Resource.Id.addItemTv);
-            TextView addItemTv2 = FindViewById<TextView>(Resource.Id.addItemTv);
             TextView textView2 = FindViewById<TextView>(Resource.Id.textView2);
             ILocalizationUtil localizationUtil = Mvx.Resolve<ILocalizationUtil>();
             textView2.Typeface = Typeface.CreateFromAsset(Assets, localizationUtil.GetBoldFontName());

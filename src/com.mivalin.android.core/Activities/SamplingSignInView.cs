@@ -27,8 +27,8 @@ namespace com.mivalin.android.core
             overrideFonts(false, null);
             samplerNameEditText = this.FindViewById<EditText>(Resource.Id.enterNameEditText);
             samplerNameEditText.Text = loadSamplerName();
-            Button sendButton = this.FindViewById<Button>(Resource.Id.signInButton);
-            sendButton.SetOnClickListener(new ButtonOnClickListener(SignIn));
+            Button signInButton = this.FindViewById<Button>(Resource.Id.signInButton);
+            signInButton.SetOnClickListener(new ButtonOnClickListener(SignIn));
 
             HandleMenu(ViewModel.adminComponents);
 		}
@@ -40,7 +40,7 @@ namespace com.mivalin.android.core
         private void saveSamplerToShared(string samplerName)
         {
             
-                var preferences = this.GetSharedPreferences("Sampler",0);
+                var preferences = this.GetSharedPreferences("Sampler",FileCreationMode.Private);
                 var editor = preferences.Edit();
                 editor.PutString("samplerName",  samplerName);
                 editor.Apply();

@@ -96,8 +96,8 @@ namespace com.mivalin.android.core
 
             if (!allowMultiCarts)
             { 
-                var myBtn = FindViewById<Button>(Resource.Id.moreThanOneCartButton);
-                myBtn.Visibility = ViewStates.Gone;
+                var moreThanOneCartButton = FindViewById<Button>(Resource.Id.moreThanOneCartButton);
+                moreThanOneCartButton.Visibility = ViewStates.Gone;
             }
         }
 

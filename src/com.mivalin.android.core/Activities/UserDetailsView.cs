@@ -237,10 +237,10 @@ namespace com.mivalin.android.core
             }
         }
 
-        private void NavigateErrorView(PayMeError p1)
+        private void NavigateErrorView(PayMeError error)
         {
             var dispatcher = Mvx.Resolve<Cirrious.MvvmCross.Views.IMvxViewDispatcher>();
-            string errorText = p1.StatusErrorDetails;
+            string errorText = error.StatusErrorDetails;
             var request = MvxViewModelRequest<ErrorStatusViewModel>.GetDefaultRequest();
             request.ParameterValues = new Dictionary<string, string>();
             request.ParameterValues.Add("errorText", errorText);

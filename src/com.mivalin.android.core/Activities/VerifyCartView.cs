@@ -74,10 +74,10 @@ namespace com.mivalin.android.core
             TextView receiptTv = FindViewById<TextView>(Resource.Id.titleTextView);
             receiptTv.Visibility = ViewStates.Gone;
             ITopNavBarView topNavBarView = Mvx.Resolve<ITopNavBarView>();
-            var barcodeLayout = FindViewById<View>(Resource.Id.separatorMenu);
-            var backView = FindViewById<View>(Resource.Id.separatorBack);
-            barcodeLayout.Visibility = topNavBarView.GetMenuSeparatorViewStates();
-            backView.Visibility = ViewStates.Gone;
+            var menuSeparator = FindViewById<View>(Resource.Id.separatorMenu);
+            var backSeparator = FindViewById<View>(Resource.Id.separatorBack);
+            menuSeparator.Visibility = topNavBarView.GetMenuSeparatorViewStates();
+            backSeparator.Visibility = ViewStates.Gone;
         }
         private async void animateText()
         {
