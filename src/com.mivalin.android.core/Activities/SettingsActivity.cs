@@ -44,12 +44,12 @@ namespace com.mivalin.android.core
             var spinner = FindViewById<Spinner>(Resource.Id.serverSpinner);
             spinner.OnItemSelectedListener = this;
 
-            var categories = new List<string>();
-            categories.Add(LanguageUtils.LocalizedString("production"));
-            categories.Add(LanguageUtils.LocalizedString("local"));
-            categories.Add(LanguageUtils.LocalizedString("qa"));
-            categories.Add(LanguageUtils.LocalizedString("uat"));
-            var dataAdapter = new ArrayAdapter<String>(this, Android.Resource.Layout.SimpleSpinnerItem, categories);
+            var serverNames = new List<string>();
+            serverNames.Add(LanguageUtils.LocalizedString("production"));
+            serverNames.Add(LanguageUtils.LocalizedString("local"));
+            serverNames.Add(LanguageUtils.LocalizedString("qa"));
+            serverNames.Add(LanguageUtils.LocalizedString("uat"));
+            var dataAdapter = new ArrayAdapter<String>(this, Android.Resource.Layout.SimpleSpinnerItem, serverNames);
             dataAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             spinner.Adapter = dataAdapter;
             spinner.SetSelection(getSelected());
@@ -101,7 +101,6 @@ namespace com.mivalin.android.core
         {
             EditText editText = FindViewById<EditText>(Resource.Id.serverIpEditText);
             editText.RequestFocus();
-            GetSystemService(Context.InputMethodService);
             var inputMethodManager = (Android.Views.InputMethods.InputMethodManager)GetSystemService(Context.InputMethodService);
             inputMethodManager.ShowSoftInput(editText, Android.Views.InputMethods.ShowFlags.Implicit);
         }
