@@ -463,19 +463,19 @@ namespace com.mivalin.android.core
             var midHeight = 0;
             if ((double)size.Y/(double)size.X == (16.0/9.0))
             {
-                midHeight = (int)(size.Y / 2);
+                midHeight = size.Y / 2;
             } else {
                 midHeight = (int)(size.Y / 2.5);
             }
 
-            popUp.ShowAtLocation(linearLayout, GravityFlags.None, size.X / 2 - convertDpToPixel(27), (int)midHeight);
+            popUp.ShowAtLocation(linearLayout, GravityFlags.None, size.X / 2 - convertDpToPixel(27), midHeight);
             popUp.OutsideTouchable = false;
             popUp.Touchable = true;
 
    
-            popUp.Update(convertDpToPixel(55), (int)size.Y- (int)midHeight - convertDpToPixel(8));
+            popUp.Update(convertDpToPixel(55), size.Y- midHeight - convertDpToPixel(8));
             var listView = popUp.ContentView.FindViewById<Android.Widget.ListView>(Resource.Id.spinnerListView);
-            listView.Adapter = (IListAdapter)adapter;
+            listView.Adapter = adapter;
             listView.SetSelectionFromTop(selectedItem.quantity - 1, 250);
             popUp.Focusable = true;
             popUp.Update();
@@ -582,12 +582,12 @@ namespace com.mivalin.android.core
                         scanner.Pause();
                         showsPopup = true;
                         removeScanAnimation();
-                        AlertDialog builder = VersionCheck.GetBuilder(this);
+                        AlertDialog dialog = VersionCheck.GetBuilder(this);
                         
                         View dialogView = this.LayoutInflater.Inflate(Resource.Layout.errorItemList, null);
                         TextView titleTextView = dialogView.FindViewById<TextView>(Resource.Id.titleTextView);
                         Button okButton = dialogView.FindViewById<Button>(Resource.Id.okButton);
-                        okButton.SetOnClickListener(new ButtonOnClickListener(builder.Dismiss));
+                        okButton.SetOnClickListener(new ButtonOnClickListener(dialog.Dismiss));
                         itemErrorListAdapter = new ItemErrorListAdapter(this, errorList);
                         ListView errorOfflineList = dialogView.FindViewById<ListView>(Resource.Id.errorOfflineListView);
                 
@@ -606,12 +606,12 @@ namespace com.mivalin.android.core
                                 this.Finish();
                             }
                         });
-                        builder.SetOnDismissListener(onDismissListener);
-                        builder.SetCanceledOnTouchOutside(false);
-                        builder.SetView(dialogView);
+                        dialog.SetOnDismissListener(onDismissListener);
+                        dialog.SetCanceledOnTouchOutside(false);
+                        dialog.SetView(dialogView);
                         dialogView.LayoutDirection = LayoutDirection.Rtl;
-                        builder.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
-                        builder.Show();
+                        dialog.Window.SetBackgroundDrawable(new ColorDrawable(Color.Transparent));
+                        dialog.Show();
                     } else {
                         ViewModel.didClickedOnCheckout = false;
                         if (clickedOnCheckout && ViewModel.ScannedItems.Count > 0)

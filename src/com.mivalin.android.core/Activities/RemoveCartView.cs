@@ -62,14 +62,14 @@ namespace com.mivalin.android.core
 			RelativeLayout backButton = FindViewById<RelativeLayout>(Resource.Id.backLayout);
 			backButton.SetOnClickListener(new ButtonOnClickListener(() =>
 			{
-				var d = Mvx.Resolve<IMvxViewDispatcher>();
+				var dispatcher = Mvx.Resolve<IMvxViewDispatcher>();
 				if (AppManager.instance.activeOrder?.carts.Count > 0)
 				{
 					Mvx.Resolve<ILocalizationUtil>().DidScanCart();
 				}
 				else
 				{
-					d.ShowViewModel(MvxViewModelRequest<ScanCartViewModel>.GetDefaultRequest());	
+					dispatcher.ShowViewModel(MvxViewModelRequest<ScanCartViewModel>.GetDefaultRequest());	
 				}
 			}));
 
@@ -167,8 +167,7 @@ namespace com.mivalin.android.core
 		{
 			if (scanAnimationView == null)
 				return;
-			var show_ = show ? ViewStates.Visible : ViewStates.Gone;
-			scanAnimationView.Visibility = show_;
+			scanAnimationView.Visibility = show ? ViewStates.Visible : ViewStates.Gone;
 		}
 
 		public override void OnBackPressed()
