@@ -1,5 +1,4 @@
-// Resource ids the code uses that no aapt-generated fragment holds: the drawables, the dimension and the style,
-// the view ids of the app's layouts, and the manual-barcode dialog layout.
+// Resource ids the code uses that no aapt-generated fragment holds: the drawables, the dimension and the style.
 namespace com.mivalin.android.garvevik
 {
 	public partial class Resource
@@ -68,92 +67,6 @@ namespace com.mivalin.android.garvevik
 		public partial class Style
 		{
 			public const int StatusBarThemed = 2131820544;
-		}
-
-		public partial class Id
-		{
-			public const int BagsDoneButton = 2131886080;
-			public const int BagsLinearLayout = 2131886081;
-			public const int BagsListView = 2131886082;
-			public const int RelativeVerifyingCartLayout = 2131886083;
-			public const int btnBarcode = 2131886084;
-			public const int btnClose = 2131886085;
-			public const int forgotPasswordTextView = 2131886086;
-			public const int hiddenDialogET = 2131886087;
-			public const int loadingQrIv = 2131886088;
-			public const int orderIdTv = 2131886089;
-			public const int scanBoxWebView = 2131886090;
-			public const int manualBarcodeButton = 2131886091;
-			public const int multiItemButton = 2131886092;
-			public const int payInAppButton = 2131886093;
-		}
-
-		public partial class Layout
-		{
-			public const int manualbarcode = 2131951616;
-		}
-
-		// the sampling kiosk's screens (GarnonoWeight/Box/BoxItem/Settings views) and the strings they show
-		public partial class Id
-		{
-			public const int weightButton = 2131886600;
-			public const int lastWeightTextView = 2131886601;
-			public const int itemWeightTextView = 2131886602;
-			public const int addSampleButton = 2131886603;
-			public const int manualWeightButton = 2131886604;
-			public const int deleteLastButton = 2131886605;
-			public const int boxWeightButton = 2131886606;
-			public const int key0 = 2131886610;
-			public const int key1 = 2131886611;
-			public const int key2 = 2131886612;
-			public const int key3 = 2131886613;
-			public const int key4 = 2131886614;
-			public const int key5 = 2131886615;
-			public const int key6 = 2131886616;
-			public const int key7 = 2131886617;
-			public const int key8 = 2131886618;
-			public const int key9 = 2131886619;
-			public const int keyC = 2131886620;
-		}
-
-		public partial class Layout
-		{
-			public const int samplingScanItem = 2131952216;
-			public const int samplingWeight = 2131952217;
-			public const int samplingBox = 2131952218;
-			public const int samplingSettings = 2131952219;
-		}
-
-		public partial class String
-		{
-			public const int addSample = 2131297600;
-			public const int barcode = 2131297601;
-			public const int cartId = 2131297602;
-			public const int currentWeight = 2131297603;
-			public const int deleteLastSample = 2131297604;
-			public const int enterWeight = 2131297605;
-			public const int newWeight = 2131297606;
-			public const int samples = 2131297607;
-			public const int weighOnBox = 2131297608;
-			public const int Title_92002 = 2131297609;
-			public const int Description_92002 = 2131297610;
-			public const int Title_92003 = 2131297611;
-			public const int Description_92003 = 2131297612;
-			public const int Title_92004 = 2131297613;
-			public const int Description_92004 = 2131297614;
-		}
-
-		// the Exit screen (ExitAppView)
-		public partial class Layout
-		{
-			public const int exit_app_view = 2131952400;
-		}
-
-		// the admin console's PIN pad and settings (AdminConsoleSignInView, AdminConsoleSettingsView)
-		public partial class Layout
-		{
-			public const int admin_console_sign_in = 2131952500;
-			public const int admin_console_settings = 2131952501;
 		}
 	}
 }

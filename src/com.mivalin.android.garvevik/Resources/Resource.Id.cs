@@ -1773,6 +1773,48 @@ namespace com.mivalin.android.garvevik
             private Interpolator() {
             }
         }
+
+        // view ids the code uses that the generated list lacks; values are new
+        public partial class Id
+        {
+            public const int BagsDoneButton = 2131886080;
+            public const int BagsLinearLayout = 2131886081;
+            public const int BagsListView = 2131886082;
+            public const int RelativeVerifyingCartLayout = 2131886083;
+            public const int btnBarcode = 2131886084;
+            public const int btnClose = 2131886085;
+            public const int forgotPasswordTextView = 2131886086;
+            public const int hiddenDialogET = 2131886087;
+            public const int loadingQrIv = 2131886088;
+            public const int orderIdTv = 2131886089;
+            public const int scanBoxWebView = 2131886090;
+            public const int manualBarcodeButton = 2131886091;
+            public const int multiItemButton = 2131886092;
+            public const int payInAppButton = 2131886093;
+        }
+
+        // the sampling kiosk's screens (GarnonoWeight/Box/BoxItem/Settings views) and the strings they show
+        public partial class Id
+        {
+            public const int weightButton = 2131886600;
+            public const int lastWeightTextView = 2131886601;
+            public const int itemWeightTextView = 2131886602;
+            public const int addSampleButton = 2131886603;
+            public const int manualWeightButton = 2131886604;
+            public const int deleteLastButton = 2131886605;
+            public const int boxWeightButton = 2131886606;
+            public const int key0 = 2131886610;
+            public const int key1 = 2131886611;
+            public const int key2 = 2131886612;
+            public const int key3 = 2131886613;
+            public const int key4 = 2131886614;
+            public const int key5 = 2131886615;
+            public const int key6 = 2131886616;
+            public const int key7 = 2131886617;
+            public const int key8 = 2131886618;
+            public const int key9 = 2131886619;
+            public const int keyC = 2131886620;
+        }
     }
 }
 #pragma warning restore 1591

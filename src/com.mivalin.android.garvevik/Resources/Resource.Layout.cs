@@ -1343,6 +1343,54 @@ namespace com.mivalin.android.garvevik
 			{
 			}
 		}
+
+		// layouts and strings the code uses that the generated lists lack; values are new
+		// the manual-barcode dialog
+		public partial class Layout
+		{
+			public const int manualbarcode = 2131951616;
+		}
+
+		// the sampling kiosk's screens (GarnonoWeight/Box/BoxItem/Settings views) and the strings they show
+		public partial class Layout
+		{
+			public const int samplingScanItem = 2131952216;
+			public const int samplingWeight = 2131952217;
+			public const int samplingBox = 2131952218;
+			public const int samplingSettings = 2131952219;
+		}
+
+		public partial class String
+		{
+			public const int addSample = 2131297600;
+			public const int barcode = 2131297601;
+			public const int cartId = 2131297602;
+			public const int currentWeight = 2131297603;
+			public const int deleteLastSample = 2131297604;
+			public const int enterWeight = 2131297605;
+			public const int newWeight = 2131297606;
+			public const int samples = 2131297607;
+			public const int weighOnBox = 2131297608;
+			public const int Title_92002 = 2131297609;
+			public const int Description_92002 = 2131297610;
+			public const int Title_92003 = 2131297611;
+			public const int Description_92003 = 2131297612;
+			public const int Title_92004 = 2131297613;
+			public const int Description_92004 = 2131297614;
+		}
+
+		// the Exit screen (ExitAppView)
+		public partial class Layout
+		{
+			public const int exit_app_view = 2131952400;
+		}
+
+		// the admin console's PIN pad and settings (AdminConsoleSignInView, AdminConsoleSettingsView)
+		public partial class Layout
+		{
+			public const int admin_console_sign_in = 2131952500;
+			public const int admin_console_settings = 2131952501;
+		}
 	}
 }
 #pragma warning restore 1591
