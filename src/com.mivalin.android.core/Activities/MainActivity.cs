@@ -117,7 +117,7 @@ namespace com.mivalin.android.core
 
             var linearLayout = this.FindViewById<CustomLinearLayout>(Resource.Id.linearLayout2);
          
-            this.CreateBinding(linearLayout).For(si => si.Hidden).To<Shared.MainViewModel>(vm => vm.orderExistsComponnets).Apply();
+            this.CreateBinding(linearLayout).For(si => si.Shown).To<Shared.MainViewModel>(vm => vm.orderExistsComponnets).Apply();
 
           
             View topLayout = FindViewById<View>(Resource.Id.topLayout);

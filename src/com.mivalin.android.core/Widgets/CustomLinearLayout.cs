@@ -28,7 +28,7 @@ namespace com.mivalin.android.core
         {
         }
 
-        public bool Hidden
+        public bool Shown
         {
             get
             {
