@@ -9,7 +9,7 @@ namespace com.mivalin.android.core
             mainView = view;
         }
 
-        public bool didDinish
+        public bool didFinish
         {
             get { return false; }
             set

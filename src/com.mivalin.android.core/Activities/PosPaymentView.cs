@@ -84,7 +84,7 @@ namespace com.mivalin.android.core
 
             finishedListener = new FinishedWithBagsListener(this);
             this.CreateBinding(finishedListener).For(listener => listener.didGetBags).To<PosPaymentViewModel>(vm => vm.Bags).Apply();
-            this.CreateBinding(finishedListener).For(listener => listener.didDinish).To<PosPaymentViewModel>(vm => vm.FinishedWithBags).Apply();
+            this.CreateBinding(finishedListener).For(listener => listener.didFinish).To<PosPaymentViewModel>(vm => vm.FinishedWithBags).Apply();
 
             if (bagsLayout != null) {
                 checkoutLayout.Alpha = 1;
