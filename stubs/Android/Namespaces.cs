@@ -17,5 +17,4 @@ namespace Android.Support.V4.View { internal static class Namespace { } }
 namespace Android.Support.V7.App { internal static class Namespace { } }
 namespace Android.Telecom { internal static class Namespace { } }
 namespace Android.Text.Method { internal static class Namespace { } }
-namespace Android.Widget.Inputmethods { internal static class Namespace { } }
 namespace Java.Lang.Reflect { internal static class Namespace { } }

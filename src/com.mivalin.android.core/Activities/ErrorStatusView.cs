@@ -11,7 +11,7 @@ using Android.Graphics.Drawables;
 using System;
 using Android.Support.V4.Widget;
 using Android.Util;
-using Android.Widget.Inputmethods;
+using Android.Views.InputMethods;
 using Android.Support.V7.Widget;
 using Shared;
 using System.Json;

@@ -27,7 +27,7 @@ using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Views;
 using Android.Hardware;
 using System.Security;
-using Android.Widget.Inputmethods;
+using Android.Views.InputMethods;
 using Android.Support.V4.Text;
 using Android.Support.V4.View;
 using static com.mivalin.android.core.ProgressDialog;
