@@ -20,7 +20,7 @@ namespace com.mivalin.android.core
             return SdkInt < maxVersion;
         }
 
-		public static AlertDialog GetBuilder(Activity activity)
+		public static AlertDialog CreateDialog(Activity activity)
 		{
 			AlertDialog.Builder builder;
 			if (VersionCheck.IsVersionSdkAbove(Android.OS.BuildVersionCodes.Lollipop))

@@ -14,7 +14,7 @@ namespace com.mivalin.android.core
             scanner.Pause();
             removeScanAnimation();
 
-            var dialog = VersionCheck.GetBuilder(this);
+            var dialog = VersionCheck.CreateDialog(this);
             View dialogView = LayoutInflater.Inflate(Resource.Layout.manualbarcode, null);
             EditText barcodeEditText = dialogView.FindViewById<EditText>(Resource.Id.BarcodeEditText);
 

@@ -582,7 +582,7 @@ namespace com.mivalin.android.core
                         scanner.Pause();
                         showsPopup = true;
                         removeScanAnimation();
-                        AlertDialog dialog = VersionCheck.GetBuilder(this);
+                        AlertDialog dialog = VersionCheck.CreateDialog(this);
                         
                         View dialogView = this.LayoutInflater.Inflate(Resource.Layout.errorItemList, null);
                         TextView titleTextView = dialogView.FindViewById<TextView>(Resource.Id.titleTextView);

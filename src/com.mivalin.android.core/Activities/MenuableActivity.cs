@@ -205,7 +205,7 @@ namespace com.mivalin.android.core
 
         void EulaClicked()
         {
-            eulaDialog = VersionCheck.GetBuilder(this);
+            eulaDialog = VersionCheck.CreateDialog(this);
             
             setEulaLanguage();
 

@@ -12,7 +12,7 @@ namespace com.mivalin.android.core
         {
             AppManager.instance.AddObjectToAdditionalAttributes(AppManager.DidShowRatingScreenKey, true);
 
-            var dialog = VersionCheck.GetBuilder(this);
+            var dialog = VersionCheck.CreateDialog(this);
             View rateView = LayoutInflater.Inflate(Resource.Layout.rate_view, null);
             RatingBar ratingBar = rateView.FindViewById<RatingBar>(Resource.Id.rating);
             ratingBar.RatingBarChange += ratingBarChanged;

@@ -111,7 +111,7 @@ namespace com.mivalin.android.core
             }
             List<ItemErrorDto> errorList = new List<ItemErrorDto>(itemErrors);
             itemErrors.Clear();
-            var dialog = VersionCheck.GetBuilder(this);
+            var dialog = VersionCheck.CreateDialog(this);
             LayoutInflater inflater = LayoutInflater;
             View view = inflater.Inflate(Resource.Layout.errorItemList, null);
             TextView title = view.FindViewById<TextView>(Resource.Id.titleTextView);

@@ -272,7 +272,7 @@ namespace com.mivalin.android.core
 
 		protected Android.App.AlertDialog GenerateAlertDialog(Activity activity)
 		{
-			return VersionCheck.GetBuilder(activity);
+			return VersionCheck.CreateDialog(activity);
 		}
 
 		#endregion

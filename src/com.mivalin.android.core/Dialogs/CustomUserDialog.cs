@@ -32,7 +32,7 @@ namespace com.mivalin.android.core
 		public override IDisposable Alert(AlertConfig config)
 		{
 			var activity = Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity;
-			var dialog = VersionCheck.GetBuilder(activity);
+			var dialog = VersionCheck.CreateDialog(activity);
 			var view = activity.LayoutInflater.Inflate(Resource.Layout.customAlertDialog, null);
 			dialog.SetView(view);
 

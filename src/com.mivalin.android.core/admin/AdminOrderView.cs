@@ -115,7 +115,7 @@ namespace com.mivalin.android.core.admin
                 scanner.Pause();
                 ShowScanAnimation(false);
 
-                var dialog = VersionCheck.GetBuilder(this);
+                var dialog = VersionCheck.CreateDialog(this);
 
                 View dialogView = LayoutInflater.Inflate(Resource.Layout.manualbarcode, null);
 

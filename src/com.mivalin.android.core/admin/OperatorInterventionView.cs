@@ -59,7 +59,7 @@ namespace com.mivalin.android.core.admin
                 return;
             }
             hasPopup = true;
-            var dialog = VersionCheck.GetBuilder(this);
+            var dialog = VersionCheck.CreateDialog(this);
 
             View dialogView = LayoutInflater.Inflate(Resource.Layout.intervention, null);
             EditText barcodeEditText = dialogView.FindViewById<EditText>(Resource.Id.BarcodeEditText);
