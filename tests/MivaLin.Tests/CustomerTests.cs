@@ -47,6 +47,7 @@ namespace MivaLin.Tests
 			app.Answer("Try again");
 			Assert.Equal("No connection. Try again?", app.Popup);
 			app.Answer("Cancel");
+			Assert.Null(Host.Loading);
 			using var moved = Up(app, 0);
 			app.Tap("settingsButton");
 			app.Type("serverIpEditText", moved.BaseUrl + "/none");	// answers 404 with no body

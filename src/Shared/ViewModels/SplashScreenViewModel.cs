@@ -164,6 +164,7 @@ namespace Shared
 
         public override void BaseReportError(SmartException exception, string url, object obj, Action<byte[], bool> responseStreamHandler, bool silent = false)
         {
+            Mvx.Resolve<IHud>().Hide();
             if (didCancelToken)
             {
                 didCancelToken = false;
