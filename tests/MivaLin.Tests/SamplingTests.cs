@@ -115,6 +115,9 @@ namespace MivaLin.Tests
 			Assert.Equal("New weight - 1047", app.Text("itemWeightTextView"));
 			app.Tap("saveButton");
 			Assert.Equal(1047, app.Server.State.Find(Milk).samples.Single().weight);
+			app.Back();
+			Assert.Equal("1", app.Text("itemCountTextView"));
+			Assert.Equal("1047", app.Text("lastWeightTextView"));
 		}
 
 		[Fact]

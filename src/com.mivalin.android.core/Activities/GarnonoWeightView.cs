@@ -13,5 +13,11 @@ namespace com.mivalin.android.core
 			base.OnViewModelSet();
 			SetContentView(Resource.Layout.samplingWeight);
 		}
+
+		protected override void OnResume()
+		{
+			base.OnResume();
+			ViewModel.updateView();
+		}
 	}
 }
